@@ -21,6 +21,7 @@ namespace PartMaster
     {
         OPEN = 0,
         ABORTED = 1,
-        COMPLETED = 2
+        COMPLETED = 2,
+        CREATED = OPEN
     }
 }

@@ -8,6 +8,7 @@ using DevExpress.XtraEditors;
 using DevExpress.Utils;
 using DevExpress.XtraNavBar;
 using Workflow;
+using cWorkFlow = Workflow.cWorkFlow;
 using WSecurity;
 using WMsg;
 using LevelManager;
@@ -243,7 +244,7 @@ namespace PartMaster
             {
                 if ((oDsPartDetails == null) || (oDsPartDetails.Tables.Count == 0) || (oDsPartDetails.Tables[0].Rows.Count == 0))
                     return;    
-                ShowWorkflow();
+                ShowWorkflow(Workflow.cWorkFlow.SendOption.None);
             }
             catch (Exception ex)
             {

@@ -13,6 +13,7 @@ using Document;
 using FileManager;
 
 using Utilities;
+using DocumentTools = Utilities.DocumentTools;
 
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;

@@ -10,6 +10,7 @@ using CustomProperties;
 using Nucleus_GateWay;
 using WSecurity;
 using Workflow;
+using cWorkFlow = Workflow.cWorkFlow;
 using WMsg;
 
 namespace PartMaster
@@ -92,7 +93,7 @@ namespace PartMaster
                 if (iPartGenKey > 0)
                 {
                     CSecurity oPartGenSecurity = new CSecurity(ref oTools);
-                    if (!oPartGenSecurity.SM_CheckGenealogySecurity(NucleusEnumerators.Nucleus_Objects.Part, iPartGenKey, oTools.LoginName, CSecurity.SecurityAccess.GENEALOGY_CREATE, out sErr))
+                    if (!oPartGenSecurity.SM_CheckGenealogySecurity(NucleusEnumerators.Nucleus_Objects.Part, iPartGenKey, oTools.LoginName, CSecurity.SecurityAccess.GENEALOGY_CREATE, ref sErr))
                     {
 
                         MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -107,7 +108,7 @@ namespace PartMaster
                 iRetGateWay = ValidateMandatoryProperties();
                 if (iRetGateWay == 1)
                 {
-                    result = oPartMaster.Validate(ref oDsPartDetails, out bValidation, "ADD", out sErr);
+                    result = oPartMaster.Validate(ref oDsPartDetails, ref bValidation, "ADD", ref sErr);
                     if (result == CEnum.ReturnCodes.FAILED)
                     {
                         throw new Exception(sErr);
@@ -124,14 +125,14 @@ namespace PartMaster
                     if (iPartGenKey != -1)
                     {
 
-                        if (oCustom.CheckMandatoryEntered(oDsCustom, out sErr) == 0)
+                        if (oCustom.CheckMandatoryEntered(oDsCustom, ref sErr) == 0)
                         {
                             MessageBox.Show(MsgManager.GetMessage("M_2340"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             return;
                         }
                     }
 
-                    oEnumResult = oPartMaster.Create(ref oDsPartDetails, out  iPartID, out iPartStatus, out sErr, oTools);
+                    oEnumResult = oPartMaster.Create(ref oDsPartDetails, ref iPartID, ref iPartStatus, ref sErr, oTools);
 
 
                     if (oEnumResult == CEnum.ReturnCodes.FAILED)
@@ -147,7 +148,7 @@ namespace PartMaster
                             //Attribute table has default value , hence change it to char_value
                             iRetVal = oDsAttribute.Tables[0].Columns.IndexOf("DEFAULT_VALUE");
                             oDsAttribute.Tables[0].Columns[iRetVal].ColumnName = CConstant.StringConstants.CHAR_VALUE;
-                            iRet = oPlant.SaveAttributeValues(iPartID, 2, 0, oTools.miPlantID, ref oDsAttribute, out sErr);
+                            iRet = oPlant.SaveAttributeValues(iPartID, 2, 0, oTools.miPlantID, ref oDsAttribute, ref sErr);
                             if (iRet != 1)
                                 throw new Exception(sErr);
                             //Revert back to default value
@@ -157,7 +158,7 @@ namespace PartMaster
 
                         if (FolderID > 0)
                         {
-                            if (oDocumentTools.UpdateInPersonalFolder(FolderID, iPartID, out sErr) < 0)
+                            if (oDocumentTools.UpdateInPersonalFolder(FolderID, iPartID, ref sErr) < 0)
                             {
                                 throw new Exception(sErr);
                             }
@@ -185,7 +186,7 @@ namespace PartMaster
                         }
                         else
                         {
-                            if (oNumberGenerator.UpdateDeletedStatusOfGeneratedNumber(NumberGenerator.NumberGen.ObjectType.Part, sPartName, 0, iPartID, out sErr) != 1)
+                            if (oNumberGenerator.UpdateDeletedStatusOfGeneratedNumber(NumberGenerator.NumberGen.ObjectType.Part, sPartName, 0, iPartID, ref sErr) != 1)
                             {
                                 try
                                 {
@@ -214,7 +215,7 @@ namespace PartMaster
                         if (iPartID > 0)
                         {
                             if (oDsCustom != null && oDsCustom.Tables.Count > 0 && oDsCustom.Tables[0].Rows.Count > 0)
-                                iRet = oCustom.SaveCustomChar(iPartID, 2, 0, ref oDsCustom, out sErr);
+                                iRet = oCustom.SaveCustomChar(iPartID, 2, 0, ref oDsCustom, ref sErr);
                         }
                         if (sProjectID.Length > 0)
                             Int32.TryParse(sProjectID, out iRes);
@@ -247,11 +248,11 @@ namespace PartMaster
                             if (oDsMail != null && oDsMail.Tables.Count > 0 && oDsMail.Tables[0].Rows.Count > 0)
                             {
 
-                                iRetVal = oWF.InsertMailInformation(ref oDsMail, "PRT", iPartID, out sErr);
+                                iRetVal = oWF.InsertMailInformation(ref oDsMail, "PRT", iPartID, ref sErr);
                             }
 
                             sErr = string.Empty;
-                            RetEnumSecurity = oGatewaySecurity.CheckSecurity<NucleusEnumerators.Part.Security>(iPartID, NucleusEnumerators.Nucleus_Objects.Part, NucleusEnumerators.Part.Security.APPROVE, oTools.LoginName, out SecAccess, out sErr);
+                            RetEnumSecurity = oGatewaySecurity.CheckSecurity<NucleusEnumerators.Part.Security>(iPartID, NucleusEnumerators.Nucleus_Objects.Part, NucleusEnumerators.Part.Security.APPROVE, oTools.LoginName, ref SecAccess, ref sErr);
 
                             if (RetEnumSecurity == NucleusEnumerators.ReturnCode_Nucleus.Successfull)
                             {
@@ -265,11 +266,11 @@ namespace PartMaster
                                 {
                                     if (oDsPreUsers != null && oDsPreUsers.Tables.Count > 0 && oDsPreUsers.Tables[0].Rows.Count > 0)
                                     {
-                                        iRetVal = oWF.InsertAssignTempDetails(ref oDsPreUsers, false, "PRT", iPartID, result1, out sErr);
+                                        iRetVal = oWF.InsertAssignTempDetails(ref oDsPreUsers, false, "PRT", iPartID, result1, ref sErr);
                                         if (iRetVal == 1)
                                         {
                                             oWF.iMessageboxResult = (int)CEnum.MessageBoxResult.None;
-                                            iRetVal = oWF.Assign(iPartID, "PRT", result1, iRes, 0, 0, iPartGenKey, 3, 0, oDsMFUsers, sContent, iMAILREQUIRED, out sErr);
+                                            iRetVal = oWF.Assign(iPartID, "PRT", result1, iRes, 0, 0, iPartGenKey, 3, 0, oDsMFUsers, sContent, iMAILREQUIRED, ref sErr);
                                             if (iRetVal == -1)
                                             {
                                                 if (sErr.Contains("Failed to send external mail(s)"))
@@ -287,11 +288,11 @@ namespace PartMaster
                                         {
                                             if (oDsMFUsers != null && oDsMFUsers.Tables.Count > 1 && oDsMFUsers.Tables[1].Rows.Count > 0)
                                             {
-                                                iRetVal = oWF.InsertAssignTempDetails(ref oDsMFUsers, true, "PRT", iPartID, 1, out sErr);
+                                                iRetVal = oWF.InsertAssignTempDetails(ref oDsMFUsers, true, "PRT", iPartID, 1, ref sErr);
                                             }
                                         }
                                         oWF.iMessageboxResult = (int)CEnum.MessageBoxResult.OK;
-                                        iRetVal = oWF.Assign(iPartID, "PRT", result1, iRes, 0, 0, iPartGenKey, 1, 0, oDsMFUsers, sContent, iMAILREQUIRED, out sErr);
+                                        iRetVal = oWF.Assign(iPartID, "PRT", result1, iRes, 0, 0, iPartGenKey, 1, 0, oDsMFUsers, sContent, iMAILREQUIRED, ref sErr);
                                         if (iRetVal == -1)
                                         {
                                             if (sErr.Contains("Failed to send external mail(s)"))
@@ -324,7 +325,7 @@ namespace PartMaster
                             if (iPartStatus == 0)
                             {
                                 string date = string.Empty;
-                                CAccessGateway.GetDate(out date, out sErr);
+                                CAccessGateway.GetDate(ref date, ref sErr);
                                 string[] sSqlStmts = new string[1];
                                 string[] sSqlStmts1 = new string[1];
                                 string[] sSqlStmts2 = new string[1];
@@ -352,17 +353,17 @@ namespace PartMaster
                                        + " INNER JOIN  SEC_GENEALOGY_USER_GRP ON USERS_IN_GROUP.GROUP_CODE = SEC_GENEALOGY_USER_GRP.USER_GROUP_ID "
                                       + " WHERE SEC_GENEALOGY_USER_GRP.GENO_KEY = " + iPartGenKey
                                       + " AND  " + CConstant.FieldConstants.CAN_APPROVE + " =1";
-                                CAccessGateway.GetData(sSqlStmts, out dsUsersDetails, out sErr);
+                                CAccessGateway.GetData(sSqlStmts, ref dsUsersDetails, ref sErr);
 
                                 if (dsUsersDetails != null && dsUsersDetails.Tables.Count > 0 && dsUsersDetails.Tables[0].Rows.Count > 0 && oTools.SuppressMails == -1)
                                 {
                                     #region  CODE FOR SENDING MAILS ON CREATION
                                     DataSet dsSelectedUsersDetails = new DataSet();
-                                    result = CAccessGateway.GetDate(out date, out sErr);
+                                    result = CAccessGateway.GetDate(ref date, ref sErr);
 
                                     sSqlStmts1[0] = "*,SELECT PART_CREATE_MAIL FROM MESSAGE_SETTING WHERE LOGIN_NAME='" + oTools.CompileSQL(oTools.LoginName) + "'";
 
-                                    iRetVal = oTools.GetData(oTools.Native, sSqlStmts1, out dsSelectedUsersDetails, out sErr);
+                                    iRetVal = oTools.GetData(oTools.Native, sSqlStmts1, ref dsSelectedUsersDetails, ref sErr);
                                     if (dsSelectedUsersDetails != null && dsSelectedUsersDetails.Tables.Count > 0 && dsSelectedUsersDetails.Tables[0].Rows.Count > 0)
                                     {
                                         if (Partty == Enumerators.Part_Actions.Create)
@@ -392,7 +393,7 @@ namespace PartMaster
                                                "UPDATE MESSAGE_SETTING SET PART_CREATE_MAIL =" + frmsend.IDoNotShowMessage + " WHERE LOGIN_NAME='" + oTools.CompileSQL(oTools.LoginName) + "' ELSE " +
                                                 " INSERT INTO MESSAGE_SETTING(LOGIN_NAME,PART_CREATE_MAIL ) VALUES( '" + oTools.CompileSQL(oTools.LoginName) + "'," + frmsend.IDoNotShowMessage + ")";
                                         }
-                                        iRetVal = oTools.ExecuteSQL(oTools.Native, sSqlStmts1, out sSqlStmts2, out sErr);
+                                        iRetVal = oTools.ExecuteSQL(oTools.Native, sSqlStmts1, ref sSqlStmts2, ref sErr);
                                     }
                                     else
                                     {
@@ -479,7 +480,7 @@ namespace PartMaster
                                                 DataSet dsResolveMail = new DataSet();
                                                 sSqlStmts2[0] = "*,Mail_MessageInterpret '" + oTools.CompileSQL(drResolveMail["SUBJECT"].ToString()) + "'," + iPartID + ",'PRT','SUBJECT',0 , 0 ," + oTools.ServerID;
                                                 sSqlStmts2[1] = "*,Mail_MessageInterpret '" + oTools.CompileSQL(drResolveMail["MESSAGE"].ToString()) + "'," + iPartID + ",'PRT','SUBJECT',0 , 0 ," + oTools.ServerID;
-                                                iRetGateWay = oTools.GetData(oTools.Native, sSqlStmts2, out dsResolveMail, out sErr);
+                                                iRetGateWay = oTools.GetData(oTools.Native, sSqlStmts2, ref dsResolveMail, ref sErr);
 
                                                 if (iRetGateWay > 0)
                                                 {
@@ -499,7 +500,7 @@ namespace PartMaster
                                                 }
                                             }
                                             WBizLogics.CUtilities_Mail oMail = new CUtilities_Mail(ref WBizLogics.CAccessGateway.moTools);
-                                            oMail.SendMail(dsMailUserDetails, out iChkSel, WBizLogics.CAccessGateway.msLoginName, "PRT", iPartID, iExternalMailListCreate, out sErr);
+                                            oMail.SendMail(dsMailUserDetails, ref iChkSel, WBizLogics.CAccessGateway.msLoginName, "PRT", iPartID, iExternalMailListCreate, ref sErr);
                                         }
                                     }
                                     #endregion
@@ -540,7 +541,7 @@ namespace PartMaster
                     int ret;
                     ret = 0;
                     stmtPerformadditiona[0] = "*,SELECT PERF_ADDITIONAL_OPERATION FROM MESSAGE_SETTING WHERE  LOGIN_NAME='" + oTools.CompileSQL(oTools.LoginName) + "'";
-                    ret = oTools.GetData(oTools.Native, stmtPerformadditiona, out ResultSetAdditional, out sErr);
+                    ret = oTools.GetData(oTools.Native, stmtPerformadditiona, ref ResultSetAdditional, ref sErr);
                     int iModalOpen;
                     iModalOpen = 0;
 

@@ -113,7 +113,6 @@ namespace PartMaster
         #endregion
 
         #region Declarations
-        private System.ComponentModel.IContainer components = null;
         public int iSearchFlag = 0;
         private bool bShift = false;
         private DataSet oDsSearchResults = new DataSet();

@@ -20,6 +20,7 @@ namespace PartMaster
         /// </summary>
         void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmPartSearch));
             this.riicPartImage = new DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox();
             this.imlPartImge = new System.Windows.Forms.ImageList(this.components);
