@@ -73,6 +73,9 @@ namespace DevExpress.XtraGrid
 
         internal GridView View { get { return mainView as GridView; } }
 
+        protected override void OnContextMenuStripChanged(EventArgs e) { base.OnContextMenuStripChanged(e); Grid.ContextMenuStrip = ContextMenuStrip; }
+        protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Grid.Focus(); }
+
         MouseEventArgs ToControl(MouseEventArgs e)
         {
             return new MouseEventArgs(e.Button, e.Clicks, e.X + Grid.Left, e.Y + Grid.Top, e.Delta);
@@ -228,7 +231,7 @@ namespace DevExpress.XtraGrid.Columns
         public string Name { get; set; }
         public string Caption { get { return caption ?? string.Empty; } set { caption = value; Changed(); } }
         public string FieldName { get { return fieldName; } set { fieldName = value ?? string.Empty; Changed(); } }
-        public RepositoryItem ColumnEdit { get { return columnEdit; } set { columnEdit = value; Changed(); } }
+        public RepositoryItem ColumnEdit { get { return columnEdit; } set { columnEdit = value; if (View != null) View.Invalidate(); } }
         public OptionsColumn OptionsColumn { get { return optionsColumn; } }
         public OptionsColumnFilter OptionsFilter { get { return optionsFilter; } }
         public AppearanceObjectEx AppearanceCell { get { return appearanceCell; } }

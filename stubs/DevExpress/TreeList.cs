@@ -174,6 +174,8 @@ namespace DevExpress.XtraTreeList
         }
 
         MouseEventArgs ToControl(MouseEventArgs e) { return new MouseEventArgs(e.Button, e.Clicks, e.X + Grid.Left, e.Y + Grid.Top, e.Delta); }
+        protected override void OnContextMenuStripChanged(EventArgs e) { base.OnContextMenuStripChanged(e); Grid.ContextMenuStrip = ContextMenuStrip; }
+        protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Grid.Focus(); }
 
         public TreeListColumnCollection Columns { get { return columns; } }
         public TreeListNodes Nodes { get { EnsureNodes(); return nodes; } }
@@ -240,7 +242,7 @@ namespace DevExpress.XtraTreeList
                 if (rowNodes.TryGetValue(row.Row, out n) && n.KeyText == KeyText(row, keyFieldName) && n.ParentText == KeyText(row, parentFieldName))
                 {
                     n.Row = row;
-                    Grid.Invalidate();
+                    if (Grid.IsHandleCreated) Grid.BeginInvoke((Action)Grid.Invalidate);
                     return;
                 }
             }
@@ -787,7 +789,7 @@ namespace DevExpress.XtraTreeList.Columns
         public string Name { get; set; }
         public string Caption { get { return caption ?? string.Empty; } set { caption = value; Changed(); } }
         public string FieldName { get { return fieldName; } set { fieldName = value ?? string.Empty; Changed(); } }
-        public RepositoryItem ColumnEdit { get { return columnEdit; } set { columnEdit = value; Changed(); } }
+        public RepositoryItem ColumnEdit { get { return columnEdit; } set { columnEdit = value; if (Tree != null) Tree.Grid.Invalidate(); } }
         public TreeListOptionsColumn OptionsColumn { get { return optionsColumn; } }
         public AppearanceObjectEx AppearanceCell { get { return appearanceCell; } }
         public int Width { get { return width; } set { width = value; Changed(); } }
