@@ -175,3 +175,71 @@ begin
     perform setval(pg_get_serial_sequence('custom_obj_type_class_link', 'o_c_link_id'), greatest((select max(o_c_link_id) from custom_obj_type_class_link), 1));
     perform setval(pg_get_serial_sequence('attribute_master', 'attribute_id'), greatest((select max(attribute_id) from attribute_master), 1));
 end $$;
+
+
+-- master data of the product's modules (src/Platform)
+-- NumberGenerator
+-- Part numbers: the New Part screen numbers by module 12 (parts category, with the genealogy level codes),
+-- the part replace screen by module 2 (part master, without level codes). Each module first tries the
+-- template with the level codes, then the plain one.
+insert into number_template (template_id, template_name, module_id, object_type, template_format, seq_start, priority, is_active) values
+    (1, 'Part number by genealogy', 12, '2', '<PART_CATEGORY>-<PART_GROUP>-#####', 1, 1, 1),
+    (2, 'Part number',              12, '2', 'PRT-######',                         1, 2, 1),
+    (3, 'Part number by genealogy',  2, '2', '<PART_CATEGORY>-<PART_GROUP>-#####', 1, 1, 1),
+    (4, 'Part number',               2, '2', 'PRT-######',                         1, 2, 1)
+on conflict do nothing;
+
+do $$
+begin
+    perform setval(pg_get_serial_sequence('number_template', 'template_id'), greatest((select max(template_id) from number_template), 1));
+end $$;
+
+-- Document
+-- document genealogy (GENEALOGY.OBJECT 0): root 50 DOCS with 51 DOCS/DRG and 52 DOCS/SPEC
+insert into genealogy (geno_key, parent_geno_key, object, object_category, level_number, level_code,
+                       level_description, genealogy_string, gen_str_disp_style_code, is_hidden_in_tree, small_icon_file_id) values
+    (50, 0,  0, null, 0, 'DOCS', 'Documents',      'DOCS',      'DOCS',      0, null),
+    (51, 50, 0, null, 1, 'DRG',  'Drawings',       'DOCS/DRG',  'DOCS/DRG',  0, null),
+    (52, 50, 0, null, 1, 'SPEC', 'Specifications', 'DOCS/SPEC', 'DOCS/SPEC', 0, null)
+on conflict do nothing;
+
+do $$
+begin
+    perform setval(pg_get_serial_sequence('genealogy', 'geno_key'), greatest((select max(geno_key) from genealogy), 1));
+end $$;
+
+-- rights on the document nodes: the same as the users have on the root of the part tree
+insert into sec_genealogy_user (geno_key, login_name, can_read, can_create, can_edit, can_delete, can_approve,
+                                can_revise, can_obsolete, can_revoke, can_admin)
+select g.geno_key, s.login_name, s.can_read, s.can_create, s.can_edit, s.can_delete, s.can_approve,
+       s.can_revise, s.can_obsolete, s.can_revoke, s.can_admin
+  from genealogy g
+ cross join sec_genealogy_user s
+ where g.object = 0 and g.geno_key in (50, 51, 52) and s.geno_key = 8
+on conflict do nothing;
+
+-- the documents of parts go to DOCS/DRG unless a part node names another node
+update dp_level_part set default_doc_geno_key = 51 where default_doc_geno_key is null;
+
+-- sheet sizes
+insert into doc_size_mstr (sht_size, sht_desc) values
+    ('A4', 'A4 (210 x 297 mm)'), ('A3', 'A3 (297 x 420 mm)'), ('A2', 'A2 (420 x 594 mm)'),
+    ('A1', 'A1 (594 x 841 mm)'), ('A0', 'A0 (841 x 1189 mm)')
+on conflict do nothing;
+
+-- WMstLogics
+-- the seeded rod (shape 1, Diameter x Length in MM): its length in metres; the seeded source 1 buys from V001
+insert into shape_conv_type (con_id, shape_id, input_uom, con_type, con_uom, con_formula, con_fact) values
+    (1, 1, 'MM', 'Length', 'M', 'Length / 1000', 0.001)
+on conflict do nothing;
+
+insert into source_approved_vendors (source_id, vendor_code, is_approved) values (1, 'V001', 1) on conflict do nothing;
+
+do $$
+begin
+    perform setval(pg_get_serial_sequence('shape_conv_type', 'con_id'), greatest((select max(con_id) from shape_conv_type), 1));
+end $$;
+
+-- LevelManager
+insert into config_level (default_task_geno_key)
+select 8 where not exists (select 1 from config_level);

@@ -28,8 +28,8 @@ namespace PartMasterApp
             Height = 900;
             // Each entry opens one of the module's screens; it is enabled once the screen is in the build.
             AddScreen("mnuWorkspace", "Part &Workspace", null);
-            AddScreen("mnuPartSearch", "Part &Search", null);
-            AddScreen("mnuNewPart", "&New Part", null);
+            AddScreen("mnuPartSearch", "Part &Search", () => new PartMaster.frmPartSearch(ref oTools));
+            AddScreen("mnuNewPart", "&New Part", () => new PartMaster.frmPartMaster(ref oTools));
             AddScreen("mnuBulkImport", "&Bulk Import from Excel", null);
             AddScreen("mnuAttributeImport", "&Attribute Import from Excel", null);
             AddScreen("mnuSettings", "Part S&ettings", null);

@@ -6,14 +6,11 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 
 using Shared;
-using WorkFlow;
 
 using WSecurity;
-using Properties;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using Search;
-using DocMaster;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;

@@ -17,11 +17,9 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraGrid.Columns;
 
-using CatalogData;
 using RevisionManagement;
 using NucleusLib = Nucleus_GateWay;
 using FileManagerLib = FileManager;
-using WSecurityLogics;
 #endregion
 
 namespace PartMaster

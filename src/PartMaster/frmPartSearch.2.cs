@@ -15,11 +15,9 @@ using WBizLogics;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTreeList.Columns;
-using PartMaster.Properties;
 using Search;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using WSecurity.User;
 
 
 

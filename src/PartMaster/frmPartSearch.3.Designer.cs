@@ -6,9 +6,6 @@ using System.Resources;
 
 using System.Collections.Generic;
 
-using Norvano.WB.WMst.WMstLogics;
-using Norvano.WB.WFileManager.WFileManagerLogics;
-using RevisionManagement.RevisionManagementLogics;
 namespace PartMaster
 {
     public partial class frmPartSearch : System.Windows.Forms.Form

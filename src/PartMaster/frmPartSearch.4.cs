@@ -1,9 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using WSecurity = Security.Proxy_ALRIVELCryptoX;
-using WMsgLogic = WMsg.WMsgLogics;
-using RMProxy = RevisionManagement.RevMgmt;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
@@ -11,7 +8,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Repository;
 using DevExpress.XtraGrid.Columns.Compatible;
 using DevExpress.XtraGrid.Views.Layout;
-using PartMaster.CustomClass ;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTreeList;

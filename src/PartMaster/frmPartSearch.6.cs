@@ -5,12 +5,7 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Globalization;
-using StdAttachments;
 using WBizLogics;
-using Win32;
-using WBizLogics.Services;
-using WBDataHandling;
-using WebReff;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 #endregion Using Directives
 

@@ -8,7 +8,6 @@ namespace PartMasterUI
     using System.Linq;
     using System.Windows.Forms;
     using DevExpress.XtraEditors.Repository;
-    using Services;
     using WMstLogics;
     using Search;
     using Shared;

@@ -398,10 +398,10 @@ namespace Shared
             Msg(null);
         }
 
-        /// <summary>The text of a numbered message from the catalogue, else the text the caller gives.</summary>
+        /// <summary>The translation of a numbered screen text from the catalogue ("L_" + number), else the text the caller gives.</summary>
         public string GetMessage(string rsText, int riMessageId, bool rbIsError)
         {
-            string sText = WMsg.MsgManager.Find("M_" + riMessageId);
+            string sText = WMsg.MsgManager.Find("L_" + riMessageId);
             return sText ?? rsText;
         }
 

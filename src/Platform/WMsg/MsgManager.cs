@@ -39,3 +39,15 @@ namespace WMsg
         }
     }
 }
+
+namespace WMsg
+{
+    /// <summary>Numbers of the catalogue's parameterised messages.</summary>
+    public class CMessage
+    {
+        public enum eMessageID { MC_CC_NA_WITH_PARA = 1001 }
+    }
+
+    /// <summary>Numbers of the catalogue's messages, for Tools.GetMessage.</summary>
+    public enum eMessages_ID { M_220 = 220 }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace PartMaster.Tests
+{
+    /// <summary>
+    /// Runs screens under the test display: message boxes and dialogs the code opens are recorded and
+    /// answered (Answer decides per dialog; message boxes get Yes/OK by default) instead of waiting for a user.
+    /// </summary>
+    public sealed class Ui : IDisposable
+    {
+        public readonly List<string> Messages = new List<string>();
+        public Func<Form, DialogResult?> Answer = f => null;
+        public DialogResult MessageAnswer = DialogResult.Yes;
+        private readonly Timer oTimer = new Timer { Interval = 100 };
+        private readonly HashSet<Form> oSeen = new HashSet<Form>();
+
+        public Ui()
+        {
+            oTimer.Tick += OnTick;
+            oTimer.Start();
+        }
+
+        private void OnTick(object sender, EventArgs e)
+        {
+            foreach (Form oForm in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (!oForm.Modal || oSeen.Contains(oForm)) continue;
+                if (oForm.GetType().Name == "MessageBoxForm")
+                {
+                    oSeen.Add(oForm);
+                    Messages.Add((string)oForm.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oForm));
+                    oForm.DialogResult = MessageAnswer;
+                    continue;
+                }
+                DialogResult? eAnswer = Answer(oForm);
+                if (eAnswer == null) continue;
+                oSeen.Add(oForm);
+                oForm.DialogResult = eAnswer.Value;
+            }
+        }
+
+        /// <summary>Lets the screens handle their pending window messages.</summary>
+        public static void Pump(int riMilliseconds = 200)
+        {
+            DateTime dEnd = DateTime.Now.AddMilliseconds(riMilliseconds);
+            while (DateTime.Now < dEnd) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+        }
+
+        /// <summary>A control or field of a screen, by its name in the screen's code.</summary>
+        public static T Field<T>(object roOwner, string rsName)
+        {
+            for (Type oType = roOwner.GetType(); oType != null; oType = oType.BaseType)
+            {
+                FieldInfo oField = oType.GetField(rsName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (oField != null) return (T)oField.GetValue(roOwner);
+            }
+            throw new MissingFieldException(roOwner.GetType().Name, rsName);
+        }
+
+        /// <summary>The rows a grid or tree shows, as the table behind its data source.</summary>
+        public static DataTable Rows(object roControl)
+        {
+            object oSource = roControl.GetType().GetProperty("DataSource").GetValue(roControl);
+            return oSource is DataView ? ((DataView)oSource).ToTable() : (DataTable)oSource;
+        }
+
+        public void Dispose()
+        {
+            oTimer.Stop();
+            oTimer.Dispose();
+        }
+    }
+}
