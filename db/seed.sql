@@ -12,6 +12,8 @@ on conflict do nothing;
 
 -- one plant, and both users work in it
 insert into plant_master (plant_id, plant_code, plant_desc) values (1, 'P1', 'Plant 1') on conflict do nothing;
+-- a second plant parts can be extended to (Part Details: Extend to plants)
+insert into plant_master (plant_id, plant_code, plant_desc) values (2, 'P2', 'Plant 2') on conflict do nothing;
 insert into plant_user_master (plant_id, plant_code, login_name) values (1, 'P1', 'admin'), (1, 'P1', 'clerk') on conflict do nothing;
 
 -- part genealogy levels: level 0 = the root category, level 1 = the part group
@@ -179,12 +181,10 @@ end $$;
 
 -- master data of the product's modules (src/Platform)
 -- NumberGenerator
--- Part numbers: the New Part screen numbers by module 12 (parts category, with the genealogy level codes),
--- the part replace screen by module 2 (part master, without level codes). Each module first tries the
--- template with the level codes, then the plain one.
+-- Part numbers of module 2 (parts): the New Part screen hands over the level codes of the chosen genealogy
+-- (LEVEL_MASTER, OBJECT 2) and gets the template with them; the part replace screen hands over none and
+-- gets the plain one.
 insert into number_template (template_id, template_name, module_id, object_type, template_format, seq_start, priority, is_active) values
-    (1, 'Part number by genealogy', 12, '2', '<PART_CATEGORY>-<PART_GROUP>-#####', 1, 1, 1),
-    (2, 'Part number',              12, '2', 'PRT-######',                         1, 2, 1),
     (3, 'Part number by genealogy',  2, '2', '<PART_CATEGORY>-<PART_GROUP>-#####', 1, 1, 1),
     (4, 'Part number',               2, '2', 'PRT-######',                         1, 2, 1)
 on conflict do nothing;

@@ -14,6 +14,8 @@ namespace PartMasterApp
         /// </summary>
         internal static Tools SignIn(string rsConnection, string rsLoginName, ref string rsErr)
         {
+            // The screens of the session run under Mono's WinForms: see ModalDialogs.
+            ModalDialogs.Install();
             var oTools = new Tools();
             oTools.ApplicationName = "Part Master";
             oTools.ApplicationPath = Application.StartupPath;
@@ -40,6 +42,17 @@ namespace PartMasterApp
             oTools.LogID = 1;
             oTools.sToken = Guid.NewGuid().ToString();
             oTools.miPlantID = int.Parse(Tools.Setting("PlantId", "PARTMASTER_PLANT") ?? "1");
+            // The module writes dates in the session's patterns and reads them back with the current culture
+            // (e.g. SENT_DATE in frmPartWorkspace.DisplayPartDetails), as on the product's clients: the culture uses them.
+            var oCulture = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.CurrentCulture.Clone();
+            oCulture.DateTimeFormat.ShortDatePattern = oTools.sLocalDateFormat;
+            oCulture.DateTimeFormat.ShortTimePattern = oTools.sLocalTimeFormat.ToString();
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = oCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = oCulture;
+            // The part module is part of this product: its callers may create parts (frmRelatedParts).
+            oTools.IntegratePart = 1;
+            // The shell answers for the process-structure module: the part search shows PROCESS_EXISTS and offers the structure.
+            oTools.IntegrateProcessStructure = 1;
             WBizLogics.CAccessGateway.moTools = oTools;
             WBizLogics.CAccessGateway.msLoginName = oTools.LoginName;
             WBizLogics.CAccessGateway.miPlantID = oTools.miPlantID;

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraNavBar;
 using Shared;
 
 namespace PartMasterApp
@@ -9,7 +10,7 @@ namespace PartMasterApp
     /// The shell: an MDI main window that opens the module's screens and shows what the module
     /// asks of the product's other modules (BOM, documents, change requests, process structures, help).
     /// </summary>
-    public class frmShell : Form
+    public class frmShell : Form, IShowObject
     {
         private Tools oTools;
         private MenuStrip mnuMain = new MenuStrip();
@@ -17,6 +18,10 @@ namespace PartMasterApp
         private StatusStrip stsMain = new StatusStrip();
         private ToolStripStatusLabel lblStatus = new ToolStripStatusLabel();
         private ToolStripStatusLabel lblUser = new ToolStripStatusLabel();
+        // The left pane: the container (a navigation pane) holding the items bar whose items the part workspace binds (AddMenuItem).
+        private NavBarControl nbcContainer = new NavBarControl { Name = "nbcContainer", Dock = DockStyle.Left, Width = 200 };
+        private NavBarControl nbcItems = new NavBarControl { Name = "nbcItems", Dock = DockStyle.Fill };
+        private PartMaster.frmPartWorkspace oWorkspace;
 
         public frmShell(Tools roTools)
         {
@@ -27,12 +32,13 @@ namespace PartMasterApp
             Width = 1200;
             Height = 900;
             // Each entry opens one of the module's screens; it is enabled once the screen is in the build.
-            AddScreen("mnuWorkspace", "Part &Workspace", null);
+            AddScreen("mnuWorkspace", "Part &Workspace", OpenWorkspace);
             AddScreen("mnuPartSearch", "Part &Search", () => new PartMaster.frmPartSearch(ref oTools));
-            AddScreen("mnuNewPart", "&New Part", () => new PartMaster.frmPartMaster(ref oTools));
-            AddScreen("mnuBulkImport", "&Bulk Import from Excel", null);
-            AddScreen("mnuAttributeImport", "&Attribute Import from Excel", null);
-            AddScreen("mnuSettings", "Part S&ettings", null);
+            // New Part is a dialog, as the module's own callers open it: its save opens the new part's details modally.
+            mnuParts.DropDownItems.Add(new ToolStripMenuItem("&New Part", null, (s, e) => ShowNewPart()) { Name = "mnuNewPart" });
+            AddScreen("mnuBulkImport", "&Bulk Import from Excel", OpenBulkImport);
+            AddScreen("mnuAttributeImport", "&Attribute Import from Excel", () => new PartMasterUI.frmPartAttributeImport(ref oTools));
+            mnuParts.DropDownItems.Add(new ToolStripMenuItem("Part S&ettings", null, (s, e) => ShowSettings()) { Name = "mnuSettings" });
             mnuParts.DropDownItems.Add(new ToolStripSeparator());
             mnuParts.DropDownItems.Add(new ToolStripMenuItem("E&xit", null, (s, e) => Close()));
             mnuMain.Items.Add(mnuParts);
@@ -44,10 +50,15 @@ namespace PartMasterApp
             lblStatus.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             stsMain.Items.Add(lblStatus);
             stsMain.Items.Add(lblUser);
+            AddNavigationPane();
             Controls.Add(stsMain);
             Controls.Add(mnuMain);
+            // The workspace reloads in the background only while it is the active window (Tools.WSActiveForm 7).
+            MdiChildActivate += (s, e) => oTools.WSActiveForm = ActiveMdiChild is PartMaster.frmPartWorkspace ? 7 : 0;
+            Shown += (s, e) => OpenWorkspace();
             oTools.StatusMessage += (s, e) => ShowStatus(e.Message);
             oTools.HostRequest += OnHostRequest;
+            oTools.oIShowObj = this;
         }
 
         private void AddScreen(string rsName, string rsText, Func<Form> roOpen)
@@ -57,6 +68,40 @@ namespace PartMasterApp
             mnuParts.DropDownItems.Add(oItem);
         }
 
+        private void AddNavigationPane()
+        {
+            nbcContainer.View = new DevExpress.XtraNavBar.ViewInfo.NavigationPaneViewInfoRegistrator();
+            nbcContainer.OptionsNavPane.ExpandedWidth = 200;
+            var nbgWorkspace = new NavBarGroup { Name = "nbgWorkspace", Caption = "Workspace", GroupStyle = NavBarGroupStyle.ControlContainer };
+            nbcContainer.Groups.Add(nbgWorkspace);
+            nbgWorkspace.ControlContainer.Controls.Add(nbcItems);
+            var nbgParts = new NavBarGroup { Name = "nbgParts", Caption = "Parts", Expanded = true };
+            foreach (string[] aItem in new[] { new[] { "nbiPartShowDetails", "Show details" }, new[] { "nbiPartRoute", "Route" }, new[] { "nbiPartForward", "Forward" },
+                new[] { "nbiSendToPFolderPart", "Send to personal folder" }, new[] { "nbiPartClose", "Close" }, new[] { "nbiExpandallP", "Expand all" }, new[] { "nbiCollapseP", "Collapse all" } })
+                nbgParts.ItemLinks.AddRange(new[] { new NavBarItemLink(new NavBarItem { Name = aItem[0], Caption = aItem[1] }) });
+            nbcItems.Groups.Add(nbgParts);
+            Controls.Add(nbcContainer);
+        }
+
+        /// <summary>The part workspace, opened as the product's shell did: with the shell's navigation bars, its items bound, its list loaded.</summary>
+        private Form OpenWorkspace()
+        {
+            if (oWorkspace == null || oWorkspace.IsDisposed)
+            {
+                oWorkspace = new PartMaster.frmPartWorkspace(ref oTools, ref nbcItems, ref nbcContainer);
+                oWorkspace.AddMenuItem();
+                ShowChild(oWorkspace);
+                oWorkspace.DisplayPartDetails();
+            }
+            return oWorkspace;
+        }
+
+        private void ShowNewPart()
+        {
+            using (var oNewPart = new PartMaster.frmPartMaster(ref oTools))
+                oNewPart.ShowDialog(this);
+        }
+
         /// <summary>Shows a screen of the module as a window of the shell.</summary>
         public void ShowChild(Form roForm)
         {
@@ -64,6 +109,34 @@ namespace PartMasterApp
             roForm.MdiParent = this;
             roForm.Show();
             roForm.Activate();
+        }
+
+        /// <summary>The Excel bulk import; the parts it validates are imported as Part Details imports them.</summary>
+        private Form OpenBulkImport()
+        {
+            var oImport = new PartMaster.frmBulkImport(ref oTools);
+            oImport.EventValidImport += (s, e) => ImportParts(e.ImportData);
+            return oImport;
+        }
+
+        private void ImportParts(System.Data.DataSet roDsImport)
+        {
+            int iParts = 0, iDocs = 0;
+            string sErr = string.Empty;
+            if (new WBizLogics.CPartMaster().ImportParts(ref roDsImport, ref iParts, ref iDocs, ref sErr) != WBizLogics.CEnum.ReturnCodes.SUCCESS)
+            {
+                MessageBox.Show(this, "Failed to import the parts.\n\n" + sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            UIOperations.ExplorerViewOperations(UIOperations.ExpViewOprTypes.REFRESH_EXPLORER);
+            MessageBox.Show(this, sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        /// <summary>The shell's settings dialog with the module's part settings page; OK saves them.</summary>
+        private void ShowSettings()
+        {
+            using (var oDialog = new frmSettings(ref oTools))
+                oDialog.ShowDialog(this);
         }
 
         private void ShowStatus(string rsText)
@@ -78,15 +151,64 @@ namespace PartMasterApp
         private void OnHostRequest(object sender, HostRequestEventArgs e)
         {
             if (InvokeRequired) { Invoke(new EventHandler<HostRequestEventArgs>(OnHostRequest), sender, e); return; }
+            if (e.Request == "ShowDocSearch")
+            {
+                e.Result = PickDocument();
+                return;
+            }
             if (e.Request == "RefreshWorkspace")
             {
                 ShowStatus("Workspace: " + e.Args[0] + " " + e.Args[1] + " item(s)");
+                return;
+            }
+            if (e.Request == "FastTrakPartCR")
+            {
+                FastTrackRevise((int)e.Args[0]);
                 return;
             }
             string sArgs = string.Join(", ", e.Args.Select(a => a == null ? "(none)" : a.ToString()));
             ShowStatus(e.Request + "(" + sArgs + ")");
             MessageBox.Show(this, "Requested of the product's other modules: " + e.Request + "(" + sArgs + ").\n"
                 + "That module is not part of this project.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        /// <summary>
+        /// The change module's fast-track change of a part: without a change request, the part (released, with the
+        /// revise right) is revised at once to the next revision of its series.
+        /// </summary>
+        private void FastTrackRevise(int riPartId)
+        {
+            string sErr = string.Empty, sComment = "Fast-track revision";
+            int iStatus = 0;
+            if (!new WSecurity.CSecurity(ref oTools).SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Parts, riPartId, oTools.LoginName,
+                    WSecurity.CSecurity.SecurityAccess.PARTREVISE, ref sErr)
+                || new Utilities.PartTools(ref oTools).ChangeStatusPart(riPartId, ref iStatus, Enumerators.Part_Actions.REVISE, ref sComment, ref sErr)
+                    != WBizLogics.CEnum.ReturnCodes.SUCCESS)
+                MessageBox.Show(this, sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        /// <summary>The document search of the product's document module: a plain pick list of DOC_INFO (null when cancelled).</summary>
+        private System.Data.DataSet PickDocument()
+        {
+            System.Data.DataSet oDs = null;
+            string sErr = string.Empty;
+            if (new Search.CommomSearch(ref oTools).Get_Documents(ref oDs, ref sErr) != 1)
+            {
+                MessageBox.Show(this, sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return null;
+            }
+            return oDs;
+        }
+
+        /// <summary>The process structure module is not part of this project: the shell says what was asked for.</summary>
+        public void ViewProcessStructureDetails(int riPartId)
+        {
+            OnHostRequest(oTools, new HostRequestEventArgs("ViewProcessStructureDetails", new object[] { riPartId }));
+        }
+
+        public void CreateProcessStructureFromPartSearch(int riPartId, string rsProcessExists, string rsPartNo, string rsPartDesc, string rsUom)
+        {
+            OnHostRequest(oTools, new HostRequestEventArgs("CreateProcessStructureFromPartSearch", new object[] { riPartId, rsPartNo, rsPartDesc, rsUom }));
         }
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Data;
-using System.Data.OleDb;
+using ExcelOleDb;
 using System.Drawing;
 using System.IO;
 using System.Text;
@@ -98,8 +98,8 @@ namespace PartMaster
 		}
 
 		private Tools oTools=null;
-		private System.Data.OleDb.OleDbConnection oOledbExcelConnection=null;
-		private System.Data.OleDb.OleDbDataAdapter oOledbExcelAdapter=null;
+		private OleDbConnection oOledbExcelConnection=null;
+		private OleDbDataAdapter oOledbExcelAdapter=null;
 		private DataSet oDsExcelClone=null;
 		private DataSet oDsLinks=null;
 		private DataSet oDsExcelAttributeClone=null; 
@@ -1425,7 +1425,7 @@ namespace PartMaster
 				//------------------------------------------------
 				//Making Connections to Excel File
 				//------------------------------------------------
-				oOledbExcelConnection = new System.Data.OleDb.OleDbConnection("provider=Microsoft.Jet.OLEDB.4.0;Data Source=" 
+				oOledbExcelConnection = new OleDbConnection("provider=Microsoft.Jet.OLEDB.4.0;Data Source=" 
 					+ vsExcelFileName + ";Extended Properties=\"Excel 8.0;HDR=NO;IMEX=1;\"");
 				try 
 				{
@@ -1435,7 +1435,7 @@ namespace PartMaster
 					Microsoft.Win32.RegistryKey officeKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey("Microsoft.ACE.OLEDB.12.0");
 					if( officeKey != null)
 					{
-						oOledbExcelConnection = new System.Data.OleDb.OleDbConnection("provider=Microsoft.ACE.OLEDB.12.0;Data Source=" 
+						oOledbExcelConnection = new OleDbConnection("provider=Microsoft.ACE.OLEDB.12.0;Data Source=" 
 							+ vsExcelFileName + ";Extended Properties=\"Excel 8.0;HDR=NO;IMEX=1;\"");
 					}
 					else
@@ -1443,14 +1443,14 @@ namespace PartMaster
 						officeKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\JET\\4.0\\Engines\\Excel");
 						if( officeKey != null)
 						{
-							oOledbExcelConnection = new System.Data.OleDb.OleDbConnection("provider=Microsoft.Jet.OLEDB.4.0;Data Source=" 
+							oOledbExcelConnection = new OleDbConnection("provider=Microsoft.Jet.OLEDB.4.0;Data Source=" 
 								+ vsExcelFileName + ";Extended Properties=\"Excel 8.0;HDR=NO;IMEX=1;\"");
 						}
 					}
 				} 
 				catch(Exception)
 				{
-					oOledbExcelConnection = new System.Data.OleDb.OleDbConnection("provider=Microsoft.Jet.OLEDB.4.0;Data Source=" 
+					oOledbExcelConnection = new OleDbConnection("provider=Microsoft.Jet.OLEDB.4.0;Data Source=" 
 						+ vsExcelFileName + ";Extended Properties=\"Excel 8.0;HDR=NO;IMEX=1;\"");
 				}
 				oOledbExcelConnection.Open();
@@ -1459,12 +1459,12 @@ namespace PartMaster
 					CExcelConnectionDetails oExcelConnectionDetails = new CExcelConnectionDetails(ref oOledbExcelConnection);
 					// Reads the first sheet the provider reports. If the schema lookup fails, the
 					// catch below falls back to a sheet literally named Sheet1.
-					oOledbExcelAdapter = new System.Data.OleDb.OleDbDataAdapter("SELECT * FROM " + oExcelConnectionDetails.FirstSheetName , oOledbExcelConnection);
+					oOledbExcelAdapter = new OleDbDataAdapter("SELECT * FROM " + oExcelConnectionDetails.FirstSheetName , oOledbExcelConnection);
 					oOledbExcelAdapter.Fill(oDsExcelClone,"EXCEL_SHEET");
 				}
 				catch
 				{
-					oOledbExcelAdapter = new System.Data.OleDb.OleDbDataAdapter("SELECT * FROM [Sheet1$]" , oOledbExcelConnection);
+					oOledbExcelAdapter = new OleDbDataAdapter("SELECT * FROM [Sheet1$]" , oOledbExcelConnection);
 					oOledbExcelAdapter.Fill(oDsExcelClone,"EXCEL_SHEET");
 				}
 				//Logic to Assign the Header from Excel and removing Blank Columns

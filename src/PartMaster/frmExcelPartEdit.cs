@@ -5,7 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using System.Globalization;
-using System.Data.OleDb;
+using ExcelOleDb;
 using System.Collections;
 using System.Threading;
 using System.Collections.Generic;

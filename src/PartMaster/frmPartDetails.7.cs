@@ -650,7 +650,7 @@ namespace PartMaster
                 if (oRows.Length == 1)
                 {
                     oGridView = (DevExpress.XtraGrid.Views.Grid.GridView)gcDocuments.FocusedView;
-                    oDataRow = oGridView.GetDataRow(oGridView.GetSelectedRows()[0]);
+                    oDataRow = oGridView.GetDataRow(oGridView.GetDataRowHandleByGroupRowHandle(oGridView.GetSelectedRows()[0]));
                     if (oDataRow != null)
                     {
                         // The lineage reservation dialog opens only from the first group row

@@ -755,7 +755,7 @@ namespace PartMaster
 
                 DataTable oDtLinked = QueryTable("SELECT pd.idoc_id, pd.link_type, pd.linked_refered_desc, pd.doc_revno, di.doc_no, di.doc_description,"
                     + " di.sheet_no, di.no_of_sheets, di.sht_size, ds.sht_desc, di.doc_status, di.int_rev_no, di.geno_key, g.genealogy_string,"
-                    + " di.cout_by, di.file_id, di.file_icons"
+                    + " di.cout_by, di.file_id, di.file_icons, COALESCE(di.rev_no_value, di.int_rev_no::text) AS rev_no_value"
                     + " FROM part_documents pd JOIN doc_info di ON di.idoc_id = pd.idoc_id"
                     + " LEFT JOIN doc_size_mstr ds ON ds.sht_size = di.sht_size"
                     + " LEFT JOIN genealogy g ON g.geno_key = di.geno_key"
@@ -782,7 +782,7 @@ namespace PartMaster
                     oRow["DOC_STATUS"] = oDoc["DOC_STATUS"];
                     oRow["DOC_STATUS_DESC"] = StatusText(ToInt(oDoc["DOC_STATUS"], 0));
                     oRow["INT_REV_NO"] = oDoc["INT_REV_NO"];
-                    oRow["USER_REV_NO"] = oDoc["INT_REV_NO"].ToString();
+                    oRow["USER_REV_NO"] = oDoc["REV_NO_VALUE"].ToString();
                     oRow["DOC_REVNO"] = oDoc["DOC_REVNO"];
                     oRow["LINKED_REFERED_DESC"] = oDoc["LINKED_REFERED_DESC"];
                     oRow["GENEALOGY_STRING_DESC"] = oDoc["GENEALOGY_STRING"];
@@ -1059,11 +1059,11 @@ namespace PartMaster
                     MessageBox.Show(MsgManager.GetMessage("M_3353"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
-                // The document module shows each selected document in its viewer.
+                // Each selected document's file opens in the program the system has for its type.
                 foreach (DataRow oDoc in oDocs)
                 {
                     oTools.Msg("Viewing " + oDoc["DOC_NO"]);
-                    oTools.ShowDocDetails(ToInt(oDoc["IDOC_ID"], -1));
+                    OpenDocumentFile(oDoc, false);
                 }
             }
             catch (Exception ex)
@@ -1078,7 +1078,44 @@ namespace PartMaster
             finally
             {
                 oTools.Msg();
+                Cursor.Current = Cursors.Default;
             }
+        }
+
+        /// <summary>
+        /// Fetches a document's file into a temporary folder and opens it: with the program the system has for its type,
+        /// or with the program the user picks (rbChooseProgram, or when the system has none). The local file.
+        /// </summary>
+        private string OpenDocumentFile(DataRow roDoc, bool rbChooseProgram)
+        {
+            string sFolder = Path.Combine(Path.GetTempPath(), "PartMaster", roDoc["IDOC_ID"].ToString());
+            Directory.CreateDirectory(sFolder);
+            string sPath = Path.Combine(sFolder, DocumentFileName(roDoc));
+            if (File.Exists(sPath)) File.Delete(sPath);
+            string sErr = string.Empty;
+            Cursor.Current = Cursors.WaitCursor;
+            if (!FetchDocumentFile(roDoc, sPath, ref sErr)) throw new Exception(sErr);
+            Cursor.Current = Cursors.Default;
+            if (!rbChooseProgram)
+            {
+                try
+                {
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(sPath) { UseShellExecute = true });
+                    return sPath;
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    // The system has no program for the file's type: the user picks one.
+                }
+            }
+            using (OpenFileDialog oProgram = new OpenFileDialog())
+            {
+                oProgram.Title = "Open " + Path.GetFileName(sPath) + " with";
+                oProgram.CheckFileExists = true;
+                if (oProgram.ShowDialog(this) == DialogResult.OK)
+                    System.Diagnostics.Process.Start(oProgram.FileName, "\"" + sPath + "\"");
+            }
+            return sPath;
         }
 
         private void tsmAddAD_Click(object sender, EventArgs e)
@@ -1290,21 +1327,7 @@ namespace PartMaster
                     return;
                 }
                 // The file is fetched into a temporary folder and opened with the program the user picks.
-                string sFolder = Path.Combine(Path.GetTempPath(), "PartMaster", oDoc["IDOC_ID"].ToString());
-                Directory.CreateDirectory(sFolder);
-                string sPath = Path.Combine(sFolder, DocumentFileName(oDoc));
-                if (File.Exists(sPath)) File.Delete(sPath);
-                string sErr = string.Empty;
-                Cursor.Current = Cursors.WaitCursor;
-                if (!FetchDocumentFile(oDoc, sPath, ref sErr)) throw new Exception(sErr);
-                Cursor.Current = Cursors.Default;
-                using (OpenFileDialog oProgram = new OpenFileDialog())
-                {
-                    oProgram.Title = "Open " + Path.GetFileName(sPath) + " with";
-                    oProgram.CheckFileExists = true;
-                    if (oProgram.ShowDialog(this) != DialogResult.OK) return;
-                    System.Diagnostics.Process.Start(oProgram.FileName, "\"" + sPath + "\"");
-                }
+                OpenDocumentFile(oDoc, true);
             }
             catch (Exception ex)
             {
@@ -1355,8 +1378,9 @@ namespace PartMaster
                 int iRows = ExecuteSql("UPDATE doc_info SET cout_by = $1, cout_on = LOCALTIMESTAMP WHERE idoc_id = $2 AND cout_by IS NULL", oTools.LoginName, iDocId);
                 if (iRows == 0)
                 {
+                    string sTaken = "The document " + oDoc["DOC_NO"] + " is checked out by another user.";
                     ShowPartDocs();
-                    throw new Exception("The document " + oDoc["DOC_NO"] + " is checked out by another user.");
+                    throw new Exception(sTaken);
                 }
                 string sMessage = "The document " + oDoc["DOC_NO"] + " is checked out.";
                 if (ToInt(oDoc["FILE_ID"], 0) > 0)
@@ -1391,16 +1415,20 @@ namespace PartMaster
                     throw new Exception("The document " + oDoc["DOC_NO"] + " is not checked out by you.");
                 if (MessageBox.Show("Check in the document " + oDoc["DOC_NO"] + "?", oTools.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                     return;
-                ExecuteSql("UPDATE doc_info SET cout_by = NULL, cout_on = NULL WHERE idoc_id = $1 AND lower(cout_by) = lower($2)", iDocId, oTools.LoginName);
-                ShowPartDocs();
-                // The edited file of the working folder is taken into the document by the document module.
+                // The working copy (edited in the check-out folder) becomes the document's file.
+                string sErr = string.Empty;
                 string sPath = Path.Combine(CheckOutFolder(), iDocId + "_" + DocumentFileName(oDoc));
                 if (File.Exists(sPath))
                 {
-                    MessageBox.Show("The document " + oDoc["DOC_NO"] + " is checked in. Its working copy " + sPath + " is opened in the document module to replace the stored file.",
-                        oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    oTools.ShowDocDetails(iDocId);
+                    int iFileId = ToInt(oDoc["FILE_ID"], 0);
+                    if (new FileManager.FileManager(ref oTools).Store(ref iFileId, sPath, ref sErr) != 1) throw new Exception(sErr);
+                    ExecuteSql("UPDATE doc_info SET file_id = $1 WHERE idoc_id = $2", iFileId, iDocId);
+                    File.Delete(sPath);
                 }
+                ExecuteSql("UPDATE doc_info SET cout_by = NULL, cout_on = NULL WHERE idoc_id = $1 AND lower(cout_by) = lower($2)", iDocId, oTools.LoginName);
+                string sMessage = "The document " + oDoc["DOC_NO"] + " is checked in.";
+                ShowPartDocs();
+                MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
@@ -1987,13 +2015,25 @@ namespace PartMaster
                     oWorkFlow.HasWorkFlowIsGuidedWorkflow(iPartId, "PRT", ref bHasWF, ref bAccessible, ref iTasks, ref sErr);
                 }
 
+                // As the part's lifecycle rules (WBizLogics.CPartMaster.Validate) allow each action; a status change
+                // (revise, revoke) may have moved the part to another revision since it was loaded.
+                bool bUnderRevision = false;
+                if (bLoaded)
+                {
+                    DataTable oDtState = QueryTable("SELECT COALESCE(int_rev_no, 0) AS int_rev_no, COALESCE(is_under_rev, 0) AS is_under_rev FROM part_master WHERE part_id = $1", iPartId);
+                    if (oDtState.Rows.Count > 0)
+                    {
+                        iIntRevNo = ToInt(oDtState.Rows[0]["INT_REV_NO"], iIntRevNo);
+                        bUnderRevision = ToInt(oDtState.Rows[0]["IS_UNDER_REV"], 0) == 1 && iIntRevNo > 0;
+                    }
+                }
                 nbiApprove.Enabled = bActive && bWip && bRightApprove;
                 nbiReject.Enabled = bActive && bWip && bRightApprove && bHasWF;
                 nbiRelease.Enabled = bActive && bApproved && bRightApprove;
-                nbiRevise.Enabled = bActive && (bApproved || bReleased) && bRightRevise;
+                nbiRevise.Enabled = bActive && bReleased && bRightRevise;
                 nbiFTRevise.Enabled = bActive && bReleased && bRightRevise;
                 nbiObsolate.Enabled = bActive && (bApproved || bReleased) && bRightObsolete;
-                nbiRevoke.Enabled = bActive && (bApproved || bReleased || bObsolete) && bRightRevoke;
+                nbiRevoke.Enabled = bActive && (bApproved || bObsolete || (bWip && bUnderRevision)) && bRightRevoke;
                 nbiDelete.Enabled = bActive && bWip && bRightDelete;
                 nbiReplace.Enabled = bActive && bWip && bRightEdit && iIsExtended != 1;
                 nbiSourceVendor.Enabled = bLoaded;
@@ -2006,7 +2046,7 @@ namespace PartMaster
                 nbiFlushWF.Enabled = bActive && bWip && bRightEdit && bHasWF;
                 navBarItemRoute.Enabled = bActive && bWip;
                 nbiForward.Enabled = bActive && bHasWF && bWip;
-                nbiReassignResource.Enabled = bActive && bHasWF && bAccessible;
+                nbiReassignResource.Enabled = bActive && bHasWF && bAccessible && bRightEdit;
                 navBarItemTaskWorkflow.Enabled = bLoaded;
 
                 nbiBulkImport.Enabled = iLockEdit != 1 && sFrom != "CR";
@@ -2481,13 +2521,18 @@ namespace PartMaster
             rsValue = string.Join(",", oValues.ToArray());
         }
 
-        /// <summary>True when the property grid or the shape has edits not saved yet.</summary>
+        /// <summary>
+        /// True when the property grid has edits not saved yet: of the values the Save writes (the part fields it
+        /// saves, projects, custom characteristics, plant attributes), not those the actions show (status, number).
+        /// </summary>
         private bool HasPropertyChanges()
         {
             if (oDsPartDisplay == null || oDsPartDisplay.Tables.Count == 0) return false;
             foreach (DataRow oRow in oDsPartDisplay.Tables[0].Rows)
             {
                 if (oRow.RowState == DataRowState.Deleted) continue;
+                string sField = oRow["FIELD_NAME"].ToString().ToUpperInvariant();
+                if (ToInt(oRow["IS_CUSTOM"], 0) == 0 && !oSavedFields.ContainsKey(sField) && sField != "ORDER_ID" && sField != "PROJECT_ID") continue;
                 if (oRow["VALUE"].ToString() != oRow["ORIGINAL_VALUE"].ToString() || oRow["KEY_FIELD"].ToString() != oRow["ORIGINAL_KEY"].ToString())
                     return true;
             }
@@ -3164,7 +3209,7 @@ namespace PartMaster
                     MessageBox.Show("There is no revision history to export.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }
-                ExportToCsv(oDtRev, new[] { "INT_REV_NO", "REVISION_NO", "REVISED_BY", "REVISED_ON", "EFFECTIVE_DATE", "CR_REF_NO", "CHANGES", "DCN_REF_NO" },
+                ExportToExcel(oDtRev, new[] { "INT_REV_NO", "REVISION_NO", "REVISED_BY", "REVISED_ON", "EFFECTIVE_DATE", "CR_REF_NO", "CHANGES", "DCN_REF_NO" },
                     new[] { "Internal Revision", "Revision", "Revised By", "Revised On", "Effective Date", "CR No", "Changes", "CN No" }, sPartNo + "_RevisionHistory");
             }
             catch (Exception ex)
@@ -3855,7 +3900,7 @@ namespace PartMaster
                         if (oDtTemplate.Columns.Contains(oAttr["ATTRIBUTE_NAME"].ToString()))
                             oRow[oAttr["ATTRIBUTE_NAME"].ToString()] = oAttr["CHAR_VALUE"].ToString();
                 oDtTemplate.Rows.Add(oRow);
-                ExportToCsv(oDtTemplate, aFields.ToArray(), aCaptions.ToArray(), "PartAttributeTemplate");
+                ExportToExcel(oDtTemplate, aFields.ToArray(), aCaptions.ToArray(), "PartAttributeTemplate");
             }
             catch (Exception ex)
             {
@@ -3879,7 +3924,7 @@ namespace PartMaster
                     return;
                 }
                 DataView oView = new DataView(oDsPartDisplay.Tables[0], string.Empty, "GROUP_NAME, SL_NO", DataViewRowState.CurrentRows);
-                ExportToCsv(oView.ToTable(), new[] { "GROUP_NAME", "FIELD_DESC", "VALUE" }, new[] { "Group", "Property", "Value" }, sPartNo + "_Details");
+                ExportToExcel(oView.ToTable(), new[] { "GROUP_NAME", "FIELD_DESC", "VALUE" }, new[] { "Group", "Property", "Value" }, sPartNo + "_Details");
             }
             catch (Exception ex)
             {
@@ -3920,7 +3965,7 @@ namespace PartMaster
                 oDsImportFromExcel = Earg.ImportData;
                 int iParts = 0, iDocs = 0;
                 string sErr = string.Empty;
-                if (ImportValidatedParts(oDsImportFromExcel, ref iParts, ref iDocs, ref sErr) != 1) throw new Exception(sErr);
+                if (new WBizLogics.CPartMaster().ImportParts(ref oDsImportFromExcel, ref iParts, ref iDocs, ref sErr) != WBizLogics.CEnum.ReturnCodes.SUCCESS) throw new Exception(sErr);
                 Shared.UIOperations.ExplorerViewOperations(Shared.UIOperations.ExpViewOprTypes.REFRESH_EXPLORER);
                 MessageBox.Show(iParts + " part(s) and " + iDocs + " document(s) are imported.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
@@ -3934,169 +3979,6 @@ namespace PartMaster
                 MessageBox.Show(oTools.GetMessage("Failed to import the parts.", Shared.ScreenMsgID.IDS_MSGID_FAILEDTOADD, true) + "\n\n" + ex.Message,
                     oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
-        }
-
-        /// <summary>A value of an import row: the resolved column (e.g. GENO_KEY) or the sheet's column (GENO_KEY\W).</summary>
-        private static object ImportValue(DataRow roRow, string rsField, bool rbResolvedFirst)
-        {
-            string[] aNames = rbResolvedFirst ? new[] { rsField, rsField + "\\W" } : new[] { rsField + "\\W", rsField };
-            foreach (string sName in aNames)
-                if (roRow.Table.Columns.Contains(sName) && roRow[sName] != DBNull.Value && roRow[sName].ToString().Trim().Length > 0)
-                    return roRow[sName];
-            return null;
-        }
-
-        private static string ImportText(DataRow roRow, string rsField)
-        {
-            object oValue = ImportValue(roRow, rsField, false);
-            return oValue == null ? null : oValue.ToString().Trim();
-        }
-
-        /// <summary>
-        /// Imports the rows frmExcelPartEdit validated: each part of WRENCH_EXCEL_PART becomes a
-        /// PART_MASTER row (work in progress, the resolved genealogy, type, UOM, revision series,
-        /// source, shape and team), and each document of WRENCH_EXCEL_DOCS a DOC_INFO row related to
-        /// its part (PART_DOCUMENTS), all in one transaction. 1, or -1 with the error in rsErr.
-        /// </summary>
-        private int ImportValidatedParts(DataSet roDsImport, ref int riParts, ref int riDocs, ref string rsErr)
-        {
-            bool bTransaction = false;
-            try
-            {
-                DataTable oDtParts = roDsImport.Tables.Contains("WRENCH_EXCEL_PART") ? roDsImport.Tables["WRENCH_EXCEL_PART"] : (roDsImport.Tables.Count > 0 ? roDsImport.Tables[0] : null);
-                DataTable oDtDocs = roDsImport.Tables.Contains("WRENCH_EXCEL_DOCS") ? roDsImport.Tables["WRENCH_EXCEL_DOCS"] : (roDsImport.Tables.Count > 1 ? roDsImport.Tables[1] : null);
-                if (oDtParts == null || oDtParts.Rows.Count == 0)
-                {
-                    rsErr = "There are no parts to import.";
-                    return -1;
-                }
-                Cursor.Current = Cursors.WaitCursor;
-                if (oTools.DBTransaction("B", ref rsErr) != 1) return -1;
-                bTransaction = true;
-                var oPartIds = new Dictionary<string, int>();
-                foreach (DataRow oRow in oDtParts.Rows)
-                {
-                    if (oRow.RowState == DataRowState.Deleted) continue;
-                    if (oRow.Table.Columns.Contains("IS_ERROR") && oRow["IS_ERROR"].ToString().Trim().Length > 0) continue;
-                    string sNo = ImportText(oRow, "PART_NO");
-                    if (string.IsNullOrEmpty(sNo)) continue;
-                    oTools.Msg("Importing part " + sNo + "...");
-                    DataTable oDtExisting = QueryTable("SELECT part_id FROM part_master WHERE part_no = $1", sNo);
-                    if (oDtExisting.Rows.Count > 0) throw new Exception("The part number " + sNo + " exists already.");
-
-                    string sCreatedBy = ImportText(oRow, "CREATED_BY");
-                    DateTime dtDate;
-                    object oCreatedOn = TryParseDate(ImportText(oRow, "CREATED_ON") ?? string.Empty, out dtDate) ? (object)dtDate : DateTime.Now;
-                    object oValidFrom = TryParseDate(ImportText(oRow, "VALID_FROM") ?? string.Empty, out dtDate) ? (object)dtDate : DBNull.Value;
-                    object oEndOfLife = TryParseDate(ImportText(oRow, "END_OF_LIFE") ?? string.Empty, out dtDate) ? (object)dtDate : DBNull.Value;
-                    var aValues = new List<object>
-                    {
-                        sNo, (object)ImportText(oRow, "PART_DESC") ?? DBNull.Value, (object)ImportText(oRow, "PART_LONG_DESC") ?? DBNull.Value,
-                        ImportInt(oRow, "GENO_KEY"), ImportInt(oRow, "PART_TYPE_ID"), ImportInt(oRow, "REV_SERIES_ID"),
-                        ImportInt(oRow, "INT_REV_NO") ?? (object)0, (object)ImportCode(oRow, "UOM_CODE") ?? DBNull.Value,
-                        (object)ImportCode(oRow, "WEIGHT_UOM_CODE") ?? DBNull.Value, ImportInt(oRow, "SOURCE_ID"), ImportInt(oRow, "SHAPE_ID"),
-                        ImportInt(oRow, "WORK_FLOW_TEAM_ID"), ImportDecimal(oRow, "UNIT_WEIGHT"), ImportDecimal(oRow, "COST"),
-                        ImportYesNo(oRow, "IS_DESIGN_DRIVEN"), ImportYesNo(oRow, "IS_CONFIGURABLE"), ImportYesNo(oRow, "IS_APPROVAL_REQD"),
-                        ImportYesNo(oRow, "IS_CIR_REF_REQD"), ImportYesNo(oRow, "IS_ASSEMBLY"), ImportYesNo(oRow, "IS_WF_REQD"),
-                        (object)ImportText(oRow, "OLD_PART_NO") ?? DBNull.Value, (object)ImportText(oRow, "CLBTR_PART_NO") ?? DBNull.Value,
-                        (object)ImportText(oRow, "MANUFACTURER_PART_NO") ?? DBNull.Value, oValidFrom, oEndOfLife,
-                        string.IsNullOrEmpty(sCreatedBy) ? oTools.LoginName : sCreatedBy, oCreatedOn
-                    };
-                    for (int i = 1; i <= 9; i++) aValues.Add(ImportDecimal(oRow, "DIM_VALUE_" + i));
-                    for (int i = 0; i < aValues.Count; i++) if (aValues[i] == null) aValues[i] = DBNull.Value;
-                    DataTable oDtNew = QueryTable("INSERT INTO part_master (part_no, part_desc, part_long_desc, geno_key, part_type_id, rev_series_id, int_rev_no,"
-                        + " int_rev_no_index, uom_code, weight_uom, source_id, shape_id, work_flow_team_id, unit_weight, cost, is_design_driven, is_configurable,"
-                        + " is_approval_reqd, is_cir_ref_reqd, is_assembly, is_wf_reqd, old_part_no, clbtr_part_no, manufacturer_part_no, valid_from,"
-                        + " end_of_life, created_by, created_on, dim_value_1, dim_value_2, dim_value_3, dim_value_4, dim_value_5, dim_value_6,"
-                        + " dim_value_7, dim_value_8, dim_value_9, part_status, is_under_rev, has_documents, is_assembly_driven)"
-                        + " VALUES ($1, $2, $3, $4, $5, $6, $7, $7, $8, $9, $10, $11, $12, $13, $14, $15, $16, $17, $18, $19, $20, $21, $22, $23, $24,"
-                        + " $25, $26, $27, $28, $29, $30, $31, $32, $33, $34, $35, $36, 0, 0, 0, 0) RETURNING part_id", aValues.ToArray());
-                    int iNewPart = ToInt(oDtNew.Rows[0][0], -1);
-                    if (oTools.miPlantID > 0)
-                        ExecuteSql("INSERT INTO plant_objects (object_id, object_type, plant_id, operation_type) VALUES ($1, $2, $3, $4)",
-                            iNewPart, PART_OBJECT, oTools.miPlantID, (int)Enumerators.ObjectSharingStatus.Creation);
-                    if (oRow.Table.Columns.Contains("SL_NO")) oPartIds[oRow["SL_NO"].ToString()] = iNewPart;
-                    riParts++;
-                }
-
-                if (oDtDocs != null)
-                {
-                    foreach (DataRow oDoc in oDtDocs.Rows)
-                    {
-                        if (oDoc.RowState == DataRowState.Deleted) continue;
-                        if (oDoc.Table.Columns.Contains("IS_ERROR") && oDoc["IS_ERROR"].ToString().Trim().Length > 0) continue;
-                        string sDocNo = ImportText(oDoc, "DOCUMENT_NO");
-                        int iParent;
-                        if (string.IsNullOrEmpty(sDocNo) || !oDoc.Table.Columns.Contains("PARENT_PART_SLNO")
-                            || !oPartIds.TryGetValue(oDoc["PARENT_PART_SLNO"].ToString(), out iParent)) continue;
-                        string sSheet = ImportText(oDoc, "DOC_SHEET_NO");
-                        DataTable oDtDoc = QueryTable("SELECT idoc_id FROM doc_info WHERE doc_no = $1 AND COALESCE(sheet_no, '') = COALESCE($2, '')",
-                            sDocNo, (object)sSheet ?? DBNull.Value);
-                        int iDocId;
-                        if (oDtDoc.Rows.Count > 0)
-                            iDocId = ToInt(oDtDoc.Rows[0][0], -1);
-                        else
-                        {
-                            object oSheets = ImportInt(oDoc, "NO_OF_SHEETS") ?? (object)DBNull.Value;
-                            oDtDoc = QueryTable("INSERT INTO doc_info (doc_no, sheet_no, geno_key, doc_description, int_rev_no, no_of_sheets, doc_status)"
-                                + " VALUES ($1, $2, $3, $4, 0, $5, 0) RETURNING idoc_id", sDocNo, (object)sSheet ?? DBNull.Value,
-                                ImportInt(oDoc, "DOC_GENO_KEY") ?? (object)DBNull.Value, (object)ImportText(oDoc, "DOC_DESC") ?? DBNull.Value, oSheets);
-                            iDocId = ToInt(oDtDoc.Rows[0][0], -1);
-                            riDocs++;
-                        }
-                        int iLinkType = ToInt(ImportValue(oDoc, "LINK_TYPE", true), 0) == (int)Enumerators.Part_Obj_Relation.REFER ? 1 : 0;
-                        ExecuteSql("INSERT INTO part_documents (part_id, idoc_id, link_type, linked_refered_desc, doc_revno) VALUES ($1, $2, $3, $4, 0)"
-                            + " ON CONFLICT DO NOTHING", iParent, iDocId, iLinkType, "Imported");
-                        ExecuteSql("UPDATE part_master SET has_documents = 1 WHERE part_id = $1", iParent);
-                    }
-                }
-                if (oTools.DBTransaction("C", ref rsErr) != 1) return -1;
-                bTransaction = false;
-                return 1;
-            }
-            catch (Exception ex)
-            {
-                if (bTransaction)
-                {
-                    string sRollback = string.Empty;
-                    oTools.DBTransaction("R", ref sRollback);
-                }
-                riParts = riDocs = 0;
-                rsErr = ex.Message;
-                return -1;
-            }
-            finally
-            {
-                oTools.Msg();
-                Cursor.Current = Cursors.Default;
-            }
-        }
-
-        private static object ImportInt(DataRow roRow, string rsField)
-        {
-            object oValue = ImportValue(roRow, rsField, true);
-            int iValue;
-            return oValue != null && int.TryParse(oValue.ToString().Trim(), out iValue) ? (object)iValue : null;
-        }
-
-        private static object ImportDecimal(DataRow roRow, string rsField)
-        {
-            object oValue = ImportValue(roRow, rsField, false);
-            decimal dValue;
-            return oValue != null && decimal.TryParse(oValue.ToString().Trim(), out dValue) ? (object)dValue : null;
-        }
-
-        private static string ImportCode(DataRow roRow, string rsField)
-        {
-            object oValue = ImportValue(roRow, rsField, true);
-            return oValue == null ? null : oValue.ToString().Trim();
-        }
-
-        private static object ImportYesNo(DataRow roRow, string rsField)
-        {
-            string sValue = ImportText(roRow, rsField);
-            if (string.IsNullOrEmpty(sValue)) return 0;
-            return sValue.StartsWith("Y", StringComparison.OrdinalIgnoreCase) || sValue == "1" ? 1 : 0;
         }
 
         #endregion
@@ -4189,28 +4071,28 @@ namespace PartMaster
             }
         }
 
-        /// <summary>Writes the columns of the rows to a CSV file (it opens in Excel) the user names.</summary>
-        private void ExportToCsv(DataTable roDt, string[] raColumns, string[] raCaptions, string rsName)
+        /// <summary>Writes the columns of the rows, under their captions, to an Excel file (.xls or .xlsx) the user names.</summary>
+        private void ExportToExcel(DataTable roDt, string[] raColumns, string[] raCaptions, string rsName)
         {
             using (SaveFileDialog oSave = new SaveFileDialog())
             {
-                oSave.Filter = "CSV for Excel (*.csv)|*.csv";
-                oSave.DefaultExt = "csv";
+                oSave.Filter = "Excel Workbook (*.xlsx)|*.xlsx|Excel 97-2003 Workbook (*.xls)|*.xls";
+                oSave.DefaultExt = "xlsx";
                 string sName = rsName;
                 foreach (char cInvalid in Path.GetInvalidFileNameChars()) sName = sName.Replace(cInvalid, '_');
-                oSave.FileName = sName + ".csv";
+                oSave.FileName = sName + ".xlsx";
                 if (oSave.ShowDialog(this) != DialogResult.OK || oSave.FileName.Length == 0) return;
-                var oCsv = new StringBuilder();
-                oCsv.AppendLine(string.Join(",", Array.ConvertAll(raCaptions, CsvField)));
+                var oRows = new List<object[]>();
                 foreach (DataRow oRow in roDt.Rows)
                 {
                     if (oRow.RowState == DataRowState.Deleted) continue;
-                    string[] aFields = new string[raColumns.Length];
+                    object[] aValues = new object[raColumns.Length];
                     for (int i = 0; i < raColumns.Length; i++)
-                        aFields[i] = CsvField(roDt.Columns.Contains(raColumns[i]) ? FormatCell(oRow[raColumns[i]]) : string.Empty);
-                    oCsv.AppendLine(string.Join(",", aFields));
+                        aValues[i] = !roDt.Columns.Contains(raColumns[i]) ? null : oRow[raColumns[i]] is DateTime ? FormatCell(oRow[raColumns[i]]) : oRow[raColumns[i]];
+                    oRows.Add(aValues);
                 }
-                File.WriteAllText(oSave.FileName, oCsv.ToString(), new UTF8Encoding(true));
+                string sErr = string.Empty;
+                if (new AppLink.Excel_Interface().WriteExcelFile(oSave.FileName, raCaptions, oRows, ref sErr) != 1) throw new Exception(sErr);
                 MessageBox.Show(MsgManager.GetMessage("M_4511") + "\n\n" + oSave.FileName, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
@@ -4219,13 +4101,6 @@ namespace PartMaster
         {
             if (roValue is DateTime) return ((DateTime)roValue).ToString(oTools.sLocalDateTimeFormat);
             return ToText(roValue);
-        }
-
-        private static string CsvField(string rsValue)
-        {
-            string sValue = rsValue ?? string.Empty;
-            if (sValue.IndexOfAny(new[] { ',', '"', '\n', '\r' }) < 0) return sValue;
-            return "\"" + sValue.Replace("\"", "\"\"") + "\"";
         }
 
         #endregion

@@ -297,6 +297,7 @@ namespace PartMaster
                         // grid is reloaded for that key.
                         iPartGenKey = iPreviousSelectedGenoKey;
                         ShowObjectProperties(iPreviousSelectedGenoKey, 0);
+                        DefaultPropAndSettings();
                     }
                 }
             }

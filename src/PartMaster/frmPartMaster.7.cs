@@ -326,10 +326,10 @@ namespace PartMaster
                 {
                     if (this.oDtGenealogyTree != null && this.oDtGenealogyTree.Rows.Count > 0)
                     {
-                        // Matches rows whose ROOT_TREE ends with ",key". For key 12, "5,8,12"
-                        // matches but "5,12,8" does not. A match marks the node as a level with no
-                        // part properties of its own.
-                        DrTreeRow = this.oDtGenealogyTree.Select("ROOT_TREE LIKE '%," + iGenoKey + "'");
+                        // Matches the paths that pass through the key below the root: for key 12,
+                        // "8,12,40" matches but "8,12" does not. A match marks the node as a level
+                        // with nodes below it and no part properties of its own.
+                        DrTreeRow = this.oDtGenealogyTree.Select("ROOT_TREE LIKE '%," + iGenoKey + ",%'");
 
                         if (DrTreeRow != null && DrTreeRow.Length > 0)
                         {
@@ -345,6 +345,8 @@ namespace PartMaster
                             iPartGenKey = iGenoKey;
                     }
 
+                    // The chosen node is the genealogy GeneratePartNumber reads its level codes from.
+                    this.xtlGenealogy.Tag = iGenoKey;
                     this.grpbxPartprop.SendToBack();
                     this.gcPartProperties.Visible = true;
                     this.gcPartProperties.BringToFront();

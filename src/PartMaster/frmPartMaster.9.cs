@@ -365,8 +365,9 @@ namespace PartMaster
                     DataRow[] drShapeProperties = oDsPartpropCommon.Tables[0].Select("FIELD_NAME = 'SHAPE_CODE' AND VIEW_ID = " + iCurrentViewID + " AND VIEW_TYPE =" + (iViewType));
                     if (drShapeProperties.Length > 0)
                     {
-                        // An empty shape code discards any entered shape properties and nulls all
-                        // nine dimension columns, so no dimensions are stored without a shape.
+                        // An empty shape code discards any entered shape properties and conversion
+                        // factors and nulls all nine dimension columns, so no dimensions are stored
+                        // without a shape.
                         if (drShapeProperties[0]["DEFAULT_VALUE"].ToString() != string.Empty)
                         {
                             #region Set UOM Conversion Details...
@@ -410,6 +411,7 @@ namespace PartMaster
                         else
                         {
                             oDsShapeProperties.Clear();
+                            oDsConvTypeDetails.Clear();
                             oDrPartDetails["DIM_VALUE_1"] = DBNull.Value;
                             oDrPartDetails["DIM_VALUE_2"] = DBNull.Value;
                             oDrPartDetails["DIM_VALUE_3"] = DBNull.Value;

@@ -689,14 +689,15 @@ namespace PartMaster
 		private void ThreadProc()
 		{
 			// This runs until the thread is aborted by StartProgress. The sleep keeps repainting
-			// at about 20 times a second. It touches the progress bar from a background thread.
+			// at about 20 times a second. The repaint runs on the form's thread (painting from this
+			// background thread crashes the drawing library).
 			while (true)
 			{
 				try
 				{
 					if(pbWorkInProgress.Visible)
 					{
-						pbWorkInProgress.Refresh();
+						pbWorkInProgress.BeginInvoke(new MethodInvoker(pbWorkInProgress.Refresh));
 					}
 					Thread.Sleep(50);
 				}

@@ -419,7 +419,6 @@ namespace PartMaster
                 }
                 #endregion
                 frmPartDetails frm = new frmPartDetails(viPartId, ref oTools);
-                frm.MdiParent = this.MdiParent;
                 frm.WindowState = FormWindowState.Normal;
                 frm.WorkFlowData = oDsPartWorkSpaceData;
                 frm.CalledFromWorkspace = 1;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
-using System.Data.OleDb;
+using ExcelOleDb;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Shared;

@@ -4,7 +4,8 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using ClosedXML.Excel;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
 using Shared;
 using WMsg;
 
@@ -592,40 +593,41 @@ namespace PartMasterUI
         /// </summary>
         private int WriteExcel(string sFileName, List<DataRow> oColumns, ref string rsErr)
         {
+            XSSFWorkbook oBook = new XSSFWorkbook();
             try
             {
-                using (XLWorkbook oBook = new XLWorkbook())
+                ISheet oSheet = oBook.CreateSheet(iCalledFrom == 3 ? "Sheet1" : "Parts");
+                IRow oHeader = oSheet.CreateRow(0);
+                for (int iCol = 0; iCol < oColumns.Count; iCol++)
                 {
-                    IXLWorksheet oSheet = oBook.Worksheets.Add(iCalledFrom == 3 ? "Sheet1" : "Parts");
-                    for (int iCol = 0; iCol < oColumns.Count; iCol++)
-                    {
-                        IXLCell oCell = oSheet.Cell(1, iCol + 1);
-                        oCell.Value = oColumns[iCol]["PART_COLUMN_NAME"].ToString();
-                        oCell.Style.Font.Bold = true;
-                        oCell.Style.Fill.BackgroundColor = XLColor.LightGray;
-                        if (iCalledFrom == 3 && ToInt(oColumns[iCol]["IS_MANDATORY"]) == 1)
-                            oCell.Style.Font.FontColor = XLColor.Red;
-                        oSheet.Column(iCol + 1).Width = Math.Max(12, Math.Min(50, oCell.GetString().Length + 4));
-                    }
-
-                    if (iCalledFrom != 3)
-                    {
-                        DataTable oDtData = oDsPartDetails.Tables[0];
-                        int iRow = 2;
-                        foreach (DataRowView oDrv in oDtData.DefaultView)
-                        {
-                            for (int iCol = 0; iCol < oColumns.Count; iCol++)
-                            {
-                                string sField = oColumns[iCol]["PART_FIELD_NAME"].ToString();
-                                if (!oDtData.Columns.Contains(sField)) continue;
-                                SetCellValue(oSheet.Cell(iRow, iCol + 1), oDrv[sField]);
-                            }
-                            iRow++;
-                        }
-                    }
-                    oSheet.SheetView.FreezeRows(1);
-                    oBook.SaveAs(sFileName);
+                    bool bRed = iCalledFrom == 3 && ToInt(oColumns[iCol]["IS_MANDATORY"]) == 1;
+                    ICell oCell = oHeader.CreateCell(iCol);
+                    oCell.SetCellValue(oColumns[iCol]["PART_COLUMN_NAME"].ToString());
+                    oCell.CellStyle = HeaderStyle(oBook, bRed);
+                    oSheet.SetColumnWidth(iCol, Math.Max(12, Math.Min(50, oCell.StringCellValue.Length + 4)) * 256);
                 }
+
+                if (iCalledFrom != 3)
+                {
+                    ICellStyle oDateStyle = oBook.CreateCellStyle();
+                    oDateStyle.DataFormat = oBook.CreateDataFormat().GetFormat("yyyy-mm-dd hh:mm");
+                    DataTable oDtData = oDsPartDetails.Tables[0];
+                    int iRow = 1;
+                    foreach (DataRowView oDrv in oDtData.DefaultView)
+                    {
+                        IRow oRow = oSheet.CreateRow(iRow);
+                        for (int iCol = 0; iCol < oColumns.Count; iCol++)
+                        {
+                            string sField = oColumns[iCol]["PART_FIELD_NAME"].ToString();
+                            if (!oDtData.Columns.Contains(sField)) continue;
+                            SetCellValue(oRow, iCol, oDrv[sField], oDateStyle);
+                        }
+                        iRow++;
+                    }
+                }
+                oSheet.CreateFreezePane(0, 1);
+                using (FileStream oStream = new FileStream(sFileName, FileMode.Create, FileAccess.Write))
+                    oBook.Write(oStream);
                 return 1;
             }
             catch (IOException ex)
@@ -638,21 +640,38 @@ namespace PartMasterUI
                 rsErr = ex.Message;
                 return -1;
             }
+            finally
+            {
+                oBook.Close();
+            }
         }
 
-        private static void SetCellValue(IXLCell oCell, object oValue)
+        // Bold on light grey; a template's mandatory headers in red.
+        private static ICellStyle HeaderStyle(XSSFWorkbook oBook, bool bRed)
         {
-            if (oValue == null || oValue == DBNull.Value) return;
+            IFont oFont = oBook.CreateFont();
+            oFont.IsBold = true;
+            if (bRed) oFont.Color = IndexedColors.Red.Index;
+            ICellStyle oStyle = oBook.CreateCellStyle();
+            oStyle.SetFont(oFont);
+            oStyle.FillForegroundColor = IndexedColors.Grey25Percent.Index;
+            oStyle.FillPattern = FillPattern.SolidForeground;
+            return oStyle;
+        }
+
+        private static void SetCellValue(IRow oRow, int iCol, object oValue, ICellStyle oDateStyle)
+        {
+            if (oValue == null || oValue == DBNull.Value || oValue is byte[]) return;
+            ICell oCell = oRow.CreateCell(iCol);
             if (oValue is DateTime)
             {
-                oCell.Value = (DateTime)oValue;
-                oCell.Style.DateFormat.Format = "yyyy-mm-dd hh:mm";
+                oCell.SetCellValue((DateTime)oValue);
+                oCell.CellStyle = oDateStyle;
             }
-            else if (oValue is bool) oCell.Value = (bool)oValue;
+            else if (oValue is bool) oCell.SetCellValue((bool)oValue);
             else if (oValue is int || oValue is long || oValue is short || oValue is decimal || oValue is double || oValue is float)
-                oCell.Value = Convert.ToDouble(oValue);
-            else if (oValue is byte[]) return;
-            else oCell.Value = oValue.ToString();
+                oCell.SetCellValue(Convert.ToDouble(oValue));
+            else oCell.SetCellValue(oValue.ToString());
         }
 
         private static int ToInt(object oValue)

@@ -717,6 +717,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void SetRowExpanded(int rowHandle, bool expanded) { EnsureRows(); SetGroupExpanded(GroupOf(rowHandle), expanded); }
         public void ExpandAllGroups() { SetAllGroupsExpanded(true); }
         public void CollapseAllGroups() { SetAllGroupsExpanded(false); }
+        /// <summary>The first data row of a group row (a data row handle is its own); InvalidRowHandle when there is none.</summary>
+        public int GetDataRowHandleByGroupRowHandle(int groupRowHandle)
+        {
+            EnsureRows();
+            if (groupRowHandle >= 0) return groupRowHandle < Rows.Count ? groupRowHandle : GridControl.InvalidRowHandle;
+            GroupRow g = GroupOf(groupRowHandle);
+            return g == null || g.End <= g.Start ? GridControl.InvalidRowHandle : g.Start;
+        }
         public int GetChildRowCount(int rowHandle)
         {
             EnsureRows();

@@ -377,15 +377,17 @@ namespace DevExpress.XtraNavBar
                 NavBarItem item = l.Item;
                 if (!item.Visible) continue;
                 LinkLabel link = new LinkLabel { Text = item.Text, AutoSize = true, Enabled = item.Enabled, Tag = item, Margin = new Padding(2), LinkBehavior = LinkBehavior.HoverUnderline };
-                if (item.SmallImage != null)
-                {
-                    link.Image = item.SmallImage;
-                    link.ImageAlign = ContentAlignment.MiddleLeft;
-                    link.Padding = new Padding(item.SmallImage.Width + 4, 2, 0, 2);
-                    link.LinkArea = new LinkArea(0, link.Text.Length);
-                }
                 link.LinkClicked += (s, e) => item.RaiseLinkClicked();
-                p.Controls.Add(link);
+                if (item.SmallImage == null)
+                {
+                    p.Controls.Add(link);
+                    continue;
+                }
+                // The image goes before the text (Mono's LinkLabel draws its text over the image, whatever its padding).
+                FlowLayoutPanel row = new FlowLayoutPanel { FlowDirection = FlowDirection.LeftToRight, WrapContents = false, AutoSize = true, Margin = new Padding(0) };
+                row.Controls.Add(new PictureBox { Image = item.SmallImage, Size = item.SmallImage.Size, Margin = new Padding(2, 2, 0, 2) });
+                row.Controls.Add(link);
+                p.Controls.Add(row);
             }
             p.Size = p.PreferredSize;
             return p;

@@ -5,6 +5,9 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
+// Mono's WinForms runs on one thread only: the test classes, each showing screens, run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace PartMaster.Tests
 {
     /// <summary>

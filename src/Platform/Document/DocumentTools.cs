@@ -49,7 +49,7 @@ namespace Document
         /// <summary>
         /// Creates a document for a part: the user confirms its genealogy (riDocGenoKey, else the part node's default),
         /// number (rsDocNo; with riDocNoEqualsPartNoGenoCode 1 followed by the genealogy's level code), sheet, description,
-        /// size and file (kept in FILE_STORE). riDocId: the new IDOC_ID, 0 when the user cancelled; rsFileType: the file's
+        /// size and file (kept in the document folder, FileManager.Store). riDocId: the new IDOC_ID, 0 when the user cancelled; rsFileType: the file's
         /// type (extension). The link to the part is the caller's. 1, or -1 with rsErr.
         /// </summary>
         public int Add_InPART(DataSet roDsPartInfo, int riPartId, string rsDocNo, string rsDocDesc, int riDocNoEqualsPartNoGenoCode, int riDocGenoKey,
@@ -82,9 +82,9 @@ namespace Document
                     WFDb.InTransaction(oTools, delegate
                     {
                         int iFileId = 0;
-                        if (oForm.FilePath.Length > 0)
-                            iFileId = WFDb.Int(oTools, 0, "INSERT INTO file_store (file_name, doc_type, file_data, created_by, created_on) VALUES ($1, NULL, $2, $3, LOCALTIMESTAMP) RETURNING file_id",
-                                Path.GetFileName(oForm.FilePath), File.ReadAllBytes(oForm.FilePath), oTools.LoginName ?? string.Empty);
+                        string sFileErr = string.Empty;
+                        if (oForm.FilePath.Length > 0 && new FileManager.FileManager(ref oTools).Store(ref iFileId, oForm.FilePath, ref sFileErr) != 1)
+                            throw new Exception(sFileErr);
                         int iSeries = WFDb.Int(oTools, 0, "SELECT rev_series_id FROM config_part WHERE rev_series_id IS NOT NULL LIMIT 1");
                         iDocId = WFDb.Int(oTools, 0, "INSERT INTO doc_info (doc_no, sheet_no, geno_key, doc_description, int_rev_no, sht_size, no_of_sheets, doc_status,"
                             + " rev_series_id, rev_no_value, file_icons, cout_by, file_id, created_by, created_on)"
@@ -189,11 +189,9 @@ namespace Document
                 decimal dSize = 0;
                 WFDb.InTransaction(oTools, delegate
                 {
-                    if (rbRemoveFile && iFileId > 0)
-                    {
-                        dSize = Convert.ToDecimal(WFDb.Scalar(oTools, "SELECT COALESCE(octet_length(file_data), 0) FROM file_store WHERE file_id = $1", iFileId) ?? 0m);
-                        WFDb.Exec(oTools, "DELETE FROM file_store WHERE file_id = $1", iFileId);
-                    }
+                    string sFileErr = string.Empty;
+                    if (rbRemoveFile && iFileId > 0 && new FileManager.FileManager(ref oTools).Remove(iFileId, ref dSize, ref sFileErr) != 1)
+                        throw new Exception(sFileErr);
                     WFDb.Exec(oTools, "DELETE FROM part_documents WHERE idoc_id = $1", riDocId);
                     WFDb.Exec(oTools, "DELETE FROM custom_object_char_details WHERE object_id = $1 AND object_type = 0", riDocId);
                     WFDb.Exec(oTools, "DELETE FROM wbs_objects WHERE object_id = $1 AND object_type = 0", riDocId);

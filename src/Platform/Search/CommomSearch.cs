@@ -57,6 +57,22 @@ namespace Search
             }
         }
 
+        /// <summary>Picks a document (DOC_INFO): IDOC_ID, DOC_NO, SHEET_NO, DOC_DESCRIPTION, with its genealogy.</summary>
+        public int Get_Documents(ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                string sSql = "SELECT d.idoc_id, d.doc_no, d.sheet_no, d.doc_description, g.genealogy_string"
+                            + " FROM doc_info d LEFT JOIN genealogy g ON g.geno_key = d.geno_key ORDER BY d.doc_no, d.sheet_no";
+                return Pick(sSql, "Search Document", new[] { "DOC_NO", "SHEET_NO", "DOC_DESCRIPTION", "GENEALOGY_STRING" },
+                            new[] { "Document", "Sheet", "Description", "Genealogy" }, false, null, "DOCUMENTS", ref roDs, ref rsErr);
+            }
+            catch (Exception ex)
+            {
+                return Fail(ex, "Get_Documents", ref rsErr);
+            }
+        }
+
         /// <summary>
         /// Picks orders (ORDER_MASTER): ORDER_ID, ORDER_NO. rsOrderIds (comma list) are ticked at the
         /// start; rbMultiSelect allows several. The picked rows come back in the first table.

@@ -5,12 +5,14 @@ namespace Shared
     {
         public enum ReturnCodes { eSuccess = 1, eUnexpected = -1, MethodFailed = -2 }
         public enum AsyncDataLoad { PwkSpace }
-        public enum AssemblyDrawingStatus { AsBuilt, LatestReleased }
+        /// <summary>DOC_INFO.DOC_STATUS values (0 in work, 1 approved, 2 released, 3 obsolete; as built follows them).</summary>
+        public enum AssemblyDrawingStatus { LatestReleased = 2, AsBuilt = 4 }
         public enum CanChangePlant { No = 0, Yes = 1 }
         public enum CustomObject { PART = 2 }
         public enum EntityTypes { PARTS = 2 }
         public enum FormID { PartMaster, ExcelPartEdit }
-        public enum ObjectSharingStatus { All, Creation, Extended, Public }
+        /// <summary>PLANT_OBJECTS.OPERATION_TYPE: Creation / Extended. Public (the part search's default) is every part of the plant, as All.</summary>
+        public enum ObjectSharingStatus { All, Creation, Extended, Public = All }
         /// <summary>Object types of the workspace views and field views.</summary>
         public enum ObjectType { PART = 2, PROP = 5, BOMDocuments = 6 }
         public enum Objects { Part = 2, PART = Part }
@@ -40,7 +42,8 @@ namespace Shared
     /// <summary>The enumerations of the product's object gateway.</summary>
     public class NucleusEnumerators
     {
-        public enum Nucleus_Objects { Part = 2, PART = Part, Parts = Part, PartMaster = Part, PARTNO = Part, PartsCategory = 12 }
+        /// <summary>PartsCategory: the part genealogy (GENEALOGY.OBJECT / LEVEL_MASTER.OBJECT of the part tree, as Enumerators.Objects.Part).</summary>
+        public enum Nucleus_Objects { Part = 2, PART = Part, Parts = Part, PartMaster = Part, PARTNO = Part, PartsCategory = Part }
         public enum ReturnCode_Nucleus { Successfull = 1, Successful = Successfull, Success = Successfull, Completed = 2, Failed = -1, GENERALERROR = -2 }
         public enum SecurityAccess { None, Read, Create, Edit, Delete, Approve }
 

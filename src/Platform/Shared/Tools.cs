@@ -129,8 +129,9 @@ namespace Shared
         }
 
         /// <summary>
-        /// Runs each non-null element; every result set becomes the next table of roDs, in order.
-        /// Returns 1, or -1 with the error in rsErr.
+        /// Runs each non-null element; every result set becomes the next table of a new DataSet, in order,
+        /// which comes back in roDs as from the product's server (a caller reloading into the same variable,
+        /// e.g. the part workspace, reads the new result as Tables[0]). Returns 1, or -1 with the error in rsErr.
         /// </summary>
         public int GetData(object roNative, string[] rsSql, ref DataSet roDs, ref string rsErr)
         {
@@ -139,7 +140,7 @@ namespace Shared
             try
             {
                 RaiseCallLights("Loading");
-                if (roDs == null) roDs = new DataSet();
+                DataSet oDs = new DataSet();
                 oConnection = OpenConnection(roNative, out bOwned);
                 foreach (string sStmt in rsSql)
                 {
@@ -149,10 +150,11 @@ namespace Shared
                     {
                         do
                         {
-                            if (oReader.FieldCount > 0) roDs.Tables.Add(ReadTable(oReader, roDs));
+                            if (oReader.FieldCount > 0) oDs.Tables.Add(ReadTable(oReader, oDs));
                         } while (oReader.NextResult());
                     }
                 }
+                roDs = oDs;
                 return 1;
             }
             catch (Exception ex)

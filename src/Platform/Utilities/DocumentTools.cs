@@ -8,7 +8,7 @@ using Shared;
 namespace Utilities
 {
     /// <summary>
-    /// Object tools shared by the modules: the file vault (FILE_STORE), workspace view settings, personal folders and the
+    /// Object tools shared by the modules: the file vault (FILE_STORE; document files in the document folder), workspace view settings, personal folders and the
     /// business-rule hook CheckExtendedObjects.
     /// </summary>
     public class DocumentTools
@@ -128,6 +128,9 @@ namespace Utilities
         {
             try
             {
+                // A document file kept in the document folder is replaced there.
+                if (riFileId > 0 && DbHelp.Scalar(oTools, "SELECT 1 FROM file_store WHERE file_id = $1 AND file_path IS NOT NULL", riFileId) != null)
+                    return new FileManager.FileManager(ref oTools).Store(ref riFileId, rsPath, ref rsErr);
                 byte[] aData = File.ReadAllBytes(rsPath);
                 string sName = Path.GetFileName(rsPath.Replace('\\', Path.DirectorySeparatorChar));
                 if (riFileId > 0 && DbHelp.Exec(oTools, "UPDATE file_store SET file_name = $2, doc_type = $3, file_data = $4, created_by = $5, created_on = LOCALTIMESTAMP WHERE file_id = $1",
@@ -151,8 +154,9 @@ namespace Utilities
         {
             try
             {
-                DataTable oFile = DbHelp.Table(oTools, "SELECT file_name, file_data FROM file_store WHERE file_id = $1", riFileId);
-                if (oFile.Rows.Count == 0 || oFile.Rows[0]["FILE_DATA"] == DBNull.Value)
+                DataTable oFile = DbHelp.Table(oTools, "SELECT file_name, file_data, file_path FROM file_store WHERE file_id = $1", riFileId);
+                string sKept = oFile.Rows.Count == 0 ? null : FileManager.FileManager.FolderFile(oTools, oFile.Rows[0]["FILE_PATH"]);
+                if (oFile.Rows.Count == 0 || (sKept == null && oFile.Rows[0]["FILE_DATA"] == DBNull.Value) || (sKept != null && !File.Exists(sKept)))
                 {
                     rsErr = VAULT_MISSING;
                     return -1;
@@ -160,7 +164,8 @@ namespace Utilities
                 if (string.IsNullOrEmpty(rsPath)) rsPath = Path.Combine(Path.GetTempPath(), DbHelp.Text(oFile.Rows[0]["FILE_NAME"]));
                 string sFolder = Path.GetDirectoryName(rsPath);
                 if (!string.IsNullOrEmpty(sFolder)) Directory.CreateDirectory(sFolder);
-                File.WriteAllBytes(rsPath, (byte[])oFile.Rows[0]["FILE_DATA"]);
+                if (sKept != null) File.Copy(sKept, rsPath, true);
+                else File.WriteAllBytes(rsPath, (byte[])oFile.Rows[0]["FILE_DATA"]);
                 return 1;
             }
             catch (Exception ex)
@@ -176,8 +181,8 @@ namespace Utilities
         {
             try
             {
-                DbHelp.Exec(oTools, "DELETE FROM file_store WHERE file_id = $1", riFileId);
-                return 1;
+                decimal dSize = 0;
+                return new FileManager.FileManager(ref oTools).Remove(riFileId, ref dSize, ref rsErr);
             }
             catch (Exception ex)
             {

@@ -448,7 +448,7 @@ namespace WBizLogics
         /// Whether an action is allowed now (rbOk, else the reason in rsErr). ApprovalWorkFlow: Work In Progress or Approved,
         /// with every BOM component approved/released (else ERR_FAILURE and the components in roDs); REVISE: Released with a
         /// next revision in the series; OBSOLETE: Approved or Released; REVOKE: Obsolete, Approved, or a revision in work;
-        /// Reject: Work In Progress or Approved; Delete: Work In Progress, never released and used in no BOM.
+        /// Reject: Work In Progress or Approved; Delete: Work In Progress and used in no BOM.
         /// </summary>
         public CEnum.ReturnCodes Validate(int riPartId, ref bool rbOk, Enumerators.Part_Actions reAction, ref DataSet roDs, ref Tools roTools, ref string rsErr)
         {
@@ -542,7 +542,6 @@ namespace WBizLogics
                     return sPart + "; only an obsoleted or approved part, or a revision in work, can be revoked.";
                 case Enumerators.Part_Actions.Delete:
                     if (iStatus != STATUS_WIP) return sPart + "; only a part in Work In Progress can be deleted.";
-                    if (bUnderRev || Convert.ToInt32(oPart["INT_REV_NO"]) > 0) return "The part " + oPart["PART_NO"] + " has released revisions and cannot be deleted; revoke the revision instead.";
                     if (DbHelp.Scalar(roDb, "SELECT 1 FROM bom_dtl WHERE child_part_id = $1 LIMIT 1", riPartId) != null)
                         return "The part " + oPart["PART_NO"] + " is used in a BOM and cannot be deleted.";
                     if (DbHelp.Scalar(roDb, "SELECT 1 FROM bom_hdr WHERE parent_part_id = $1 LIMIT 1", riPartId) != null)
@@ -553,7 +552,7 @@ namespace WBizLogics
             }
         }
 
-        /// <summary>Deletes a Work In Progress part that was never released and is used in no BOM, with its own rows in the part tables.</summary>
+        /// <summary>Deletes a Work In Progress part that is used in no BOM (with all its revisions), with its own rows in the part tables.</summary>
         public CEnum.ReturnCodes Delete(int riPartId, ref string rsErr)
         {
             Tools oDb = oTools;
@@ -798,7 +797,8 @@ namespace WBizLogics
                 DataSet oDs = new DataSet();
                 AddTable(oDs, "PART_MASTER", "SELECT PART_NO FROM part_master");
                 AddTable(oDs, "PART_GENEALOGY", "SELECT GENEALOGY_STRING, GENO_KEY FROM genealogy WHERE object = $1 ORDER BY genealogy_string", OBJECT_PART);
-                AddTable(oDs, "DP_LEVEL_PART", "SELECT GENO_KEY, PART_LENGTH FROM dp_level_part");
+                // A length of 0 allows any part number length (as for a new part); the import checks only a length it is given.
+                AddTable(oDs, "DP_LEVEL_PART", "SELECT GENO_KEY, NULLIF(PART_LENGTH, 0) AS PART_LENGTH FROM dp_level_part");
                 AddTable(oDs, "PART_TYPE_MASTER", "SELECT PART_TYPE_CODE, PART_TYPE_ID, COALESCE(IS_ASSEMBLY, 0) AS IS_ASSEMBLY FROM part_type_master");
                 AddTable(oDs, "REV_SERIES_HDR_MST", "SELECT REV_SERIES, REV_SERIES_ID FROM rev_series_hdr_mst");
                 AddTable(oDs, "UOM_MSTR", "SELECT UOM, UOM_CODE FROM uom_mstr");
@@ -835,6 +835,164 @@ namespace WBizLogics
                 oTools.ErrorLog(ex.ToString(), ex.Message, "GetDataToValidateBulckImport", "CPartMaster", "WBizLogics");
                 return CEnum.ReturnCodes.FAILURE;
             }
+        }
+
+        /// <summary>
+        /// Imports the rows frmExcelPartEdit validated (EventValidImport): each part of "WRENCH_EXCEL_PART" without an error
+        /// becomes a PART_MASTER row in Work In Progress at internal revision 0 (the resolved genealogy, type, UOM, revision
+        /// series, source, shape and team; its custom characteristics), in the plant of its row (PLANT_OBJECTS; the session's
+        /// plant when the row names none) with its first revision row; each document of "WRENCH_EXCEL_DOCS" a DOC_INFO row
+        /// related to its part (PART_DOCUMENTS). All or nothing; riParts / riDocs count what was made.
+        /// </summary>
+        public CEnum.ReturnCodes ImportParts(ref DataSet roDsImport, ref int riParts, ref int riDocs, ref string rsErr)
+        {
+            Tools oDb = oTools;
+            bool bOpen = false;
+            riParts = riDocs = 0;
+            try
+            {
+                DataTable oParts = roDsImport == null ? null : roDsImport.Tables.Contains("WRENCH_EXCEL_PART") ? roDsImport.Tables["WRENCH_EXCEL_PART"] : roDsImport.Tables.Count > 0 ? roDsImport.Tables[0] : null;
+                DataTable oDocs = roDsImport == null ? null : roDsImport.Tables.Contains("WRENCH_EXCEL_DOCS") ? roDsImport.Tables["WRENCH_EXCEL_DOCS"] : roDsImport.Tables.Count > 1 ? roDsImport.Tables[1] : null;
+                if (oParts == null || oParts.Rows.Count == 0)
+                {
+                    rsErr = "There are no parts to import.";
+                    return CEnum.ReturnCodes.FAILURE;
+                }
+                Dictionary<string, string> oCustomColumns = DbHelp.ColumnTypes(oDb, "custom_object_char_details");
+                DbHelp.Begin(oDb);
+                bOpen = true;
+                var oPartIds = new Dictionary<string, int>();
+                foreach (DataRow oRow in oParts.Rows)
+                {
+                    if (oRow.RowState == DataRowState.Deleted || ImportText(oRow, "IS_ERROR").Length > 0) continue;
+                    string sNo = ImportText(oRow, "PART_NO");
+                    if (sNo.Length == 0) continue;
+                    if (DbHelp.Scalar(oDb, "SELECT 1 FROM part_master WHERE upper(trim(part_no)) = upper($1) LIMIT 1", sNo) != null)
+                        throw new Exception("The part number " + sNo + " exists already.");
+                    string sCreatedBy = ImportText(oRow, "CREATED_BY");
+                    var aValues = new List<object>
+                    {
+                        sNo, ImportText(oRow, "PART_DESC"), ImportText(oRow, "PART_LONG_DESC"), ImportInt(oRow, "GENO_KEY"), ImportInt(oRow, "PART_TYPE_ID"),
+                        ImportInt(oRow, "REV_SERIES_ID"), ImportInt(oRow, "INT_REV_NO") ?? 0, ImportText(oRow, "UOM_CODE", true), ImportText(oRow, "WEIGHT_UOM_CODE", true),
+                        ImportInt(oRow, "SOURCE_ID"), ImportInt(oRow, "SHAPE_ID"), ImportInt(oRow, "WORK_FLOW_TEAM_ID"), ImportDecimal(oRow, "UNIT_WEIGHT"), ImportDecimal(oRow, "COST"),
+                        ImportYesNo(oRow, "IS_DESIGN_DRIVEN"), ImportYesNo(oRow, "IS_CONFIGURABLE"), ImportYesNo(oRow, "IS_APPROVAL_REQD"), ImportYesNo(oRow, "IS_CIR_REF_REQD"),
+                        ImportYesNo(oRow, "IS_ASSEMBLY"), ImportYesNo(oRow, "IS_WF_REQD"), ImportText(oRow, "OLD_PART_NO"), ImportText(oRow, "CLBTR_PART_NO"),
+                        ImportText(oRow, "MANUFACTURER_PART_NO"), ImportDate(oRow, "VALID_FROM"), ImportDate(oRow, "END_OF_LIFE"),
+                        sCreatedBy.Length > 0 ? sCreatedBy : oDb.LoginName, ImportDate(oRow, "CREATED_ON") ?? DateTime.Now, ImportInt(oRow, "ERP_STATUS") ?? 0
+                    };
+                    for (int i = 1; i <= 9; i++) aValues.Add(ImportDecimal(oRow, "DIM_VALUE_" + i));
+                    for (int i = 0; i < aValues.Count; i++)
+                        if (aValues[i] == null || "".Equals(aValues[i])) aValues[i] = DBNull.Value;
+                    int iPartId = DbHelp.ScalarInt(oDb, -1,
+                        "INSERT INTO part_master (part_no, part_desc, part_long_desc, geno_key, part_type_id, rev_series_id, int_rev_no, int_rev_no_index, uom_code,"
+                        + " weight_uom, source_id, shape_id, work_flow_team_id, unit_weight, cost, is_design_driven, is_configurable, is_approval_reqd, is_cir_ref_reqd,"
+                        + " is_assembly, is_wf_reqd, old_part_no, clbtr_part_no, manufacturer_part_no, valid_from, end_of_life, created_by, created_on, erp_status,"
+                        + " dim_value_1, dim_value_2, dim_value_3, dim_value_4, dim_value_5, dim_value_6, dim_value_7, dim_value_8, dim_value_9,"
+                        + " part_status, is_under_rev, has_documents, is_assembly_driven, last_edited_on)"
+                        + " VALUES ($1, $2, $3, $4, $5, $6, $7, $7, $8, $9, $10, $11, $12, $13, $14, $15, $16, $17, $18, $19, $20, $21, $22, $23, $24, $25, $26, $27, $28,"
+                        + " $29, $30, $31, $32, $33, $34, $35, $36, $37, 0, 0, 0, 0, LOCALTIMESTAMP) RETURNING part_id", aValues.ToArray());
+
+                    string sPlant = ImportText(oRow, "CREATED_PLANT");
+                    int iPlantId = sPlant.Length == 0 ? oDb.miPlantID : DbHelp.ScalarInt(oDb, -1, "SELECT plant_id FROM plant_master WHERE upper(trim(plant_code)) = upper($1)", sPlant);
+                    if (iPlantId <= 0 && sPlant.Length > 0) throw new Exception("The plant " + sPlant + " of part " + sNo + " does not exist.");
+                    if (iPlantId > 0)
+                        DbHelp.Exec(oDb, "INSERT INTO plant_objects (object_id, object_type, plant_id, operation_type) VALUES ($1, $2, $3, $4)",
+                            iPartId, OBJECT_PART, iPlantId, (int)Enumerators.ObjectSharingStatus.Creation);
+                    DbHelp.Exec(oDb,
+                        "INSERT INTO part_master_rev (part_id, int_rev_no, revision_no, revised_by, revised_on, changes)"
+                        + " SELECT PM.part_id, PM.int_rev_no, RSD.external_rev_no, $2, LOCALTIMESTAMP, 'Imported' FROM part_master PM"
+                        + " LEFT JOIN rev_series_dtl_mstr RSD ON RSD.rev_series_id = PM.rev_series_id AND RSD.internal_rev_no = PM.int_rev_no WHERE PM.part_id = $1",
+                        iPartId, oDb.LoginName ?? string.Empty);
+
+                    // Custom characteristics come as columns "FIELD_NAME#CHAR_NAME\C" (frmBulkImport).
+                    var oCustom = new List<string>();
+                    var oArgs = new List<object> { iPartId, OBJECT_PART };
+                    foreach (DataColumn oColumn in oParts.Columns)
+                    {
+                        if (!oColumn.ColumnName.EndsWith("\\C") || oColumn.ColumnName.IndexOf('#') <= 0) continue;
+                        string sField = oColumn.ColumnName.Substring(0, oColumn.ColumnName.IndexOf('#')).Trim().ToLowerInvariant();
+                        string sValue = DbHelp.Text(DbHelp.Unescape(oRow[oColumn]));
+                        if (sValue.Length == 0 || !oCustomColumns.ContainsKey(sField) || oCustom.Contains(DbHelp.Ident(sField))) continue;
+                        oCustom.Add(DbHelp.Ident(sField));
+                        oArgs.Add(DbHelp.ToDb(sValue, oCustomColumns[sField], oColumn.ColumnName));
+                    }
+                    if (oCustom.Count > 0)
+                        DbHelp.Exec(oDb, "INSERT INTO custom_object_char_details (object_id, object_type, object_rev_no, " + string.Join(", ", oCustom) + ")"
+                            + " SELECT $1, $2, int_rev_no" + string.Concat(oCustom.Select((c, i) => ", $" + (i + 3))) + " FROM part_master WHERE part_id = $1", oArgs.ToArray());
+
+                    oPartIds[DbHelp.Text(oRow["SL_NO"])] = iPartId;
+                    riParts++;
+                }
+
+                if (oDocs != null && oDocs.Columns.Contains("PARENT_PART_SLNO"))
+                    foreach (DataRow oDoc in oDocs.Rows)
+                    {
+                        int iParent;
+                        if (oDoc.RowState == DataRowState.Deleted || ImportText(oDoc, "IS_ERROR").Length > 0) continue;
+                        string sDocNo = ImportText(oDoc, "DOCUMENT_NO");
+                        if (sDocNo.Length == 0 || !oPartIds.TryGetValue(DbHelp.Text(oDoc["PARENT_PART_SLNO"]), out iParent)) continue;
+                        string sSheet = ImportText(oDoc, "DOC_SHEET_NO");
+                        int iDocId = DbHelp.ScalarInt(oDb, -1, "SELECT idoc_id FROM doc_info WHERE upper(trim(doc_no)) = upper($1) AND COALESCE(trim(sheet_no), '') = $2 LIMIT 1", sDocNo, sSheet);
+                        if (iDocId <= 0)
+                        {
+                            iDocId = DbHelp.ScalarInt(oDb, -1,
+                                "INSERT INTO doc_info (doc_no, sheet_no, geno_key, doc_description, int_rev_no, no_of_sheets, doc_status) VALUES ($1, $2, $3, $4, 0, $5, 0) RETURNING idoc_id",
+                                sDocNo, sSheet.Length > 0 ? (object)sSheet : DBNull.Value, ImportInt(oDoc, "DOC_GENO_KEY") ?? (object)DBNull.Value,
+                                ImportText(oDoc, "DOC_DESC").Length > 0 ? (object)ImportText(oDoc, "DOC_DESC") : DBNull.Value, ImportInt(oDoc, "NO_OF_SHEETS") ?? (object)DBNull.Value);
+                            riDocs++;
+                        }
+                        int iLinkType = (ImportInt(oDoc, "LINK_TYPE") ?? 0) == (int)Enumerators.Part_Obj_Relation.REFER ? 1 : 0;
+                        DbHelp.Exec(oDb, "INSERT INTO part_documents (part_id, idoc_id, link_type, linked_refered_desc, doc_revno) VALUES ($1, $2, $3, $4, 0) ON CONFLICT DO NOTHING",
+                            iParent, iDocId, iLinkType, "Imported");
+                        DbHelp.Exec(oDb, "UPDATE part_master SET has_documents = 1 WHERE part_id = $1", iParent);
+                    }
+                DbHelp.Commit(oDb);
+                bOpen = false;
+                rsErr = riParts + " part(s) and " + riDocs + " document(s) are imported.";
+                return CEnum.ReturnCodes.SUCCESS;
+            }
+            catch (Exception ex)
+            {
+                if (bOpen) DbHelp.Rollback(oDb);
+                riParts = riDocs = 0;
+                rsErr = ex.Message;
+                oDb.ErrorLog(ex.ToString(), ex.Message, "ImportParts", "CPartMaster", "WBizLogics");
+                return CEnum.ReturnCodes.FAILURE;
+            }
+        }
+
+        /// <summary>A value of an import row: the resolved column (e.g. GENO_KEY) first when rbResolvedFirst, else the sheet's column (GENO_KEY\W) first; the
+        /// quote doubling the validation adds (CompileSQL) undone; "" when both are empty.</summary>
+        private static string ImportText(DataRow roRow, string rsField, bool rbResolvedFirst = false)
+        {
+            foreach (string sName in rbResolvedFirst ? new[] { rsField, rsField + "\\W" } : new[] { rsField + "\\W", rsField })
+                if (roRow.Table.Columns.Contains(sName) && DbHelp.Text(roRow[sName]).Length > 0) return DbHelp.Text(DbHelp.Unescape(roRow[sName]));
+            return string.Empty;
+        }
+
+        private static int? ImportInt(DataRow roRow, string rsField)
+        {
+            decimal dValue;
+            return decimal.TryParse(ImportText(roRow, rsField, true), out dValue) ? (int?)(int)dValue : null;
+        }
+
+        private static decimal? ImportDecimal(DataRow roRow, string rsField)
+        {
+            decimal dValue;
+            return decimal.TryParse(ImportText(roRow, rsField), out dValue) ? (decimal?)dValue : null;
+        }
+
+        private static DateTime? ImportDate(DataRow roRow, string rsField)
+        {
+            DateTime dtValue;
+            return DateTime.TryParse(ImportText(roRow, rsField), out dtValue) ? (DateTime?)dtValue : null;
+        }
+
+        /// <summary>1 for Yes / Y / 1, else 0.</summary>
+        private static int ImportYesNo(DataRow roRow, string rsField)
+        {
+            string sValue = ImportText(roRow, rsField);
+            return sValue.StartsWith("Y", StringComparison.OrdinalIgnoreCase) || sValue == "1" ? 1 : 0;
         }
 
         /// <summary>The master tables a plant attribute import is checked against: PART_MASTER, PLANT_MASTER, ATTRIBUTE_MASTER and the value lists (dates as yyyy/MMM/dd HH:mm).</summary>

@@ -1,15 +1,14 @@
-// Mail stand-in: mails go through System.Net.Mail.SmtpClient with SmtpDeliveryMethod.SpecifiedPickupDirectory into the folder of the setting "MailFolder" (env PARTMASTER_MAIL) as .eml files.
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Net.Mail;
+using MailServer;
 using Shared;
 using Utilities;
 
 namespace WBizLogics
 {
-    /// <summary>Sends the product's external mails.</summary>
+    /// <summary>Sends the product's external mails; the mail server is the stand-in MailServer.MailDrop (stubs/Mail).</summary>
     public class CUtilities_Mail
     {
         private Tools oTools;
@@ -17,17 +16,6 @@ namespace WBizLogics
         public CUtilities_Mail(ref Tools roTools)
         {
             oTools = roTools;
-        }
-
-        /// <summary>The folder mails are delivered into: the setting MailFolder (env PARTMASTER_MAIL), relative to the program folder.</summary>
-        private string MailFolder()
-        {
-            string sFolder = Tools.Setting("MailFolder", "PARTMASTER_MAIL");
-            if (string.IsNullOrWhiteSpace(sFolder)) sFolder = "mail";
-            if (!Path.IsPathRooted(sFolder))
-                sFolder = Path.Combine(string.IsNullOrEmpty(oTools.ApplicationPath) ? AppDomain.CurrentDomain.BaseDirectory : oTools.ApplicationPath, sFolder);
-            Directory.CreateDirectory(sFolder);
-            return sFolder;
         }
 
         /// <summary>
@@ -47,33 +35,30 @@ namespace WBizLogics
                 string sFromName = DbHelp.Text(DbHelp.Scalar(oTools, "SELECT user_name FROM user_mstr WHERE lower(login_name) = lower($1)", sFromLogin ?? string.Empty));
                 MailAddress oFrom = new MailAddress(sFromMail.Length > 0 ? sFromMail : (sFromLogin ?? "partmaster") + "@localhost", sFromName.Length > 0 ? sFromName : sFromLogin);
                 var oFailed = new List<string>();
-                using (var oClient = new SmtpClient("localhost") { DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory, PickupDirectoryLocation = MailFolder() })
+                foreach (DataRow oRow in oUsers.Rows)
                 {
-                    foreach (DataRow oRow in oUsers.Rows)
+                    if (oRow.RowState == DataRowState.Deleted) continue;
+                    if (oUsers.Columns.Contains("CHECKED") && DbHelp.Text(oRow["CHECKED"]) != "1") continue;
+                    string sTo = oUsers.Columns.Contains("EXT_MAIL_ID") ? DbHelp.Text(oRow["EXT_MAIL_ID"]) : string.Empty;
+                    string sName = oUsers.Columns.Contains("USER_NAME") ? DbHelp.Text(oRow["USER_NAME"]) : string.Empty;
+                    string sLogin = oUsers.Columns.Contains("LOGIN_NAME") ? DbHelp.Text(oRow["LOGIN_NAME"]) : sTo;
+                    try
                     {
-                        if (oRow.RowState == DataRowState.Deleted) continue;
-                        if (oUsers.Columns.Contains("CHECKED") && DbHelp.Text(oRow["CHECKED"]) != "1") continue;
-                        string sTo = oUsers.Columns.Contains("EXT_MAIL_ID") ? DbHelp.Text(oRow["EXT_MAIL_ID"]) : string.Empty;
-                        string sName = oUsers.Columns.Contains("USER_NAME") ? DbHelp.Text(oRow["USER_NAME"]) : string.Empty;
-                        string sLogin = oUsers.Columns.Contains("LOGIN_NAME") ? DbHelp.Text(oRow["LOGIN_NAME"]) : sTo;
-                        try
+                        if (sTo.Length == 0) throw new Exception("no mail address");
+                        using (var oMail = new MailMessage { From = oFrom })
                         {
-                            if (sTo.Length == 0) throw new Exception("no mail address");
-                            using (var oMail = new MailMessage { From = oFrom })
-                            {
-                                oMail.To.Add(new MailAddress(sTo, sName.Length > 0 ? sName : sLogin));
-                                oMail.Subject = oUsers.Columns.Contains("SUBJECT") ? DbHelp.Text(oRow["SUBJECT"]) : string.Empty;
-                                oMail.Body = oUsers.Columns.Contains("MESSAGE") ? DbHelp.Text(oRow["MESSAGE"]) : string.Empty;
-                                oMail.Headers.Add("X-PartMaster-Object", (rsObjectType ?? string.Empty) + ":" + riObjectId);
-                                oMail.Headers.Add("X-PartMaster-Mail-List", reList.ToString());
-                                oClient.Send(oMail);
-                            }
-                            riSent++;
+                            oMail.To.Add(new MailAddress(sTo, sName.Length > 0 ? sName : sLogin));
+                            oMail.Subject = oUsers.Columns.Contains("SUBJECT") ? DbHelp.Text(oRow["SUBJECT"]) : string.Empty;
+                            oMail.Body = oUsers.Columns.Contains("MESSAGE") ? DbHelp.Text(oRow["MESSAGE"]) : string.Empty;
+                            oMail.Headers.Add("X-PartMaster-Object", (rsObjectType ?? string.Empty) + ":" + riObjectId);
+                            oMail.Headers.Add("X-PartMaster-Mail-List", reList.ToString());
+                            MailDrop.Send(oMail);
                         }
-                        catch (Exception exMail)
-                        {
-                            oFailed.Add((sLogin.Length > 0 ? sLogin : "?") + " (" + exMail.Message + ")");
-                        }
+                        riSent++;
+                    }
+                    catch (Exception exMail)
+                    {
+                        oFailed.Add((sLogin.Length > 0 ? sLogin : "?") + " (" + exMail.Message + ")");
                     }
                 }
                 if (oFailed.Count > 0) rsErr = "Failed to send external mail(s) to: " + string.Join(", ", oFailed);

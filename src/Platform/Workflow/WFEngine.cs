@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Net.Mail;
 using Shared;
 
@@ -334,8 +333,8 @@ namespace Workflow
         }
 
         /// <summary>
-        /// Mails the users (their USER_MSTR.EXT_MAIL_ID) and extra addresses as .eml files into the folder of the setting
-        /// "MailFolder" (PARTMASTER_MAIL); nothing while the session suppresses mails. Throws "Failed to send external mail(s)".
+        /// Mails the users (their USER_MSTR.EXT_MAIL_ID) and extra addresses (delivered by the stand-in MailServer.MailDrop);
+        /// nothing while the session suppresses mails. Throws "Failed to send external mail(s)".
         /// </summary>
         public static void SendMail(Tools roTools, IEnumerable<string> roLogins, string rsExtraTo, string rsSubject, string rsBody)
         {
@@ -351,16 +350,11 @@ namespace Workflow
                 foreach (string sMail in (rsExtraTo ?? string.Empty).Split(';', ','))
                     if (sMail.Trim().Length > 0 && !oTo.Contains(sMail.Trim())) oTo.Add(sMail.Trim());
                 if (oTo.Count == 0) return;
-                string sFolder = Tools.Setting("MailFolder", "PARTMASTER_MAIL");
-                if (string.IsNullOrEmpty(sFolder)) throw new Exception("No mail folder is set (setting MailFolder).");
-                if (!Path.IsPathRooted(sFolder)) sFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, sFolder);
-                Directory.CreateDirectory(sFolder);
                 string sFrom = WFDb.Text(WFDb.Scalar(roTools, "SELECT ext_mail_id FROM user_mstr WHERE lower(login_name) = lower($1)", Login(roTools)));
                 using (var oMessage = new MailMessage { From = new MailAddress(sFrom.Length > 0 ? sFrom : "partmaster@localhost"), Subject = rsSubject ?? string.Empty, Body = rsBody ?? string.Empty })
-                using (var oClient = new SmtpClient("localhost") { DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory, PickupDirectoryLocation = sFolder })
                 {
                     foreach (string sMail in oTo) oMessage.To.Add(sMail);
-                    oClient.Send(oMessage);
+                    MailServer.MailDrop.Send(oMessage);
                 }
             }
             catch (Exception ex)
