@@ -42,13 +42,12 @@ namespace PartMasterApp
             oTools.LogID = 1;
             oTools.sToken = Guid.NewGuid().ToString();
             oTools.miPlantID = int.Parse(Tools.Setting("PlantId", "PARTMASTER_PLANT") ?? "1");
-            // The module writes dates in the session's patterns and reads them back with the current culture
-            // (e.g. SENT_DATE in frmPartWorkspace.DisplayPartDetails), as on the product's clients: the culture uses them.
-            var oCulture = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.CurrentCulture.Clone();
-            oCulture.DateTimeFormat.ShortDatePattern = oTools.sLocalDateFormat;
-            oCulture.DateTimeFormat.ShortTimePattern = oTools.sLocalTimeFormat.ToString();
-            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = oCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = oCulture;
+            // The session's local date and time formats are the machine's: the module writes dates in them and reads
+            // them back with the current culture (e.g. SENT_DATE in frmPartWorkspace.DisplayPartDetails).
+            System.Globalization.DateTimeFormatInfo oFormat = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat;
+            oTools.sLocalDateFormat = oFormat.ShortDatePattern;
+            oTools.sLocalTimeFormat = oFormat.ShortTimePattern;
+            oTools.sLocalDateTimeFormat = oFormat.ShortDatePattern + " " + oFormat.ShortTimePattern;
             // The part module is part of this product: its callers may create parts (frmRelatedParts).
             oTools.IntegratePart = 1;
             // The shell answers for the process-structure module: the part search shows PROCESS_EXISTS and offers the structure.

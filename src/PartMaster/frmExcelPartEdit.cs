@@ -4573,7 +4573,7 @@ namespace PartMaster
         {
             #region Class-specific variables
 
-            bool bContinue;
+            volatile bool bContinue;
             CCallCounter oCallCounter;
 
             int iLevel;
@@ -4917,6 +4917,7 @@ namespace PartMaster
                         // validation thread.
                         Thread.Sleep(0);
                     }
+                    Thread.Sleep(0);
                 }
 
                 oThread = null;

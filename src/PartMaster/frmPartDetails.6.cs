@@ -640,7 +640,7 @@ namespace PartMaster
                             if (tmpSearch.ShowWorkFlow(Workflow.cWorkFlow.DefaultWorkflowTab.Progress, oDsWorkFlowData, Workflow.cWorkFlow.SendUIOption.ShowDialog, ref sTmp) < 0)
                                 throw (new Exception(sTmp));
                         }
-                        else if (veSendOption == Workflow.cWorkFlow.SendOption.RequestForReview)
+                        else if (veSendOption == Workflow.cWorkFlow.SendOption.RequestForReview || veSendOption == Workflow.cWorkFlow.SendOption.SendForView)
                         {
                             int iTmp1 = 0; sTmp = string.Empty;
                             iRet = tmpSearch.SendOption(oDsWorkFlowData, veSendOption, ref iTmp1, ref sTmp);

@@ -1708,8 +1708,11 @@ namespace PartMaster
                     MessageBox.Show(MsgManager.GetMessage("M_2200"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }
+                // As for a part: a user the workflow waits for needs full access in it, anyone else may change the part.
                 int iFullAccess = -1;
-                if (oWorkFlow.GetUserAccess("DOC", riIdocId, ref iFullAccess, ref sErr) == 1 && iFullAccess == 0)
+                bool bInStage = false;
+                if (oWorkFlow.CurrUsrInActStage(riIdocId, "DOC", ref bInStage, ref sErr) > 0 && bInStage
+                        ? oWorkFlow.GetUserAccess("DOC", riIdocId, ref iFullAccess, ref sErr) == 1 && iFullAccess == 0 : !CanEditPart())
                 {
                     ShowNoEditMessage();
                     return;

@@ -138,6 +138,9 @@ namespace DevExpress.XtraTreeList
         DataView source;
         string keyFieldName = "ID", parentFieldName = "ParentID";
         TreeListNode focused;
+        // A newly bound tree focuses its first node when the node is first asked for, without FocusedNodeChanged:
+        // the owner's own focus (set after binding) is the first change it is told of.
+        bool firstPending;
         TreeListColumn focusedColumn, sortColumn;
         bool sortDescending, dataDirty, syncPosted;
         internal bool ColumnsDirty, Initializing;
@@ -304,7 +307,8 @@ namespace DevExpress.XtraTreeList
                     if (focusedRow != null) rowNodes.TryGetValue(focusedRow, out focused);
                 }
             }
-            if (focused == null && nodes.List.Count > 0) focused = nodes.List[0];
+            firstPending = focused == null && nodes.List.Count > 0 && (firstPending || (newSource && oldFocus == null));
+            if (focused == null && nodes.List.Count > 0 && !firstPending) focused = nodes.List[0];
             if (focused != null && (!optionsSelection.MultiSelect || selection.Count == 0) && !selection.Contains(focused)) { selection.Clear(); selection.Add(focused); }
             SyncDisplay();
             if (focused != oldFocus) RaiseFocusedNodeChanged();
@@ -419,8 +423,17 @@ namespace DevExpress.XtraTreeList
 
         public TreeListNode FocusedNode
         {
-            get { EnsureNodes(); return focused; }
+            get { EnsureNodes(); return Focused; }
             set { EnsureNodes(); SetFocus(value, 0, true); }
+        }
+
+        TreeListNode Focused
+        {
+            get
+            {
+                if (firstPending) { firstPending = false; focused = nodes.List[0]; selection.Clear(); selection.Add(focused); }
+                return focused;
+            }
         }
 
         public void SetFocusedNode(TreeListNode node) { FocusedNode = node; }
@@ -430,8 +443,9 @@ namespace DevExpress.XtraTreeList
             get
             {
                 EnsureNodes();
+                TreeListNode node = Focused;
                 if (optionsSelection.MultiSelect) return selection.ToList();
-                return focused == null ? new List<TreeListNode>() : new List<TreeListNode> { focused };
+                return node == null ? new List<TreeListNode>() : new List<TreeListNode> { node };
             }
         }
 
@@ -448,11 +462,12 @@ namespace DevExpress.XtraTreeList
             ChangeSelection(l => { if (!selected) l.Remove(node); else if (!l.Contains(node)) l.Add(node); });
         }
 
-        internal bool IsSelected(TreeListNode node) { return optionsSelection.MultiSelect ? selection.Contains(node) : node == focused; }
+        internal bool IsSelected(TreeListNode node) { return SelectedNodes.Contains(node); }
 
         // mode 0: the node alone is selected, 1: toggled (Ctrl), 2: range (Shift)
         void SetFocus(TreeListNode node, int mode, bool scroll)
         {
+            firstPending = false;
             TreeListNode prev = focused;
             List<TreeListNode> before = SelectedNodes;
             if (mode == 2 && node != null && optionsSelection.MultiSelect)
@@ -737,7 +752,7 @@ namespace DevExpress.XtraTreeList
             if (display.Count == 0) return false;
             Keys code = keyData & Keys.KeyCode;
             bool shift = (keyData & Keys.Shift) != 0;
-            int pos = display.IndexOf(focused), page = Math.Max(1, Grid.DisplayedRowCount(false) - 1), target;
+            int pos = display.IndexOf(Focused), page = Math.Max(1, Grid.DisplayedRowCount(false) - 1), target;
             switch (code)
             {
                 case Keys.Up: target = pos - 1; break;

@@ -74,10 +74,12 @@ namespace PartMaster.Tests
             Click(roBulk, "btnAutoLink_Click");
         }
 
+        private static Exception oCheckFailure;
+
         /// <summary>
         /// Answers the import screens as a user: a bulk import shown as a dialog picks and links rsFile and opens the check
         /// (Import...); the check validates (Import). When roChecked is given, it gets the check once its validation is done
-        /// without handing the rows over, and the check is closed.
+        /// without handing the rows over (what it fails on goes to oCheckFailure), and the check is closed.
         /// </summary>
         private static Func<Form, DialogResult?> ImportSheet(string rsFile, Action<Form> roChecked = null)
         {
@@ -92,28 +94,36 @@ namespace PartMaster.Tests
                         Click(f, "btnImportToWrench_Click");
                         if (f.Visible) f.Close();
                     }));
-                File.AppendAllText("/tmp/xdbg2.txt", f.GetType().Name + " " + f.Text + (f is frmExcelPartEdit ? " thr=" + (Ui.Field<System.Threading.Thread>(f, "oValidateThread") != null) + " lbl=" + Ui.Field<Label>(f, "lblErrors").Text : "") + "\n");
-                if (false) { }
                 else if (f is frmExcelPartEdit && oStarted.Add(f))
                     f.BeginInvoke((Action)(() => Click(f, "btnImportToWbs_Click")));
                 else if (f is frmExcelPartEdit && roChecked != null && !bChecked && Ui.Field<System.Threading.Thread>(f, "oValidateThread") == null
                          && Ui.Field<Label>(f, "lblErrors").Text.Length > 0)
                 {
                     bChecked = true;
-                    f.BeginInvoke((Action)(() => { try { roChecked(f); f.Close(); } catch (Exception ex) { File.WriteAllText("/tmp/xdbg.txt", ex.ToString()); } }));
+                    f.BeginInvoke((Action)(() =>
+                    {
+                        try { roChecked(f); }
+                        catch (Exception ex) { oCheckFailure = ex; }
+                        f.Close();
+                    }));
                 }
                 return null;
             };
         }
 
-        /// <summary>Answers a file dialog (the Mono dialog form of a FileDialog) with the file name, as the user types it and clicks Open / Save.</summary>
+        private static readonly HashSet<Form> oAnsweredDialogs = new HashSet<Form>();
+
+        /// <summary>
+        /// Answers a file dialog (the Mono dialog form of a FileDialog) with the file name, as the user types it and clicks
+        /// Open / Save; the click runs after the tick, so a question it asks (overwrite?) is answered in turn.
+        /// </summary>
         private static DialogResult? FileName(Form roForm, string rsFile)
         {
-            if (roForm.GetType().Name != "DialogForm") return null;
+            if (roForm.GetType().Name != "DialogForm" || !oAnsweredDialogs.Add(roForm)) return null;
             var oDialog = (FileDialog)roForm.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(roForm);
             ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oDialog)).Text = rsFile;
-            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oDialog, new object[] { null, EventArgs.Empty });
-            return DialogResult.OK;
+            roForm.BeginInvoke((Action)(() => typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oDialog, new object[] { null, EventArgs.Empty })));
+            return null;
         }
 
         private static DataTable Query(Tools roTools, string rsSql, params object[] raValues)
@@ -124,19 +134,62 @@ namespace PartMaster.Tests
             return oDs.Tables[0];
         }
 
-        /// <summary>The shell's menu entry, as the user opens it: the screen it shows (closing it closes the shell).</summary>
-        private static Form OpenFromShell(Tools roTools, string rsMenu)
+        /// <summary>Parts of PARTS/MECH in plant P1, as New Part leaves them; their PART_IDs.</summary>
+        private static int[] Parts(Tools roTools, params string[] raPartNos)
+        {
+            foreach (string sPartNo in raPartNos)
+                Session.Execute(roTools, "INSERT INTO PART_MASTER (PART_NO, PART_DESC, GENO_KEY, PART_TYPE_ID, UOM_CODE, REV_SERIES_ID, INT_REV_NO, PART_STATUS, CREATED_BY, CREATED_ON) VALUES ('"
+                    + sPartNo + "', 'Part " + sPartNo + "', 9, 1, 'NOS', 1, 0, 0, 'admin', GETDATE())",
+                    "INSERT INTO PLANT_OBJECTS (OBJECT_ID, OBJECT_TYPE, PLANT_ID, OPERATION_TYPE) SELECT PART_ID, 2, 1, 1 FROM PART_MASTER WHERE PART_NO = '" + sPartNo + "'");
+            return raPartNos.Select(n => Convert.ToInt32(Query(roTools, "SELECT part_id FROM part_master WHERE part_no = $1", n).Rows[0][0])).ToArray();
+        }
+
+        private static readonly string[] aAttributeHeaders = { "Part Number*", "Plant*", "RoHS" };
+
+        /// <summary>The attribute import as the shell's menu entry opens it, with rsFile picked as Browse does after the file dialog.</summary>
+        private static Form OpenAttributeImport(Tools roTools, string rsFile)
+        {
+            var oForm = new PartMasterUI.frmPartAttributeImport(ref roTools);
+            oForm.Show();
+            Ui.Pump();
+            Assert.True((bool)Call(oForm, "InitializeAttributeExcelClone", rsFile));
+            Ui.Field<TextBox>(oForm, "txtpath").Text = rsFile;
+            return oForm;
+        }
+
+        /// <summary>Answers the check of an attribute import: Import once.</summary>
+        private static Func<Form, DialogResult?> ImportAttributes()
+        {
+            var oStarted = new HashSet<Form>();
+            return f =>
+            {
+                if (f is frmExcelPartEdit && oStarted.Add(f))
+                    f.BeginInvoke((Action)(() => { Click(f, "btnImportToWbs_Click"); if (f.Visible) f.Close(); }));
+                return null;
+            };
+        }
+
+        /// <summary>The bulk import as the shell's menu entry makes it (parts it validates are imported by the shell), shown.</summary>
+        private static Form OpenBulkFromShell(Tools roTools)
         {
             var oShell = new PartMasterApp.frmShell(roTools);
-            oShell.Show();
+            // The shell's window exists (hidden): the status messages of the check's worker reach it through BeginInvoke.
+            IntPtr hShell = oShell.Handle;
+            var oBulk = (Form)Call(oShell, "OpenBulkImport");
+            oBulk.FormClosed += (s, e) => oShell.Dispose();
+            oBulk.Show();
             Ui.Pump();
-            var oMenu = (ToolStripMenuItem)oShell.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()).First(i => i.Name == rsMenu);
-            Assert.True(oMenu.Enabled);
-            oMenu.PerformClick();
-            Ui.Pump();
-            Form oScreen = oShell.MdiChildren.Single(f => !(f is frmPartWorkspace));
-            oScreen.FormClosed += (s, e) => oShell.Close();
-            return oScreen;
+            return oBulk;
+        }
+
+        /// <summary>Picks and links rsFile in the bulk import, opens the check (Import...) and closes the bulk import; what the check's answer failed on is thrown.</summary>
+        private static void RunCheck(Form roBulk, string rsFile)
+        {
+            oCheckFailure = null;
+            PickAndLink(roBulk, rsFile);
+            Click(roBulk, "btnImportToWrench_Click");
+            if (roBulk.Visible) roBulk.Close();
+            if (oCheckFailure != null) throw new Exception("The check failed", oCheckFailure);
         }
 
         #endregion
@@ -148,7 +201,7 @@ namespace PartMaster.Tests
             string sFile = Sheet(aPartHeaders, PartRow(1, Unique("XB")), PartRow(2, Unique("XB")));
             using (var oUi = new Ui())
             {
-                Form oBulk = OpenFromShell(oTools, "mnuBulkImport");
+                Form oBulk = OpenBulkFromShell(oTools);
                 oUi.Answer = f => FileName(f, sFile);
                 Click(oBulk, "btnSelectXLSfile_Click");
                 Ui.Pump();
@@ -168,7 +221,7 @@ namespace PartMaster.Tests
             string sFile = Sheet(aPartHeaders, PartRow(1, Unique("XL")));
             using (var oUi = new Ui())
             {
-                Form oBulk = OpenFromShell(oTools, "mnuBulkImport");
+                Form oBulk = OpenBulkFromShell(oTools);
                 PickAndLink(oBulk, sFile);
                 Ui.Field<TextBox>(oBulk, "txtLinkName").Text = sLink;
                 Click(oBulk, "btnSaveLink_Click");
@@ -179,7 +232,7 @@ namespace PartMaster.Tests
                 oBulk.Close();
 
                 // A new import of the same layout takes the saved links back.
-                oBulk = OpenFromShell(oTools, "mnuBulkImport");
+                oBulk = OpenBulkFromShell(oTools);
                 Assert.True((bool)Call(oBulk, "InitializeExcelClone", sFile));
                 var oLinks = Ui.Field<ComboBox>(oBulk, "cboLinksSaved");
                 oLinks.SelectedIndex = oLinks.Items.Cast<DataRowView>().ToList().FindIndex(r => r["LINK_NAME"].ToString() == sLink);
@@ -231,19 +284,174 @@ namespace PartMaster.Tests
             DataTable oRows = null;
             using (var oUi = new Ui())
             {
-                Form oBulk = OpenFromShell(oTools, "mnuBulkImport");
+                Form oBulk = OpenBulkFromShell(oTools);
                 oUi.Answer = ImportSheet(sFile, f =>
                 {
                     sLabel = Ui.Field<Label>(f, "lblErrors").Text;
                     oRows = Ui.Rows(Ui.Field<object>(f, "xtlTasks"));
                 });
-                PickAndLink(oBulk, sFile);
-                Click(oBulk, "btnImportToWrench_Click");
-                oBulk.Close();
+                RunCheck(oBulk, sFile);
             }
             Assert.Equal("Please correct the rows having errors with them [1 rows].", sLabel);
             Assert.Equal(new[] { "", "", "", "Part Description cannot be empty;" }, oRows.Rows.Cast<DataRow>().Select(r => r["IS_ERROR"].ToString()).ToArray());
             Assert.Equal(0, Query(oTools, "SELECT 1 FROM part_master WHERE part_no LIKE $1 || '%'", sPrefix).Rows.Count);
+        }
+        [Fact]
+        public void TheResultsAreWrittenBackIntoTheSheet()
+        {
+            Tools oTools = Session.SignIn();
+            string sPrefix = Unique("XW");
+            string sFile = Sheet(aPartHeaders, PartRow(1, sPrefix + "-1"), PartRow(2, sPrefix + "-2", null));
+            using (var oUi = new Ui())
+            {
+                Func<Form, DialogResult?> oImport = ImportSheet(sFile, f => Click(f, "btnWriteToExcel_Click"));
+                oUi.Answer = f => FileName(f, sFile) ?? oImport(f);
+                Form oBulk = OpenBulkFromShell(oTools);
+                RunCheck(oBulk, sFile);
+                Assert.Contains("Data saved to the Excel file successfully.", oUi.Messages);
+            }
+            ISheet oSheet = WorkbookFactory.Create(new MemoryStream(File.ReadAllBytes(sFile))).GetSheet("Sheet1");
+            IRow oHeader = oSheet.GetRow(0);
+            Func<int, string, string> fCell = (r, h) => oSheet.GetRow(r).GetCell(oHeader.Cells.First(c => c.StringCellValue == h).ColumnIndex)?.ToString() ?? "";
+            Assert.Equal(2, oSheet.LastRowNum);
+            Assert.Equal(new[] { sPrefix + "-1", "" }, new[] { fCell(1, "Part Number:*"), fCell(1, "Errors") });
+            Assert.Equal(new[] { sPrefix + "-2", "Part Description cannot be empty;" }, new[] { fCell(2, "Part Number:*"), fCell(2, "Errors") });
+        }
+
+        [Fact]
+        public void AnImportScriptIsSavedAndCancelled()
+        {
+            Tools oTools = Session.SignIn();
+            string sPartNo = Unique("XS");
+            string sFile = Sheet(aPartHeaders, PartRow(1, sPartNo, null));
+            int iImportId = -1;
+            using (var oUi = new Ui())
+            {
+                oUi.Answer = ImportSheet(sFile, f =>
+                {
+                    Click(f, "btnSaveScript_Click");
+                    iImportId = Ui.Field<int>(f, "iImportID");
+                    DataTable oScript = Query(oTools, "SELECT H.status, F.file_data FROM wbs_import_hdr H JOIN file_store F ON F.file_id = H.file_id WHERE H.import_id = $1", iImportId > 0 ? iImportId : Convert.ToInt32(Query(oTools, "SELECT max(import_id) FROM wbs_import_hdr").Rows[0][0]));
+                    Assert.Equal(0, oScript.Rows[0]["STATUS"]);
+                    Assert.Contains(sPartNo, System.Text.Encoding.UTF8.GetString((byte[])oScript.Rows[0]["FILE_DATA"]));
+                    Click(f, "btnCancelScript_Click");
+                    iImportId = Ui.Field<int>(f, "iImportID");
+                });
+                Form oBulk = OpenBulkFromShell(oTools);
+                RunCheck(oBulk, sFile);
+                Assert.Equal(new[] { "Import script saved successfully.", "Are you sure you want to abort the current import script?", "Import script status updated successfully." },
+                    oUi.Messages.ToArray());
+            }
+            Assert.Equal(1, Query(oTools, "SELECT status FROM wbs_import_hdr WHERE import_id = $1", iImportId).Rows[0][0]);
+        }
+
+        [Fact]
+        public void PickingAnAttributeSheetLinksItsColumnsByCaption()
+        {
+            Tools oTools = Session.SignIn();
+            string sFile = Sheet(aAttributeHeaders, new[] { "P-1", "P1", "Yes" }, new[] { "P-2", "P1", "No" }, new string[0], new[] { "P-3", "P1", "No" });
+            using (var oUi = new Ui())
+            {
+                var oForm = new PartMasterUI.frmPartAttributeImport(ref oTools);
+                oForm.Show();
+                Ui.Pump();
+                oUi.Answer = f => FileName(f, sFile);
+                Click(oForm, "btnselectFile_Click");
+                Ui.Pump();
+                Assert.True(oUi.Messages.Count == 0, string.Join(" | ", oUi.Messages));
+                Assert.Equal(sFile, Ui.Field<TextBox>(oForm, "txtpath").Text);
+                DataSet oDs = Ui.Field<DataSet>(oForm, "oDsExcelAttributeClone");
+                Assert.Equal(new[] { "Part Number*", "Plant*", "RoHS" }, new[] { "OBJECT_ID", "PLANT_ID", "ROHS" }.Select(n => oDs.Tables["EXCEL_PART_ATTRIBUTES"].Select("FIELD_NAME = '" + n + "'")[0]["EXCEL_FIELD"]).ToArray());
+                // The rows up to the first one without part and plant are imported.
+                Assert.Equal(new[] { "P-1", "P-2" }, oDs.Tables["EXCEL_SHEET"].Rows.Cast<DataRow>().Select(r => r["Part Number*"].ToString()).ToArray());
+                oForm.Close();
+            }
+        }
+
+        [Fact]
+        public void AnAttributeSheetUpdatesTheAttributesOfExistingParts()
+        {
+            Tools oTools = Session.SignIn();
+            string sPrefix = Unique("XA");
+            int[] aIds = Parts(oTools, sPrefix + "-1", sPrefix + "-2");
+            Session.Execute(oTools, "INSERT INTO OBJECT_ATTRIBUTE_VALUES (OBJECT_ID, OBJECT_TYPE, OBJECT_REV_NO, PLANT_ID, ROHS) VALUES (" + aIds[0] + ", 2, 0, 1, 'Old')");
+            string sFile = Sheet(aAttributeHeaders, new[] { sPrefix + "-1", "P1", "Yes" }, new[] { sPrefix + "-2", "P1", "No" });
+            using (var oUi = new Ui())
+            {
+                oUi.Answer = ImportAttributes();
+                Form oForm = OpenAttributeImport(oTools, sFile);
+                Click(oForm, "btnImport_Click");
+                Assert.Equal(new[] { "Validation completed successfully. Do you want to import the part attributes now?", "Part attributes imported successfully." }, oUi.Messages.ToArray());
+            }
+            DataTable oValues = Query(oTools, "SELECT object_id, rohs FROM object_attribute_values WHERE object_id = ANY($1) AND object_type = 2 AND object_rev_no = 0 AND plant_id = 1 ORDER BY object_id", aIds);
+            Assert.Equal(new object[] { "Yes", "No" }, oValues.Rows.Cast<DataRow>().Select(r => r["ROHS"]).ToArray());
+        }
+
+        [Fact]
+        public void AttributeRowsAreCheckedAgainstTheMasters()
+        {
+            Tools oTools = Session.SignIn();
+            string sPrefix = Unique("XC");
+            int[] aIds = Parts(oTools, sPrefix + "-1", sPrefix + "-2");
+            string sFile = Sheet(aAttributeHeaders, new[] { sPrefix + "-1", "P1", "Yes" }, new[] { sPrefix + "-X", "P1", "Yes" }, new[] { sPrefix + "-2", "PX", "Yes" },
+                new[] { sPrefix + "-2", "P1", "Much too long" }, new[] { sPrefix + "-1", "P1", "No" });
+            DataTable oRows;
+            using (var oUi = new Ui())
+            {
+                oUi.Answer = ImportAttributes();
+                Form oForm = OpenAttributeImport(oTools, sFile);
+                var oDs = Ui.Field<DataSet>(oForm, "oDsExcelAttributeClone");
+                Click(oForm, "btnImport_Click");
+                Assert.Equal(new[] { "Attribute Import validation failed, Please correct the errors and try again" }, oUi.Messages.ToArray());
+                oRows = Ui.Field<DataSet>(Ui.Field<Form>(oForm, "oExcelEdit"), "oDsWrenchVsExcel").Tables["PART_ATTRIBUTE"];
+            }
+            Assert.Equal(new[] { "", "Part details does not exist or Part not created;", "Invalid plant;", "RoHS:Text length is greater than the defined length [10];", "Part Number,Plant Number combination Duplicates;" },
+                oRows.Rows.Cast<DataRow>().Select(r => r["IS_ERROR"].ToString()).ToArray());
+            Assert.Equal(0, Query(oTools, "SELECT 1 FROM object_attribute_values WHERE object_id = ANY($1)", aIds).Rows.Count);
+        }
+
+        [Fact]
+        public void PartRowsAreCheckedAgainstTheMasters()
+        {
+            Tools oTools = Session.SignIn();
+            string sPrefix = Unique("XM");
+            Parts(oTools, sPrefix + "-OLD");
+            string sFile = Sheet(aPartHeaders,
+                new[] { "1", "PARTS/NONE", sPrefix + "-1", "Bad genealogy", "P1", "A-F", "Numbers", "STD" },
+                new[] { "2", "PARTS/MECH", sPrefix + "-2", "Bad units", "P1", "Z-Z", "Parsecs", "XXX" },
+                new[] { "3", "PARTS/MECH", sPrefix + "-OLD", "Existing number", "P1", "A-F", "Numbers", "STD" },
+                new[] { "4", "PARTS/MECH", sPrefix + "-4", "Twice", "P1", "A-F", "Numbers", "STD" },
+                new[] { "5", "PARTS/MECH", sPrefix + "-4", "Twice", "PX", "A-F", "Numbers", "STD" });
+            DataTable oRows = null;
+            using (var oUi = new Ui())
+            {
+                oUi.Answer = ImportSheet(sFile, f => oRows = Ui.Rows(Ui.Field<object>(f, "xtlTasks")));
+                Form oBulk = OpenBulkFromShell(oTools);
+                RunCheck(oBulk, sFile);
+            }
+            Assert.Equal(new[]
+            {
+                "Invalid part Genealogy;", "Invalid Part Type;Invalid Revision Series;Invalid UOM;", "Part Number Duplicates;", "",
+                "Part Number Duplicates;Invalid plant or user not a member of the plant;"
+            }, oRows.Rows.Cast<DataRow>().Select(r => r["IS_ERROR"].ToString()).ToArray());
+        }
+
+        [Fact]
+        public void TheCheckOpensOnlyWithTheMandatoryPartFieldsLinked()
+        {
+            Tools oTools = Session.SignIn();
+            string sFile = Sheet(aPartHeaders, PartRow(1, Unique("XN")));
+            using (var oUi = new Ui())
+            {
+                oUi.Answer = f => f is frmExcelPartEdit ? DialogResult.Cancel : (DialogResult?)null;
+                Form oBulk = OpenBulkFromShell(oTools);
+                PickAndLink(oBulk, sFile);
+                Ui.Field<DataSet>(oBulk, "oDsExcelClone").Tables["WRENCH_PART_TABLE"].Rows.Find("UOM_CODE\\W")["LINK"] = DBNull.Value;
+                Click(oBulk, "btnImportToWrench_Click");
+                Assert.Equal(new[] { "Part link validation failed.\nSome mandatory properties of  Part are not linked." }, oUi.Messages.ToArray());
+                Assert.Null(Ui.Field<Form>(oBulk, "oExcelEdit"));
+                oBulk.Close();
+            }
         }
     }
 }

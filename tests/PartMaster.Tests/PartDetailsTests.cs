@@ -345,9 +345,11 @@ namespace PartMaster.Tests
                 string sKept = Value(oTools, "SELECT FS.FILE_PATH FROM DOC_INFO DI JOIN FILE_STORE FS ON FS.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = " + iDocId);
                 Assert.True(System.IO.File.Exists(System.IO.Path.Combine(FileManager.FileManager.DocumentFolder(oTools), sKept)));
 
+                string sOpenFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "PartMaster", iDocId.ToString());
+                if (System.IO.Directory.Exists(sOpenFolder)) System.IO.Directory.Delete(sOpenFolder, true);
                 FocusDocument(oForm, iDocId);
                 Click(oForm, "tsmViewAd_Click");
-                string sOpened = System.IO.Directory.GetFiles(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "PartMaster", iDocId.ToString())).Single();
+                string sOpened = System.IO.Directory.GetFiles(sOpenFolder).Single();
                 Assert.Equal("drawing of part " + iPartId, System.IO.File.ReadAllText(sOpened));
 
                 FocusDocument(oForm, iDocId);
@@ -587,6 +589,85 @@ namespace PartMaster.Tests
             }
             Assert.Equal("0/0 Part " + Value(oTools, "SELECT PART_NO FROM PART_MASTER WHERE PART_ID = " + iPartId),
                 Status(oTools, iPartId) + " " + Value(oTools, "SELECT PART_DESC FROM PART_MASTER WHERE PART_ID = " + iPartId));
+        }
+
+        [Fact]
+        public void RejectTakesThePartOutOfItsWorkflow()
+        {
+            Tools oTools = Session.SignIn();
+            int iPartId = NewPart(oTools, "PD3R");
+            var oUsers = new DataSet();
+            oUsers.Tables.Add().Columns.Add("LOGIN_NAME");
+            oUsers.Tables[0].Rows.Add("admin");
+            string sErr = string.Empty;
+            Assert.True(new Workflow.cWorkFlow(ref oTools).Assign(iPartId, "PRT", 0, -2, 0, 0, 10, 1, 0, oUsers, string.Empty, 0, ref sErr) == 1, sErr);
+            using (var oUi = new Ui { Answer = Comment })
+            {
+                var oForm = Open(oTools, iPartId);
+                Click(oForm, "nbiReject_LinkClicked");
+                Assert.EndsWith(" is rejected.", oUi.Messages.Last());
+                oForm.Close();
+            }
+            Assert.Equal("admin/0", Value(oTools, "SELECT REJECTED_BY || '/' || (SELECT COUNT(*) FROM WF_RUN WHERE OBJECT_TYPE = 'PRT' AND OBJECT_ID = "
+                + iPartId + ") FROM PART_MASTER WHERE PART_ID = " + iPartId));
+        }
+
+        [Fact]
+        public void DocumentWorkflowIsAssignedAndAGenealogyIsReserved()
+        {
+            Tools oTools = Session.SignIn();
+            int iPartId = NewPart(oTools, "PD12W");
+            Session.Execute(oTools, "UPDATE PART_MASTER SET IS_DESIGN_DRIVEN = 0 WHERE PART_ID = " + iPartId,
+                "INSERT INTO DOC_INFO (DOC_NO, SHEET_NO, GENO_KEY, DOC_DESCRIPTION, INT_REV_NO, DOC_STATUS) VALUES ('W-" + iPartId + "', '1', 51, 'Spec', 0, 0)",
+                "INSERT INTO PART_DOCUMENTS (PART_ID, IDOC_ID, LINK_TYPE, DOC_REVNO) SELECT " + iPartId + ", IDOC_ID, 0, 0 FROM DOC_INFO WHERE DOC_NO = 'W-" + iPartId + "'");
+            int iDocId = int.Parse(Value(oTools, "SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = 'W-" + iPartId + "'"));
+            var oReserve = Once<Document.frmDocGenealogy>(f =>
+            {
+                foreach (TreeNode oNode in Ui.Field<TreeView>(f, "tvGenealogy").Nodes[0].Nodes) oNode.Checked = oNode.Text.StartsWith("SPEC");
+                Ui.Field<Button>(f, "btnOK").PerformClick();
+            });
+            using (var oUi = new Ui { Answer = f => Pick(f, "WF_TEAM_NAME", "PART-APPROVAL") ?? oReserve(f) })
+            {
+                var oForm = Open(oTools, iPartId);
+                FocusDocument(oForm, iDocId);
+                Click(oForm, "cmnuiassignWorkflow_Click");
+                Assert.Equal("clerk", Value(oTools, "SELECT H.SENT_TO FROM WF_RUN R JOIN WF_RUN_ROUTING_HISTORY H ON H.RUN_ID = R.RUN_ID WHERE R.OBJECT_TYPE = 'DOC' AND R.OBJECT_ID = " + iDocId));
+                Click(oForm, "cmnuiflushWorkflow_Click");
+                Assert.Equal("0", Value(oTools, "SELECT COUNT(*) FROM WF_RUN WHERE OBJECT_TYPE = 'DOC' AND OBJECT_ID = " + iDocId));
+
+                Ui.Field<DevExpress.XtraGrid.Views.Grid.GridView>(oForm, "gvLink").FocusedRowHandle = -1;
+                Click(oForm, "tsmReserveGeno_Click");
+                Assert.Single(Ui.Rows(Ui.Field<object>(oForm, "gcDocuments")).Select("GENEALOGY_STRING_DESC = 'DOCS/SPEC' AND RESERVE_TYPE = 'R'"));
+                oForm.Close();
+            }
+        }
+
+        [Fact]
+        public void UserTheWorkflowWaitsForForwardsThePart()
+        {
+            Tools oTools = Session.SignIn();
+            int iPartId = NewPart(oTools, "PD10F");
+            var oUsers = new DataSet();
+            oUsers.Tables.Add().Columns.Add("LOGIN_NAME");
+            oUsers.Tables[0].Rows.Add("clerk");
+            string sErr = string.Empty;
+            Assert.True(new Workflow.cWorkFlow(ref oTools).Assign(iPartId, "PRT", 0, -2, 0, 0, 10, 1, 0, oUsers, string.Empty, 0, ref sErr) == 1, sErr);
+            Tools oClerk = Session.SignIn("clerk");
+            using (var oUi = new Ui())
+            {
+                oUi.Answer = f =>
+                {
+                    if (f.Text != "Comments") return Pick(f, "LOGIN_NAME", "admin");
+                    f.Controls.OfType<TextBox>().Single().Text = "For your information";
+                    return DialogResult.OK;
+                };
+                var oForm = Open(oClerk, iPartId);
+                Click(oForm, "nbiForward_LinkClicked");
+                Assert.True(oUi.Messages.Count == 0, string.Join(" | ", oUi.Messages));
+                oForm.Close();
+            }
+            Assert.Equal("clerk", Value(oTools, "SELECT H.SENT_BY FROM WF_RUN R JOIN WF_RUN_ROUTING_HISTORY H ON H.RUN_ID = R.RUN_ID"
+                + " WHERE R.OBJECT_TYPE = 'PRT' AND R.OBJECT_ID = " + iPartId + " AND H.SENT_TO = 'admin' AND H.ROUTE_SUB_TYPE = 0"));
         }
     }
 }

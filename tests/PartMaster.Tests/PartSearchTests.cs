@@ -502,7 +502,7 @@ namespace PartMaster.Tests
                 oUi.Answer = SaveNewPartAs(sCopy);
                 frmPartSearch oForm = SearchOne(oTools, sPartNo);
                 Click(oForm, "tsmCreateFrom_Click");
-                Assert.Equal("Part " + sPartNo, PartField(oTools, "PART_DESC", sCopy));
+                Assert.Equal(new[] { "Part " + sPartNo, "9" }, new[] { PartField(oTools, "PART_DESC", sCopy), PartField(oTools, "GENO_KEY", sCopy) });
                 Assert.Contains(oUi.Messages, m => m.Contains(sCopy) && m.Contains("created successfully"));
                 oForm.Close();
             }
