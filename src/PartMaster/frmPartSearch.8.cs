@@ -54,9 +54,7 @@ namespace PartMaster
                 // details window still opens with plant 0.
                 int.TryParse(drPartHeader[0]["PLANT_ID"].ToString(), out nPlantID);
 
-                // The title text is read from the tree list, not the grid, so an empty tree-list
-                // selection throws and no window opens.
-                sPartNo = ((object)this.xtlSR.Selection[0]["PART_NO"]).ToString();
+                sPartNo = drPartHeader[0]["PART_NO"].ToString();
 
 
 

@@ -344,13 +344,16 @@ namespace PartMaster.Tests
         public void DoubleClickOpensThePartDetails()
         {
             Tools oTools = Session.SignIn();
-            string sPartNo = Unique("PSD");
+            string sPrefix = Unique("PSD"), sPartNo = sPrefix + "-2";
+            NewPart(oTools, sPrefix + "-1");
             NewPart(oTools, sPartNo);
             using (var oUi = new Ui())
             {
                 frmPartSearch oForm = OpenSearch(oTools);
-                Criterion(oForm, "PART_NO", sPartNo);
+                Criterion(oForm, "PART_NO", sPrefix);
                 Search(oForm);
+                var oView = Ui.Field<GridView>(oForm, "gridViewSR");
+                oView.FocusedRowHandle = Enumerable.Range(0, oView.RowCount).First(h => oView.GetDataRow(h)["PART_NO"].ToString() == sPartNo);
                 Click(oForm, "grdSR_DoubleClick");
                 Ui.Pump();
                 Form oDetails = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmPartDetails && f.Text == "Part-" + sPartNo);
