@@ -462,7 +462,11 @@ namespace DevExpress.XtraTreeList
             ChangeSelection(l => { if (!selected) l.Remove(node); else if (!l.Contains(node)) l.Add(node); });
         }
 
-        internal bool IsSelected(TreeListNode node) { return SelectedNodes.Contains(node); }
+        internal bool IsSelected(TreeListNode node)
+        {
+            TreeListNode focusedNode = Focused;
+            return optionsSelection.MultiSelect ? selection.Contains(node) : node == focusedNode;
+        }
 
         // mode 0: the node alone is selected, 1: toggled (Ctrl), 2: range (Shift)
         void SetFocus(TreeListNode node, int mode, bool scroll)
