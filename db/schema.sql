@@ -132,6 +132,18 @@ create table if not exists part_documents (
     primary key (part_id, idoc_id)
 );
 
+-- PART_MASTER.HAS_DOCUMENTS follows PART_DOCUMENTS for every writer (1 while the part has a document).
+create or replace function part_documents_has_documents() returns trigger
+language plpgsql as $$
+begin
+    update part_master pm set has_documents = case when exists (select 1 from part_documents pd where pd.part_id = pm.part_id) then 1 else 0 end
+     where pm.part_id in (old.part_id, new.part_id);
+    return null;
+end $$;
+
+create or replace trigger part_documents_has_documents after insert or update of part_id or delete on part_documents
+    for each row execute function part_documents_has_documents();
+
 create table if not exists part_order_link (
     part_id     integer,
     part_rev_no integer,

@@ -1218,8 +1218,7 @@ namespace PartMaster
                             throw new Exception("The document " + oDoc["DOC_NO"] + " is checked out by " + oDoc["COUT_BY"] + ", it cannot be removed.");
                         ExecuteSql("DELETE FROM part_documents WHERE part_id = $1 AND idoc_id = $2", iPartId, ToInt(oDoc["IDOC_ID"], -1));
                     }
-                    ExecuteSql("UPDATE part_master SET has_documents = CASE WHEN EXISTS (SELECT 1 FROM part_documents WHERE part_id = $1) THEN 1 ELSE 0 END,"
-                        + " last_edited_by = $2, last_edited_on = LOCALTIMESTAMP WHERE part_id = $1", iPartId, oTools.LoginName);
+                    ExecuteSql("UPDATE part_master SET last_edited_by = $2, last_edited_on = LOCALTIMESTAMP WHERE part_id = $1", iPartId, oTools.LoginName);
                     if (oTools.DBTransaction("C", ref sErr) != 1) throw new Exception(sErr);
                 }
                 catch
@@ -2188,10 +2187,10 @@ namespace PartMaster
                     return;
                 }
                 Cursor.Current = Cursors.WaitCursor;
-                int iRows = ExecuteSql("UPDATE part_master SET part_status = $1, released_by = $2, released_on = LOCALTIMESTAMP,"
-                    + " comment_on_current_status = $3 WHERE part_id = $4 AND part_status = $5", (int)Enumerators.Part_Status.Released,
-                    oTools.LoginName, "Released", iPartId, (int)Enumerators.Part_Status.Approved);
-                if (iRows == 0) throw new Exception("The part was changed by another user; it is not released.");
+                string sComments = "Released";
+                Utilities.PartTools oPartTools = new Utilities.PartTools(ref oTools);
+                if (oPartTools.ChangeStatusPart(iPartId, ref iPartStatus, Enumerators.Part_Actions.ApprovalWorkFlow, ref sComments, ref sErr) == WBizLogics.CEnum.ReturnCodes.FAILURE)
+                    throw new Exception(sErr);
                 ShowPartProperties();
                 Shared.UIOperations.ExplorerViewOperations(Shared.UIOperations.ExpViewOprTypes.REFRESH_EXPLORER);
                 MessageBox.Show("The part " + sPartNo + " is released.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -2677,7 +2676,7 @@ namespace PartMaster
                 foreach (DataRow oRow in oDtDisplay.Select("IS_MANDATORY = 1"))
                     if (oRow["VALUE"].ToString().Trim().Length == 0)
                     {
-                        MessageBox.Show(MsgManager.GetMessage("M_6723") + "\n\n" + oRow["FIELD_DESC"], oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(MsgManager.GetMessage("M_2424") + "\n\n" + oRow["FIELD_DESC"], oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return -1;
                     }
 

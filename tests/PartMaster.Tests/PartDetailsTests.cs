@@ -65,11 +65,13 @@ namespace PartMaster.Tests
                 var oForm = Open(oTools, iPartId);
                 Assert.True(oUi.Messages.Count == 0, string.Join(" | ", oUi.Messages));
                 DataTable oProps = Properties(oForm);
+                oProps.Select("FIELD_NAME = 'PART_DESC'")[0]["VALUE"] = string.Empty;
+                Click(oForm, "btnOk_Click");
                 oProps.Select("FIELD_NAME = 'PART_DESC'")[0]["VALUE"] = "Edited description";
                 oProps.Select("FIELD_NAME = 'CHAR_MATERIAL'")[0]["VALUE"] = "Steel";
                 oProps.Select("FIELD_NAME = 'ROHS'")[0]["VALUE"] = "Yes";
                 Click(oForm, "btnOk_Click");
-                Assert.Equal("The part is saved.", string.Join(" | ", oUi.Messages));
+                Assert.Equal("Please enter values for all mandatory part properties before saving the part.\n\nDescription * | The part is saved.", string.Join(" | ", oUi.Messages));
                 oForm.Close();
             }
             Assert.Equal("Edited description", Value(oTools, "SELECT PART_DESC FROM PART_MASTER WHERE PART_ID = " + iPartId));
@@ -127,17 +129,23 @@ namespace PartMaster.Tests
         {
             Tools oTools = Session.SignIn();
             int iPartId = NewPart(oTools, "PD4");
-            Session.Execute(oTools, "UPDATE PART_MASTER SET PART_STATUS = 2 WHERE PART_ID = " + iPartId);
+            Session.Execute(oTools, "UPDATE PART_MASTER SET PART_STATUS = 2, IS_APPROVAL_REQD = 1 WHERE PART_ID = " + iPartId);
             using (var oUi = new Ui { Answer = Comment })
             {
                 var oForm = Open(oTools, iPartId);
                 Click(oForm, "nbiRevise_LinkClicked");
                 Assert.True(oUi.Messages.Count == 1, string.Join(" | ", oUi.Messages));
                 Assert.Equal("B", Properties(oForm).Select("FIELD_NAME = 'EXTERNAL_REV_NO'")[0]["VALUE"]);
+                // The revision, approved and released, ends and is revised again.
+                Click(oForm, "nbiApprove_LinkClicked");
+                Click(oForm, "nbiRelease_LinkClicked");
+                Assert.Equal("2/1 0", Status(oTools, iPartId) + " " + Value(oTools, "SELECT IS_UNDER_REV FROM PART_MASTER WHERE PART_ID = " + iPartId));
+                Click(oForm, "nbiRevise_LinkClicked");
+                Assert.Equal("C", Properties(oForm).Select("FIELD_NAME = 'EXTERNAL_REV_NO'")[0]["VALUE"]);
                 oForm.Close();
             }
-            Assert.Equal("0/1", Status(oTools, iPartId));
-            Assert.Equal("B", Value(oTools, "SELECT REVISION_NO FROM PART_MASTER_REV WHERE INT_REV_NO = 1 AND PART_ID = " + iPartId));
+            Assert.Equal("0/2", Status(oTools, iPartId));
+            Assert.Equal("B/true", Value(oTools, "SELECT REVISION_NO || '/' || (EFFECTIVE_DATE IS NOT NULL) FROM PART_MASTER_REV WHERE INT_REV_NO = 1 AND PART_ID = " + iPartId));
         }
 
         [Fact]
@@ -342,6 +350,7 @@ namespace PartMaster.Tests
                 Click(oForm, "tsmAddAD_Click");
                 int iDocId = int.Parse(Value(oTools, "SELECT IDOC_ID FROM PART_DOCUMENTS WHERE PART_ID = " + iPartId));
                 Assert.Single(Ui.Rows(Ui.Field<object>(oForm, "gcDocuments")).Select("IDOC_ID = " + iDocId));
+                Assert.Equal("1", Value(oTools, "SELECT HAS_DOCUMENTS FROM PART_MASTER WHERE PART_ID = " + iPartId));
                 string sKept = Value(oTools, "SELECT FS.FILE_PATH FROM DOC_INFO DI JOIN FILE_STORE FS ON FS.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = " + iDocId);
                 Assert.True(System.IO.File.Exists(System.IO.Path.Combine(FileManager.FileManager.DocumentFolder(oTools), sKept)));
 
@@ -356,6 +365,7 @@ namespace PartMaster.Tests
                 Click(oForm, "tsmRemoveAD_Click");
                 Assert.Empty(Ui.Rows(Ui.Field<object>(oForm, "gcDocuments")).Select("IDOC_ID = " + iDocId));
                 Assert.True(oUi.Messages.Count == 1, string.Join(" | ", oUi.Messages));
+                Assert.Equal("0", Value(oTools, "SELECT HAS_DOCUMENTS FROM PART_MASTER WHERE PART_ID = " + iPartId));
                 oForm.Close();
             }
         }
@@ -600,10 +610,13 @@ namespace PartMaster.Tests
             oUsers.Tables.Add().Columns.Add("LOGIN_NAME");
             oUsers.Tables[0].Rows.Add("admin");
             string sErr = string.Empty;
-            Assert.True(new Workflow.cWorkFlow(ref oTools).Assign(iPartId, "PRT", 0, -2, 0, 0, 10, 1, 0, oUsers, string.Empty, 0, ref sErr) == 1, sErr);
             using (var oUi = new Ui { Answer = Comment })
             {
                 var oForm = Open(oTools, iPartId);
+                // Not at a stage of the part's workflow (it has none yet), the user is refused.
+                Click(oForm, "nbiReject_LinkClicked");
+                Assert.Equal("Failed to approve or reject the part. You are not in an active stage of the workflow.", oUi.Messages.Last());
+                Assert.True(new Workflow.cWorkFlow(ref oTools).Assign(iPartId, "PRT", 0, -2, 0, 0, 10, 1, 0, oUsers, string.Empty, 0, ref sErr) == 1, sErr);
                 Click(oForm, "nbiReject_LinkClicked");
                 Assert.EndsWith(" is rejected.", oUi.Messages.Last());
                 oForm.Close();

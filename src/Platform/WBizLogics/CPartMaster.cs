@@ -944,7 +944,6 @@ namespace WBizLogics
                         int iLinkType = (ImportInt(oDoc, "LINK_TYPE") ?? 0) == (int)Enumerators.Part_Obj_Relation.REFER ? 1 : 0;
                         DbHelp.Exec(oDb, "INSERT INTO part_documents (part_id, idoc_id, link_type, linked_refered_desc, doc_revno) VALUES ($1, $2, $3, $4, 0) ON CONFLICT DO NOTHING",
                             iParent, iDocId, iLinkType, "Imported");
-                        DbHelp.Exec(oDb, "UPDATE part_master SET has_documents = 1 WHERE part_id = $1", iParent);
                     }
                 DbHelp.Commit(oDb);
                 bOpen = false;
