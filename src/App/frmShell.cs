@@ -43,7 +43,9 @@ namespace PartMasterApp
             mnuParts.DropDownItems.Add(new ToolStripMenuItem("E&xit", null, (s, e) => Close()));
             mnuMain.Items.Add(mnuParts);
             mnuMain.Items.Add(new ToolStripMenuItem("&Window") { Name = "mnuWindow" });
-            mnuMain.MdiWindowListItem = (ToolStripMenuItem)mnuMain.Items["mnuWindow"];
+            // The Window list is the shell's own, as the product's shell kept it: hidden windows are listed too.
+            ((ToolStripMenuItem)mnuMain.Items["mnuWindow"]).DropDownOpening += (s, e) => FillWindowList();
+            MdiChildActivate += (s, e) => FillWindowList();
             MainMenuStrip = mnuMain;
             lblUser.Text = "Signed in as " + oTools.UserName + " (" + oTools.LoginName + ")";
             lblStatus.Spring = true;
@@ -137,6 +139,22 @@ namespace PartMasterApp
         {
             using (var oDialog = new frmSettings(ref oTools))
                 oDialog.ShowDialog(this);
+        }
+
+        /// <summary>Lists the shell's windows, hidden ones too (Part Search hides itself to minimize); choosing one shows it again, restored.</summary>
+        private void FillWindowList()
+        {
+            var mnuWindow = (ToolStripMenuItem)mnuMain.Items["mnuWindow"];
+            mnuWindow.DropDownItems.Clear();
+            foreach (Form oChild in MdiChildren)
+            {
+                Form oForm = oChild;
+                mnuWindow.DropDownItems.Add(new ToolStripMenuItem("&" + (mnuWindow.DropDownItems.Count + 1) + " " + oForm.Text, null, (s, e) =>
+                {
+                    if (oForm.WindowState == FormWindowState.Minimized) oForm.WindowState = FormWindowState.Normal;
+                    ShowChild(oForm);
+                }) { Checked = oForm == ActiveMdiChild });
+            }
         }
 
         private void ShowStatus(string rsText)

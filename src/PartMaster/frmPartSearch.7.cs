@@ -760,11 +760,11 @@ namespace PartMaster
 			{
 				tsbtnStopSearch.Visible = true;
 				// This reads the first selected row of the focused property view, and throws if
-				// nothing is selected. When that row's field column is PART_NO, the autofill text
-				// is written into its value column before searching.
+				// nothing is selected. When that row's field column is PART_NO and the autofill box
+				// is shown, the autofill text is written into its value column before searching.
 				DataRow foundRow = ((DevExpress.XtraGrid.Views.Grid.GridView)grdWrenchProperty.FocusedView).GetDataRow(((DevExpress.XtraGrid.Views.Grid.GridView)grdWrenchProperty.FocusedView).GetSelectedRows()[0]);
 
-				if ("PART_NO".Equals(foundRow[1]))
+				if ("PART_NO".Equals(foundRow[1]) && txtPartNoAutofill.Visible)
 				{
 					foundRow[2] = txtPartNoAutofill.Text;
 					// Accepting the row stops the injected value from being treated as a user

@@ -58,8 +58,9 @@ namespace PartMaster
 
 
 
-                // Rows with a part ID of 0 or below are ignored.
-                if (intPartID > 0)
+                // Rows with a part ID of 0 or below are ignored, and so is Shift+double-click, which
+                // gridViewSR_DoubleClick answers with the user's details (as the tree list does).
+                if (intPartID > 0 && bShift == false)
                 {
 
                     // In select-only mode the double-click passes the selection to SelectParts and

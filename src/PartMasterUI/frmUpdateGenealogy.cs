@@ -16,7 +16,7 @@ namespace PartMasterUI
 
         /// <summary>
         /// Stays -1 until Browse reads a GENO_KEY, and also falls back to 0 if that value is not an
-        /// integer; Save writes whatever it holds.
+        /// integer; Save writes it only once Browse has set it.
         /// </summary>
         private int iGenoKey = -1;
         private string[] sParts = null;
@@ -83,9 +83,9 @@ namespace PartMasterUI
 
             try
             {
-                // Only the text box is checked, so typed text with no Browse still saves using the
-                // current iGenoKey.
-                if (!string.IsNullOrEmpty(txtPartGeneology.Text))
+                // Saves only a genealogy chosen through Browse; an empty box or typed text with no
+                // Browse gets the select-a-genealogy message.
+                if (!string.IsNullOrEmpty(txtPartGeneology.Text) && iGenoKey != -1)
                 {
                     // One UPDATE per entry, all passed to a single ExecuteSQL call; an entry that
                     // does not parse as an integer leaves iPartId at the value it had after the

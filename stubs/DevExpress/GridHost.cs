@@ -99,6 +99,8 @@ namespace DevExpress.StandIn
             grid.Scroll += (s, e) => Close(true);
             grid.ColumnWidthChanged += (s, e) => Close(true);
             grid.SizeChanged += (s, e) => Close(true);
+            // As DevExpress's: the editor's value is posted when the grid loses focus.
+            grid.Leave += (s, e) => Post();
         }
 
         internal void Show(int row, int column, RepositoryItem item, object value, bool readOnly, Action<object> postValue, bool toggle)

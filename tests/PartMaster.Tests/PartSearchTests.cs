@@ -73,10 +73,11 @@ namespace PartMaster.Tests
             Ui.Field<DataSet>(roForm, "oDsLocal").Tables[0].Select("FIELD = '" + rsField + "'")[0]["VALUE"] = rsValue;
         }
 
-        /// <summary>Presses Enter in the part number criterion, then waits for the search thread to show its results.</summary>
-        private static void Search(frmPartSearch roForm)
+        /// <summary>Presses Enter in the part number criterion (or the Search button), then waits for the search thread to show its results.</summary>
+        private static void Search(frmPartSearch roForm, bool rbButton = false)
         {
-            Call(roForm, "riTxtEditPartNo_KeyDown", null, new KeyEventArgs(Keys.Return));
+            if (rbButton) Click(roForm, "tsbtnSearch_Click");
+            else Call(roForm, "riTxtEditPartNo_KeyDown", null, new KeyEventArgs(Keys.Return));
             DateTime dEnd = DateTime.Now.AddSeconds(30);
             do Ui.Pump(100);
             while (Ui.Field<Thread>(roForm, "newThrd") != null && Ui.Field<Thread>(roForm, "newThrd").IsAlive && DateTime.Now < dEnd);
@@ -245,7 +246,8 @@ namespace PartMaster.Tests
         public void SavedSearchReopensWithItsCriteria()
         {
             Tools oTools = Session.SignIn();
-            string sName = Unique("Saved ");
+            string sName = Unique("Saved "), sPartNo = Unique("PSAVE");
+            NewPart(oTools, sPartNo);
             using (var oUi = new Ui())
             {
                 oUi.Answer = f =>
@@ -257,8 +259,11 @@ namespace PartMaster.Tests
                     return DialogResult.OK;
                 };
                 frmPartSearch oForm = OpenSearch(oTools);
-                Criterion(oForm, "PART_NO", "PSAVE-");
-                Criterion(oForm, "PART_STATUS", "Released");
+                Criterion(oForm, "PART_STATUS", "Work In Progress");
+                var oView = Ui.Field<GridView>(oForm, "gridView1");
+                oView.FocusedColumn = Ui.Field<DevExpress.XtraGrid.Columns.GridColumn>(oForm, "gcValue");
+                Call(oView, "ShowEditor", 0, oView.FocusedColumn, false);
+                oView.ActiveEditor.Text = sPartNo;
                 Click(oForm, "tsbtnSaveSearch_Click");
                 oForm.Close();
 
@@ -266,7 +271,9 @@ namespace PartMaster.Tests
                 var oSearches = Ui.Field<ToolStripComboBox>(oForm, "cboSearches");
                 oSearches.SelectedIndex = oSearches.Items.Cast<string>().ToList().FindIndex(s => s.StartsWith(sName + " "));
                 Ui.Pump();
-                Assert.Equal(new[] { "PSAVE-", "Released" }, new[] { Value(oForm, "PART_NO"), Value(oForm, "PART_STATUS") });
+                Assert.Equal(new[] { sPartNo, "Work In Progress" }, new[] { Value(oForm, "PART_NO"), Value(oForm, "PART_STATUS") });
+                Search(oForm, true);
+                Assert.Equal(new[] { sPartNo }, Found(oForm));
 
                 Click(oForm, "tsbtnClear_Click");
                 Assert.Equal("", Value(oForm, "PART_NO"));
@@ -546,11 +553,19 @@ namespace PartMaster.Tests
             using (var oUi = new Ui())
             {
                 bool bAnswered = false;
+                string sTypedKey = null;
                 oUi.Answer = f =>
                 {
                     var oUpdate = f as PartMasterUI.frmUpdateGenealogy;
                     if (oUpdate == null) return PickNode(f, "ELEC");
-                    if (!bAnswered) oUpdate.BeginInvoke((Action)(() => { Ui.Field<Button>(oUpdate, "btnBrowse").PerformClick(); Ui.Field<Button>(oUpdate, "btnSave").PerformClick(); }));
+                    if (!bAnswered) oUpdate.BeginInvoke((Action)(() =>
+                    {
+                        Ui.Field<TextBox>(oUpdate, "txtPartGeneology").Text = "PARTS/ELEC";
+                        Ui.Field<Button>(oUpdate, "btnSave").PerformClick();
+                        sTypedKey = PartField(oTools, "GENO_KEY", sPrefix + "-1");
+                        Ui.Field<Button>(oUpdate, "btnBrowse").PerformClick();
+                        Ui.Field<Button>(oUpdate, "btnSave").PerformClick();
+                    }));
                     bAnswered = true;
                     return null;
                 };
@@ -562,7 +577,8 @@ namespace PartMaster.Tests
                 Click(oForm, "tsmUpdateGenealogy_Click");
                 Assert.Equal(new[] { "10", "10" }, new[] { sPrefix + "-1", sPrefix + "-2" }.Select(p => PartField(oTools, "GENO_KEY", p)).ToArray());
                 Assert.Equal(new object[] { "PARTS/ELEC", "PARTS/ELEC" }, new[] { oTree.Nodes[0]["GENEALOGY_STRING"], oTree.Nodes[1]["GENEALOGY_STRING"] });
-                Assert.Equal(new[] { "Genealogy updated successfully." }, oUi.Messages);
+                Assert.Equal("9", sTypedKey);
+                Assert.Equal(new[] { "Please select a genealogy.", "Genealogy updated successfully." }, oUi.Messages);
                 oForm.Close();
             }
         }
@@ -585,8 +601,9 @@ namespace PartMaster.Tests
                 var oCell = new DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo(oGrid).GetGridCellInfo(0, oCreatedBy.AbsoluteIndex).Bounds;
                 Call(oForm, "gridViewSR_MouseDown", oGrid, new MouseEventArgs(MouseButtons.Left, 1, oCell.X + 2, oCell.Y + 2, 0));
                 Call(oForm, "gridViewSR_KeyDown", oGrid, new KeyEventArgs(Keys.Shift | Keys.ShiftKey));
-                Call(oForm, "gridViewSR_DoubleClick", oGrid, EventArgs.Empty);
+                Call(Ui.Field<Control>(oForm, "grdSR").Controls.OfType<DataGridView>().Single(), "OnDoubleClick", EventArgs.Empty);
                 Assert.IsType<Utilities.frmBasicDetails>(oDetails);
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Text == "Part-" + sPartNo);
                 Assert.Contains(All(oDetails).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>(), r => r.Cells[1].Value.ToString() == "Administrator");
                 oForm.Close();
             }
