@@ -16,6 +16,12 @@ insert into plant_master (plant_id, plant_code, plant_desc) values (1, 'P1', 'Pl
 insert into plant_master (plant_id, plant_code, plant_desc) values (2, 'P2', 'Plant 2') on conflict do nothing;
 insert into plant_user_master (plant_id, plant_code, login_name) values (1, 'P1', 'admin'), (1, 'P1', 'clerk') on conflict do nothing;
 
+-- each user's first personal folder of parts (FOLDER_TYPE 2), as the product's explorer made it: parts can be sent to it
+insert into explorer_folder (folder_name, rule_desc, login_name, folder_type)
+select 'My parts', '', u.login_name, 2
+  from (values ('admin'), ('clerk')) as u(login_name)
+ where not exists (select 1 from explorer_folder f where f.login_name = u.login_name and f.folder_type = 2);
+
 -- part genealogy levels: level 0 = the root category, level 1 = the part group
 insert into level_master (object, level_number, level_field_name) values
     (2, 0, 'PART_CATEGORY'),

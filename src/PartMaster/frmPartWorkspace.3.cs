@@ -849,7 +849,7 @@ namespace PartMaster
                     monbgTW.Dispose();
                     monbgTW = null;
                 }
-                // Unhooks the handlers bound in AddMenuItem. All six item fields must have been
+                // Unhooks the handlers bound in AddMenuItem. All seven item fields must have been
                 // set, or this throws and the preview setting below is not saved.
                 if (monbgDetail != null)
                 {
@@ -859,6 +859,7 @@ namespace PartMaster
                     monbiShowDetails.LinkClicked -= new DevExpress.XtraNavBar.NavBarLinkEventHandler(monbiShowDetails_LinkClicked);
                     monbiExplandAll.LinkClicked -= new DevExpress.XtraNavBar.NavBarLinkEventHandler(monbiExplandAll_LinkClicked);
                     monbiCollapseAll.LinkClicked -= new DevExpress.XtraNavBar.NavBarLinkEventHandler(monbiCollapseAll_LinkClicked);
+                    monbiSendToPFolder.LinkClicked -= new DevExpress.XtraNavBar.NavBarLinkEventHandler(monbiSendToPFolder_LinkClicked);
                     monbgDetail.Dispose();
                     monbgDetail = null;
                 }

@@ -800,7 +800,7 @@ namespace PartMaster
                     sTip = dr["REQUEST"].ToString();
                 else if (hitInfo.Column == gcAssoDoc)
                     sTip = dr["LINK_REFER"].ToString() == "0" ? "The part has documents." : string.Empty;
-                else if (hitInfo.Column == gcUserName || hitInfo.Column == gcSentBy)
+                else if (hitInfo.Column == gcSentBy)
                     sTip = "Shift + double-click to see the sender's details.";
                 if (sTip.Length > 0)
                     e.Info = new DevExpress.Utils.ToolTipControlInfo(hitInfo.RowHandle + "_" + hitInfo.Column.FieldName, sTip);

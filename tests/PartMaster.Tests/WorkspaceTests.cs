@@ -171,6 +171,16 @@ namespace PartMaster.Tests
             oType.GetMethod(rsMethod, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(roOwner, null);
         }
 
+        /// <summary>Presses the key in the control as the program's message loop hands it on: pre-processing first, then the control's window.</summary>
+        private static void Press(Control roControl, Keys reKey)
+        {
+            roControl.Focus();
+            Message oMsg = Message.Create(roControl.Handle, 0x100, (IntPtr)(int)reKey, IntPtr.Zero);
+            if (roControl.PreProcessControlMessage(ref oMsg) != PreProcessControlState.MessageProcessed)
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(roControl, new object[] { oMsg });
+            Ui.Pump();
+        }
+
         private static void Wait(Func<bool> roDone)
         {
             for (int i = 0; i < 50 && !roDone(); i++) Ui.Pump(100);
@@ -217,6 +227,11 @@ namespace PartMaster.Tests
                 oDesk.Click("toolStripMenuItem9_Click");
                 Assert.Equal(iPart, iShown);
                 Assert.Equal("2/1/clerk", Open(iPart, oDesk.Login));
+
+                // Enter in the list (no editor open) opens the part through the view's KeyDown.
+                iShown = 0;
+                Press(Ui.Field<Control>(Ui.Field<Control>(oDesk.Ws, "grdPart"), "Grid"), Keys.Enter);
+                Assert.Equal(iPart, iShown);
             }
         }
 
@@ -355,15 +370,24 @@ namespace PartMaster.Tests
         public void SendToPersonalFolderFilesTheSelectedParts()
         {
             int iPart = NewPart("WS8");
-            using (var oDesk = new Desk())
+            using (var oDesk = new Desk("admin"))
             {
                 Send("clerk", iPart, false, oDesk.Login);
-                Session.Execute(oDesk.Tools, "INSERT INTO EXPLORER_FOLDER (FOLDER_NAME, RULE_DESC, LOGIN_NAME, FOLDER_TYPE) VALUES ('Inbox parts', '', '" + oDesk.Login + "', 2)");
-                string sFolder = Value(oDesk.Tools, "SELECT FOLDER_ID FROM EXPLORER_FOLDER WHERE LOGIN_NAME = '" + oDesk.Login + "'");
+                // The folder seed.sql gives the user.
+                string sFolder = Value(oDesk.Tools, "SELECT FOLDER_ID FROM EXPLORER_FOLDER WHERE LOGIN_NAME = 'admin' AND FOLDER_TYPE = 2");
                 oDesk.Open();
-                oDesk.Ui.Answer = OnDialog(oDesk.Ui, "frmPersonalFolderList", f => Call(f, "Pick"));
+                // Closed and opened again from the shell's menu, the workspace binds the shell's items once more.
+                oDesk.Click("tsbClose_Click");
+                Ui.Field<ToolStripMenuItem>(oDesk.Shell, "mnuParts").DropDownItems["mnuWorkspace"].PerformClick();
+                Ui.Pump();
+                oDesk.Ws = Ui.Field<frmPartWorkspace>(oDesk.Shell, "oWorkspace");
+                int iShown = 0;
+                oDesk.Ui.Answer = OnDialog(oDesk.Ui, "frmPersonalFolderList", f => { iShown++; Call(f, "Pick"); });
                 oDesk.Select(iPart);
-                oDesk.Click("tsmSendToPFolder_Click");
+                typeof(DevExpress.XtraNavBar.NavBarItem).GetMethod("RaiseLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(Ui.Field<DevExpress.XtraNavBar.NavBarItem>(oDesk.Ws, "monbiSendToPFolder"), null);
+                Ui.Pump();
+                Assert.Equal(1, iShown);
                 Assert.Equal(sFolder, Value(oDesk.Tools, "SELECT FOLDER_ID FROM EXPLORER_PF_SEND_TO WHERE OBJECT_ID = " + iPart));
             }
         }
