@@ -600,6 +600,14 @@ namespace PartMaster
                     {
                         ShowObjectProperties(iPartGenKey, 0);
                         DefaultPropAndSettings();
+                        //The next part starts without this part's source, vendors and workflow
+                        iSourceID = -1;
+                        oDsVendor = new DataSet();
+                        iWFSaved = 0;
+                        oDsPreUsers = new DataSet();
+                        oDsMFUsers = new DataSet();
+                        oDsMail = new DataSet();
+                        chkStartWorkFlow.Checked = false;
                     }
                     else if (SaveAndClose)
                     {

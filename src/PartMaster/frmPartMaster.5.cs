@@ -65,6 +65,7 @@ namespace PartMaster
                     }
                     else
                     {
+                        iWFTEAMID = 0;
                         pnlWorkflowOPtions.Enabled = false;
                         //Update default value
                         rws = oDsPartpropCommon.Tables[0].DefaultView.Table.Select("FIELD_NAME = 'IS_WF_REQD'");

@@ -408,9 +408,9 @@ namespace PartMaster
                             }
                             // This must run before the custom values are fetched, because
                             // ShowCustomCharValues below reads iPartGenKey. Without genealogy the
-                            // key is -1, so custom values are looked up by part ID and revision
-                            // alone.
-                            if (iGenealogy != 1)
+                            // key is -1 while the form opens (iCallFor 3), so custom values are
+                            // looked up by part ID and revision alone; a node picked later is kept.
+                            if (iGenealogy != 1 && iCallFor == 3)
                             {
                                 iPartGenKey = -1;
                             }

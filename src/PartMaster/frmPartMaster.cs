@@ -286,9 +286,9 @@ namespace PartMaster
                 oTools.Localize(this, Enumerators.FormID.PartMaster);
                 rpiDateEdit.EditMask = oTools.sLocalDateTimeFormat;
                 GetBasicViewID();
+                CreateBaseTable();
                 ShowGenealogyLevel();
                 ShowObjectProperties(iPartGenKey, 0);
-                CreateBaseTable();
                 #region Call For Paste Related
                 if (iCallFor == 3)
                 {

@@ -403,6 +403,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void FocusRow(int handle, SelectMode mode, bool scroll)
         {
+            // As in DevExpress, the open editor posts its value while its row still has the focus.
+            if (handle != focused && G != null) G.Editors.Close(true);
             EnsureRows();
             if (!IsValid(handle)) handle = GridControl.InvalidRowHandle;
             int prev = focused;
@@ -1182,10 +1184,10 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if ((ht.Type != DataGridViewHitTestType.Cell && ht.Type != DataGridViewHitTestType.RowHeader) || ht.RowIndex < 0 || ht.RowIndex >= Display.Count) return;
                 if (ge.Button != MouseButtons.Left) return;
                 int h = Display[ht.RowIndex];
-                GroupRow gr = GroupOf(h);
                 Keys mods = Control.ModifierKeys;
                 SelectMode mode = (mods & Keys.Control) != 0 ? SelectMode.Toggle : ((mods & Keys.Shift) != 0 ? SelectMode.Range : SelectMode.Replace);
                 FocusRow(h, mode, false);
+                GroupRow gr = GroupOf(h);
                 if (gr != null)
                 {
                     int glyphRight = (g.RowHeadersVisible ? g.RowHeadersWidth : 0) + gr.Level * 16 + 16;

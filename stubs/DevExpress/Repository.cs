@@ -262,6 +262,7 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
     {
+        public RepositoryItemSpinEdit() { IsFloatValue = true; }
         public bool IsFloatValue { get; set; }
         public decimal MaxValue { get; set; }
         public decimal MinValue { get; set; }

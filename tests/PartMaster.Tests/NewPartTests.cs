@@ -57,16 +57,44 @@ namespace PartMaster.Tests
         /// <summary>Opens the editor of a property's value cell, as a click on it does.</summary>
         private static GridView Edit(frmPartMaster roForm, string rsField)
         {
-            var oView = Ui.Field<GridView>(roForm, "gvPartproperties");
-            oView.ExpandAllGroups();
+            return Edit(Ui.Field<GridView>(roForm, "gvPartproperties"), Ui.Field<DevExpress.XtraGrid.Columns.GridColumn>(roForm, "gcDefaultValue"), rsField);
+        }
+
+        /// <summary>Opens the editor of the cell in the column on the row of the field.</summary>
+        private static GridView Edit(GridView roView, DevExpress.XtraGrid.Columns.GridColumn roColumn, string rsField)
+        {
+            roView.ExpandAllGroups();
             Ui.Pump(50);
-            for (int iRow = 0; iRow < oView.RowCount; iRow++)
-                if (oView.GetDataRow(iRow) != null && oView.GetDataRow(iRow)["FIELD_NAME"].ToString() == rsField) oView.FocusedRowHandle = iRow;
-            oView.FocusedColumn = Ui.Field<DevExpress.XtraGrid.Columns.GridColumn>(roForm, "gcDefaultValue");
-            typeof(GridView).GetMethod("HandleKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oView, new object[] { Keys.F2 });
+            for (int iRow = 0; iRow < roView.RowCount; iRow++)
+                if (roView.GetDataRow(iRow) != null && roView.GetDataRow(iRow)["FIELD_NAME"].ToString() == rsField) roView.FocusedRowHandle = iRow;
+            roView.FocusedColumn = roColumn;
+            typeof(GridView).GetMethod("HandleKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(roView, new object[] { Keys.F2 });
             Ui.Pump(100);
-            Assert.NotNull(oView.ActiveEditor);
-            return oView;
+            Assert.NotNull(roView.ActiveEditor);
+            return roView;
+        }
+
+        /// <summary>Types a number into an opened spin editor and leaves it: the box takes the text, the grid the value.</summary>
+        private static void TypeNumber(GridView roView, string rsText)
+        {
+            UpDownBase oSpin = roView.ActiveEditor.Controls.OfType<UpDownBase>().Single();
+            oSpin.Text = rsText;
+            typeof(UpDownBase).GetMethod("ValidateEditText", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oSpin, null);
+            roView.PostEditor();
+        }
+
+        /// <summary>Clicks the group row of the property grid that holds the field, which expands it.</summary>
+        private static void Expand(frmPartMaster roForm, string rsField)
+        {
+            var oView = Ui.Field<GridView>(roForm, "gvPartproperties");
+            object oGroup = Ui.Rows(Ui.Field<object>(roForm, "gcPartProperties")).Select("FIELD_NAME = '" + rsField + "'")[0]["GROUP_DESCRIPTION"];
+            for (int iGroup = -1; oView.IsGroupRow(iGroup); iGroup--)
+                if (oView.GetDataRow(oView.GetDataRowHandleByGroupRowHandle(iGroup))["GROUP_DESCRIPTION"].Equals(oGroup))
+                {
+                    oView.FocusedRowHandle = iGroup;
+                    oView.SetRowExpanded(iGroup, true);
+                }
+            Ui.Pump();
         }
 
         /// <summary>Types a value into a property.</summary>
@@ -253,15 +281,18 @@ namespace PartMaster.Tests
         public void ShapeDialogGivesThePartItsShapeDimensionsAndConversions()
         {
             Tools oTools = NewUser();
-            string sNo = UniqueNo("NPS");
+            string sNo = UniqueNo("NPS"), sCopy = UniqueNo("NPS");
+            string sMailFolder = MailServer.MailDrop.Folder();
+            DateTime dStart = DateTime.Now.AddSeconds(-1);
             using (var oUi = new Ui())
             {
                 oUi.Answer = Answers(On<PartMasterUI.frmShapeDetails>(f => Later(f, () =>
                     {
                         Ui.Field<Button>(f, "btnBrowse").PerformClick();
-                        DataTable oDimensions = Ui.Field<DataSet>(f, "oDsShapeProperties").Tables[0];
-                        oDimensions.Select("FIELD_NAME = 'VAR_SIZE1'")[0]["COLUMN_VALUE"] = "12";
-                        oDimensions.Select("FIELD_NAME = 'VAR_SIZE2'")[0]["COLUMN_VALUE"] = "500";
+                        GridView oDimensions = Ui.Field<GridView>(f, "grvVariableItems");
+                        var oValue = Ui.Field<DevExpress.XtraGrid.Columns.GridColumn>(f, "gcValue");
+                        TypeNumber(Edit(oDimensions, oValue, "VAR_SIZE1"), "12.5");
+                        TypeNumber(Edit(oDimensions, oValue, "VAR_SIZE2"), "500");
                         Ui.Field<Button>(f, "btnOK").PerformClick();
                     })),
                     On<Search.frmSerach>(f => Later(f, () => Pick(f, "ROD"))),
@@ -275,10 +306,30 @@ namespace PartMaster.Tests
                 Assert.Equal("ROD", Shown(oForm, "SHAPE_CODE"));
                 Run(oForm, "btnSave_Click");
                 oForm.Close();
+                // Create special from it, as Part Search's menu does, with Basic and Shape but not Genealogy ticked.
+                oUi.Messages.Clear();
+                oUi.Answer = MailAndNoDetails();
+                var oOptions = new PartMasterUI.frmPartPasteOptions(ref oTools);
+                oOptions.Show();
+                Ui.Field<CheckBox>(oOptions, "chkBasicDetails").Checked = true;
+                Ui.Field<CheckBox>(oOptions, "chkShapeDetails").Checked = true;
+                Ui.Field<Button>(oOptions, "btnOk").PerformClick();
+                oForm = new frmPartMaster(ref oTools, int.Parse(Value(oTools, "SELECT PART_ID FROM PART_MASTER WHERE PART_NO = '" + sNo + "'")), 9, 3, oOptions.oDsPasteOptions);
+                oForm.iPartOperations = Convert.ToInt32(PartTools.Part_Operations.create_from);
+                oForm.Show();
+                Ui.Pump();
+                Assert.True(oUi.Messages.Count == 0, string.Join(" | ", oUi.Messages));
+                Choose(oForm, 10);
+                Type(oForm, "PART_NO", sCopy);
+                Run(oForm, "btnSave_Click");
+                oForm.Close();
             }
             string sPartId = Value(oTools, "SELECT PART_ID FROM PART_MASTER WHERE PART_NO = '" + sNo + "'");
-            Assert.Equal("ROD 12 500", Value(oTools, "SELECT S.SHAPE_CODE || ' ' || P.DIM_VALUE_1 || ' ' || P.DIM_VALUE_2 FROM PART_MASTER P JOIN SHAPE_MASTER S ON S.SHAPE_ID = P.SHAPE_ID WHERE P.PART_ID = " + sPartId));
+            Assert.Equal("ROD 12.5 500", Value(oTools, "SELECT S.SHAPE_CODE || ' ' || P.DIM_VALUE_1 || ' ' || P.DIM_VALUE_2 FROM PART_MASTER P JOIN SHAPE_MASTER S ON S.SHAPE_ID = P.SHAPE_ID WHERE P.PART_ID = " + sPartId));
             Assert.Equal("Length M 0.001", Value(oTools, "SELECT CON_TYPE || ' ' || CON_UOM || ' ' || CON_FACT FROM PART_UOM_CONV_FACTOR WHERE PART_ID = " + sPartId));
+            Assert.Equal("Shaped part 10 ROD 12.5 500", Value(oTools, "SELECT P.PART_DESC || ' ' || P.GENO_KEY || ' ' || S.SHAPE_CODE || ' ' || P.DIM_VALUE_1 || ' ' || P.DIM_VALUE_2 FROM PART_MASTER P JOIN SHAPE_MASTER S ON S.SHAPE_ID = P.SHAPE_ID WHERE P.PART_NO = '" + sCopy + "'"));
+            Assert.Contains(new DirectoryInfo(sMailFolder).GetFiles("*.eml").Where(f => f.LastWriteTime >= dStart).Select(f => File.ReadAllText(f.FullName)),
+                m => m.Contains(oTools.LoginName + "@localhost") && m.Contains("Part " + sCopy + " has been Created"));
         }
 
         [Fact]
@@ -313,22 +364,36 @@ namespace PartMaster.Tests
         public void PreAssignedWorkflowStartsWhenThePartIsSaved()
         {
             Tools oTools = NewUser();
-            string sNo = UniqueNo("NPW");
+            string sNo = UniqueNo("NPW"), sNext = UniqueNo("NPW");
             using (var oUi = new Ui())
             {
                 oUi.Answer = Answers(On(typeof(Document.DocumentTools).Assembly.GetType("Document.frmAssignWorkflow"), f => Later(f, () => Button(f, "OK").PerformClick())),
+                    On<frmPartSourceVendor>(f => Later(f, () =>
+                    {
+                        Ui.Field<ComboBox>(f, "cboSource").SelectedValue = 1;
+                        Ui.Field<Button>(f, "btnOk").PerformClick();
+                    })),
+                    On<Utilities.frmSelectUsers>(f => DialogResult.Cancel),
                     On<frmAdditionalOperations>(f => { Ui.Field<Button>(f, "btnNo").PerformClick(); return DialogResult.No; }));
                 frmPartMaster oForm = Open(oTools);
                 Choose(oForm, 9);
                 Type(oForm, "PART_NO", sNo);
                 Type(oForm, "PART_DESC", "Part with a workflow");
+                Run(oForm, "nbiSource_LinkClicked");
                 Run(oForm, "lblGuidedAssign_LinkClicked");
                 Ui.Field<CheckBox>(oForm, "chkStartWorkFlow").Checked = true;
                 Run(oForm, "btnSave_Click");
                 Assert.Contains(WMsg.MsgManager.GetMessage("M_2348"), oUi.Messages);
+                // The form stays open: the next part, on a node without a workflow, gets none of the first part's input.
+                Choose(oForm, 10);
+                Type(oForm, "PART_NO", sNext);
+                Type(oForm, "PART_DESC", "Next part");
+                Run(oForm, "btnSave_Click");
                 oForm.Close();
             }
-            Assert.Equal("1", Value(oTools, "SELECT R.WF_TEAM_ID FROM WF_RUN R JOIN PART_MASTER P ON P.PART_ID = R.OBJECT_ID WHERE R.OBJECT_TYPE = 'PRT' AND P.PART_NO = '" + sNo + "'"));
+            Assert.Equal("1 1 1", Value(oTools, "SELECT R.WF_TEAM_ID || ' ' || P.SOURCE_ID || ' ' || (SELECT COUNT(*) FROM PART_SOURCE_VENDOR_DETAILS V WHERE V.PART_ID = P.PART_ID) FROM WF_RUN R JOIN PART_MASTER P ON P.PART_ID = R.OBJECT_ID WHERE R.OBJECT_TYPE = 'PRT' AND P.PART_NO = '" + sNo + "'"));
+            Assert.Equal("- - 0 0", Value(oTools, "SELECT COALESCE(P.SOURCE_ID::text, '-') || ' ' || COALESCE(P.WORK_FLOW_TEAM_ID::text, '-') || ' ' || (SELECT COUNT(*) FROM PART_SOURCE_VENDOR_DETAILS V WHERE V.PART_ID = P.PART_ID)"
+                + " || ' ' || (SELECT COUNT(*) FROM WF_RUN R WHERE R.OBJECT_TYPE = 'PRT' AND R.OBJECT_ID = P.PART_ID) FROM PART_MASTER P WHERE P.PART_NO = '" + sNext + "'"));
         }
 
         [Fact]
@@ -345,20 +410,27 @@ namespace PartMaster.Tests
                     On<frmPartDetails>(f => Later(f, () =>
                     {
                         DataTable oProperties = ((DataView)Ui.Field<DevExpress.XtraGrid.GridControl>(f, "grdPartProperties").DataSource).Table;
-                        sDetails = string.Join(" ", new[] { "PART_NO", "PART_DESC", "GENO_KEY", "CHAR_MATERIAL" }.Select(s => oProperties.Select("FIELD_NAME = '" + s + "'")[0]["VALUE"]));
+                        sDetails = string.Join(" ", new[] { "PART_NO", "PART_DESC", "GENO_KEY", "CHAR_MATERIAL", "UNIT_WEIGHT", "ROHS" }.Select(s => oProperties.Select("FIELD_NAME = '" + s + "'")[0]["VALUE"]));
                         f.Close();
-                    })));
+                    })),
+                    On<Form>(f => Later(f, () => Pick(f, "KG"))));
                 frmPartMaster oForm = Open(oTools);
                 Choose(oForm, 10);
                 Lookup(oForm, "PART_NO");
                 Type(oForm, "PART_DESC", "Saved part");
-                Type(oForm, "CHAR_MATERIAL", "Copper");
+                TypeNumber(Edit(oForm, "UNIT_WEIGHT"), "0.012");
+                Lookup(oForm, "WEIGHT_UOM");
+                Edit(oForm, "CHAR_MATERIAL").ActiveEditor.EditValue = "Copper";
+                Expand(oForm, "ROHS");
+                Type(oForm, "ROHS", "Yes");
                 string sNo = Shown(oForm, "PART_NO");
                 Run(oForm, "btnSave_Click");
-                Assert.Equal(sNo + " Saved part PARTS/ELEC Copper", sDetails);
-                string sPartId = Value(oTools, "SELECT PART_ID FROM PART_MASTER WHERE PART_NO = '" + sNo + "' AND GENO_KEY = 10 AND PART_DESC = 'Saved part'");
+                Assert.Equal("Part " + sNo + " has been created successfully.", string.Join(" | ", oUi.Messages));
+                Assert.Equal(sNo + " Saved part PARTS/ELEC Copper 0.012 Yes", sDetails);
+                string sPartId = Value(oTools, "SELECT PART_ID FROM PART_MASTER WHERE PART_NO = '" + sNo + "' AND GENO_KEY = 10 AND PART_DESC = 'Saved part' AND UNIT_WEIGHT = 0.012");
                 Assert.Equal("1 " + sPartId, Value(oTools, "SELECT STATUS || ' ' || OBJECT_ID FROM GENERATED_NUMBERS WHERE NUMBER_VALUE = '" + sNo + "'"));
                 Assert.Equal("Copper", Value(oTools, "SELECT CHAR_MATERIAL FROM CUSTOM_OBJECT_CHAR_DETAILS WHERE OBJECT_TYPE = 2 AND OBJECT_ID = " + sPartId));
+                Assert.Equal("Yes", Value(oTools, "SELECT ROHS FROM OBJECT_ATTRIBUTE_VALUES WHERE OBJECT_TYPE = 2 AND OBJECT_ID = " + sPartId));
                 Assert.Contains(new DirectoryInfo(sMailFolder).GetFiles("*.eml").Where(f => f.LastWriteTime >= dStart).Select(f => File.ReadAllText(f.FullName)),
                     s => s.Contains(oTools.LoginName + "@localhost") && s.Contains("Part " + sNo + " has been Created"));
                 oForm.Close();
