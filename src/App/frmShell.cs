@@ -37,7 +37,6 @@ namespace PartMasterApp
             // New Part is a dialog, as the module's own callers open it: its save opens the new part's details modally.
             mnuParts.DropDownItems.Add(new ToolStripMenuItem("&New Part", null, (s, e) => ShowNewPart()) { Name = "mnuNewPart" });
             AddScreen("mnuBulkImport", "&Bulk Import from Excel", OpenBulkImport);
-            AddScreen("mnuAttributeImport", "&Attribute Import from Excel", () => new PartMasterUI.frmPartAttributeImport(ref oTools));
             mnuParts.DropDownItems.Add(new ToolStripMenuItem("Part S&ettings", null, (s, e) => ShowSettings()) { Name = "mnuSettings" });
             mnuParts.DropDownItems.Add(new ToolStripSeparator());
             mnuParts.DropDownItems.Add(new ToolStripMenuItem("E&xit", null, (s, e) => Close()));

@@ -269,6 +269,7 @@ namespace DevExpress.XtraTreeList
         {
             dataDirty = false;
             TreeListNode oldFocus = focused;
+            bool selectedBefore = firstPending || selection.Count > 0;
             HashSet<DataRow> expanded = new HashSet<DataRow>(rowNodes.Values.Where(n => n.expanded).Select(n => n.Row.Row));
             HashSet<DataRow> selected = new HashSet<DataRow>(selection.Where(n => n.Row != null).Select(n => n.Row.Row));
             DataRow focusedRow = focused != null && focused.Row != null ? focused.Row.Row : null;
@@ -312,6 +313,8 @@ namespace DevExpress.XtraTreeList
             if (focused != null && (!optionsSelection.MultiSelect || selection.Count == 0) && !selection.Contains(focused)) { selection.Clear(); selection.Add(focused); }
             SyncDisplay();
             if (focused != oldFocus) RaiseFocusedNodeChanged();
+            // New data replaces the selection (the first node is selected): SelectionChanged, as on any change of the selection.
+            if (newSource && (selectedBefore || firstPending || selection.Count > 0)) RaiseSelectionChanged();
         }
 
         internal TreeListNode Append(object[] values, TreeListNode parent)

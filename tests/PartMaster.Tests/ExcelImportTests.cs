@@ -54,6 +54,12 @@ namespace PartMaster.Tests
             return new[] { riSerial.ToString(), "PARTS/MECH", rsPartNo, rsDesc, "P1", "A-F", "Numbers", "STD" };
         }
 
+        /// <summary>A part row with one document of DOCS/DRG: its number, revision and file.</summary>
+        private static string[] DocRow(string[] raPart, string rsDocNo, string rsRevision, string rsFile)
+        {
+            return raPart.Concat(new[] { "DOCS/DRG", rsDocNo, rsRevision, rsFile }).ToArray();
+        }
+
         private static object Call(object roOwner, string rsMethod, params object[] raArgs)
         {
             MethodInfo oMethod = roOwner.GetType().GetMethod(rsMethod, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
@@ -146,7 +152,7 @@ namespace PartMaster.Tests
 
         private static readonly string[] aAttributeHeaders = { "Part Number*", "Plant*", "RoHS" };
 
-        /// <summary>The attribute import as the shell's menu entry opens it, with rsFile picked as Browse does after the file dialog.</summary>
+        /// <summary>The attribute import as Part Details' entry opens it, with rsFile picked as Browse does after the file dialog.</summary>
         private static Form OpenAttributeImport(Tools roTools, string rsFile)
         {
             var oForm = new PartMasterUI.frmPartAttributeImport(ref roTools);
@@ -253,7 +259,9 @@ namespace PartMaster.Tests
         {
             Tools oTools = Session.SignIn();
             string sPrefix = Unique("XP");
-            string sFile = Sheet(aPartHeaders, PartRow(1, sPrefix + "-1"), PartRow(2, sPrefix + "-2"), PartRow(3, sPrefix + "-3", "O'Neil bracket"));
+            string sDocFile = Path.Combine(Path.GetTempPath(), sPrefix + ".txt");
+            File.WriteAllText(sDocFile, "drawing " + sPrefix);
+            string sFile = Sheet(aPartHeaders, DocRow(PartRow(1, sPrefix + "-1"), sPrefix + "-DRG", "2", sDocFile), PartRow(2, sPrefix + "-2"), PartRow(3, sPrefix + "-3", "O'Neil bracket"));
             Session.Execute(oTools, "INSERT INTO PART_MASTER (PART_NO, PART_DESC, GENO_KEY, PART_TYPE_ID, UOM_CODE, REV_SERIES_ID, INT_REV_NO, PART_STATUS, CREATED_BY, CREATED_ON) VALUES ('" + sPrefix + "-D', 'Details part', 9, 1, 'NOS', 1, 0, 0, 'admin', GETDATE())");
             int iPartId = Convert.ToInt32(Query(oTools, "SELECT part_id FROM part_master WHERE part_no = $1", sPrefix + "-D").Rows[0][0]);
             using (var oUi = new Ui())
@@ -263,9 +271,13 @@ namespace PartMaster.Tests
                 Ui.Pump();
                 oUi.Answer = ImportSheet(sFile);
                 Call(oDetails, "nbiBulkImport_LinkClicked", null, null);
-                Assert.Contains("3 part(s) and 0 document(s) are imported.", oUi.Messages);
+                Assert.Contains("3 part(s) and 1 document(s) are imported.", oUi.Messages);
                 oDetails.Close();
             }
+            // The document keeps the sheet's revision and its file in the document folder.
+            DataTable oDoc = Query(oTools, "SELECT D.int_rev_no, F.file_path FROM doc_info D JOIN file_store F ON F.file_id = D.file_id WHERE D.doc_no = $1", sPrefix + "-DRG");
+            Assert.Equal(2, oDoc.Rows[0]["INT_REV_NO"]);
+            Assert.Equal("drawing " + sPrefix, File.ReadAllText(Path.Combine(FileManager.FileManager.DocumentFolder(oTools), oDoc.Rows[0]["FILE_PATH"].ToString())));
             DataTable oParts = Query(oTools, "SELECT P.part_no, P.part_desc, P.geno_key, P.uom_code, P.part_status, PO.plant_id, R.revision_no FROM part_master P"
                 + " JOIN plant_objects PO ON PO.object_id = P.part_id AND PO.object_type = 2 JOIN part_master_rev R ON R.part_id = P.part_id"
                 + " WHERE P.part_no LIKE $1 || '-_' AND P.part_no <> $1 || '-D' ORDER BY P.part_no", sPrefix);
@@ -279,21 +291,26 @@ namespace PartMaster.Tests
         {
             Tools oTools = Session.SignIn();
             string sPrefix = Unique("XE");
-            string sFile = Sheet(aPartHeaders, PartRow(1, sPrefix + "-1"), PartRow(2, sPrefix + "-2"), PartRow(3, sPrefix + "-3"), PartRow(4, sPrefix + "-4", null));
+            string sFile = Sheet(aPartHeaders, DocRow(PartRow(1, sPrefix + "-1"), sPrefix + "-DRG", "0", Path.GetTempFileName()), PartRow(2, sPrefix + "-2"), PartRow(3, sPrefix + "-3"), PartRow(4, sPrefix + "-4", null));
             string sLabel = null;
-            DataTable oRows = null;
+            DataTable oRows = null, oDocs = null;
             using (var oUi = new Ui())
             {
                 Form oBulk = OpenBulkFromShell(oTools);
                 oUi.Answer = ImportSheet(sFile, f =>
                 {
+                    // Validating again without a click on a part between.
+                    Click(f, "btnImportToWbs_Click");
+                    for (int i = 0; i < 100 && Ui.Field<Label>(f, "lblErrors").Text.Length == 0; i++) Ui.Pump(100);
                     sLabel = Ui.Field<Label>(f, "lblErrors").Text;
                     oRows = Ui.Rows(Ui.Field<object>(f, "xtlTasks"));
+                    oDocs = Ui.Rows(Ui.Field<object>(f, "xtlDocs"));
                 });
                 RunCheck(oBulk, sFile);
             }
             Assert.Equal("Please correct the rows having errors with them [1 rows].", sLabel);
             Assert.Equal(new[] { "", "", "", "Part Description cannot be empty;" }, oRows.Rows.Cast<DataRow>().Select(r => r["IS_ERROR"].ToString()).ToArray());
+            Assert.Equal(sPrefix + "-DRG", oDocs.Rows.Cast<DataRow>().Single()["DOCUMENT_NO\\W"]);
             Assert.Equal(0, Query(oTools, "SELECT 1 FROM part_master WHERE part_no LIKE $1 || '%'", sPrefix).Rows.Count);
         }
         [Fact]

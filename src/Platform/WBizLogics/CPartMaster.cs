@@ -842,7 +842,7 @@ namespace WBizLogics
         /// becomes a PART_MASTER row in Work In Progress at internal revision 0 (the resolved genealogy, type, UOM, revision
         /// series, source, shape and team; its custom characteristics), in the plant of its row (PLANT_OBJECTS; the session's
         /// plant when the row names none) with its first revision row; each document of "WRENCH_EXCEL_DOCS" a DOC_INFO row
-        /// related to its part (PART_DOCUMENTS). All or nothing; riParts / riDocs count what was made.
+        /// (its revision, sheet size and file) related to its part (PART_DOCUMENTS). All or nothing; riParts / riDocs count what was made.
         /// </summary>
         public CEnum.ReturnCodes ImportParts(ref DataSet roDsImport, ref int riParts, ref int riDocs, ref string rsErr)
         {
@@ -935,14 +935,21 @@ namespace WBizLogics
                         int iDocId = DbHelp.ScalarInt(oDb, -1, "SELECT idoc_id FROM doc_info WHERE upper(trim(doc_no)) = upper($1) AND COALESCE(trim(sheet_no), '') = $2 LIMIT 1", sDocNo, sSheet);
                         if (iDocId <= 0)
                         {
+                            // The file is kept as a new document's file is (FileManager.Store: FILE_STORE, the document folder).
+                            int iFileId = 0;
+                            string sFile = ImportText(oDoc, "DOC_FILE_PATH"), sFileErr = string.Empty;
+                            if (sFile.Length > 0 && new FileManager.FileManager(ref oDb).Store(ref iFileId, sFile, ref sFileErr) != 1) throw new Exception(sFileErr);
                             iDocId = DbHelp.ScalarInt(oDb, -1,
-                                "INSERT INTO doc_info (doc_no, sheet_no, geno_key, doc_description, int_rev_no, no_of_sheets, doc_status) VALUES ($1, $2, $3, $4, 0, $5, 0) RETURNING idoc_id",
+                                "INSERT INTO doc_info (doc_no, sheet_no, geno_key, doc_description, int_rev_no, no_of_sheets, doc_status, sht_size, file_icons, file_id, created_by, created_on)"
+                                + " VALUES ($1, $2, $3, $4, $5, $6, 0, (SELECT sht_size FROM doc_size_mstr WHERE sht_size = $7), NULLIF($8, ''), NULLIF($9, 0), $10, LOCALTIMESTAMP) RETURNING idoc_id",
                                 sDocNo, sSheet.Length > 0 ? (object)sSheet : DBNull.Value, ImportInt(oDoc, "DOC_GENO_KEY") ?? (object)DBNull.Value,
-                                ImportText(oDoc, "DOC_DESC").Length > 0 ? (object)ImportText(oDoc, "DOC_DESC") : DBNull.Value, ImportInt(oDoc, "NO_OF_SHEETS") ?? (object)DBNull.Value);
+                                ImportText(oDoc, "DOC_DESC").Length > 0 ? (object)ImportText(oDoc, "DOC_DESC") : DBNull.Value, ImportInt(oDoc, "DOC_REV_NO") ?? 0,
+                                ImportInt(oDoc, "NO_OF_SHEETS") ?? (object)DBNull.Value, ImportText(oDoc, "SHT_SIZE", true),
+                                System.IO.Path.GetExtension(sFile).TrimStart('.').ToUpper(), iFileId, oDb.LoginName ?? string.Empty);
                             riDocs++;
                         }
                         int iLinkType = (ImportInt(oDoc, "LINK_TYPE") ?? 0) == (int)Enumerators.Part_Obj_Relation.REFER ? 1 : 0;
-                        DbHelp.Exec(oDb, "INSERT INTO part_documents (part_id, idoc_id, link_type, linked_refered_desc, doc_revno) VALUES ($1, $2, $3, $4, 0) ON CONFLICT DO NOTHING",
+                        DbHelp.Exec(oDb, "INSERT INTO part_documents (part_id, idoc_id, link_type, linked_refered_desc, doc_revno) SELECT $1, $2, $3, $4, int_rev_no FROM doc_info WHERE idoc_id = $2 ON CONFLICT DO NOTHING",
                             iParent, iDocId, iLinkType, "Imported");
                         DbHelp.Exec(oDb, "UPDATE part_master SET has_documents = 1 WHERE part_id = $1", iParent);
                     }
