@@ -467,6 +467,7 @@ namespace PartMaster.Tests
             string sComment = "Second revision", sErr = string.Empty;
             new Utilities.PartTools(ref oTools).ChangeStatusPart(iPartId, ref iStatus, Enumerators.Part_Actions.REVISE, ref sComment, ref sErr);
             string sFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "history-" + iPartId + ".xlsx");
+            System.IO.File.Delete(sFile); // part ids repeat on a new database: the dialog would ask to overwrite an earlier run's file
             using (var oUi = new Ui { Answer = f => FileName(f, sFile) })
             {
                 var oForm = Open(oTools, iPartId);
@@ -488,7 +489,9 @@ namespace PartMaster.Tests
         {
             Tools oTools = Session.SignIn();
             int iPartId = NewPart(oTools, "PD17");
-            string sFolder = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pd17-" + iPartId)).FullName;
+            string sFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pd17-" + iPartId);
+            if (System.IO.Directory.Exists(sFolder)) System.IO.Directory.Delete(sFolder, true);
+            System.IO.Directory.CreateDirectory(sFolder);
             using (var oUi = new Ui())
             {
                 var oChooser = Once<PartMasterUI.frmPartTemplateColumnChooser>(f => Ui.Field<Button>(f, "btnOk").PerformClick());
