@@ -447,6 +447,16 @@ namespace PartMaster.Tests
             return oDt;
         }
 
+        /// <summary>Assigns the part a one-step workflow that waits for the user.</summary>
+        private static void AssignWorkflow(Tools roTools, int riPartId, string rsLogin)
+        {
+            var oUsers = new DataSet();
+            oUsers.Tables.Add().Columns.Add("LOGIN_NAME");
+            oUsers.Tables[0].Rows.Add(rsLogin);
+            string sErr = string.Empty;
+            Assert.True(new Workflow.cWorkFlow(ref roTools).Assign(riPartId, "PRT", 0, -2, 0, 0, 10, 1, 0, oUsers, string.Empty, 0, ref sErr) == 1, sErr);
+        }
+
         /// <summary>Answers a file dialog (the Mono dialog form of a FileDialog) with the file name.</summary>
         private static DialogResult? FileName(Form roForm, string rsFile)
         {
@@ -609,17 +619,13 @@ namespace PartMaster.Tests
         {
             Tools oTools = Session.SignIn();
             int iPartId = NewPart(oTools, "PD3R");
-            var oUsers = new DataSet();
-            oUsers.Tables.Add().Columns.Add("LOGIN_NAME");
-            oUsers.Tables[0].Rows.Add("admin");
-            string sErr = string.Empty;
             using (var oUi = new Ui { Answer = Comment })
             {
                 var oForm = Open(oTools, iPartId);
                 // Not at a stage of the part's workflow (it has none yet), the user is refused.
                 Click(oForm, "nbiReject_LinkClicked");
                 Assert.Equal("Failed to approve or reject the part. You are not in an active stage of the workflow.", oUi.Messages.Last());
-                Assert.True(new Workflow.cWorkFlow(ref oTools).Assign(iPartId, "PRT", 0, -2, 0, 0, 10, 1, 0, oUsers, string.Empty, 0, ref sErr) == 1, sErr);
+                AssignWorkflow(oTools, iPartId, "admin");
                 Click(oForm, "nbiReject_LinkClicked");
                 Assert.EndsWith(" is rejected.", oUi.Messages.Last());
                 oForm.Close();
@@ -663,11 +669,7 @@ namespace PartMaster.Tests
         {
             Tools oTools = Session.SignIn();
             int iPartId = NewPart(oTools, "PD10F");
-            var oUsers = new DataSet();
-            oUsers.Tables.Add().Columns.Add("LOGIN_NAME");
-            oUsers.Tables[0].Rows.Add("clerk");
-            string sErr = string.Empty;
-            Assert.True(new Workflow.cWorkFlow(ref oTools).Assign(iPartId, "PRT", 0, -2, 0, 0, 10, 1, 0, oUsers, string.Empty, 0, ref sErr) == 1, sErr);
+            AssignWorkflow(oTools, iPartId, "clerk");
             Tools oClerk = Session.SignIn("clerk");
             using (var oUi = new Ui())
             {
