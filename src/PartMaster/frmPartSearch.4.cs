@@ -878,8 +878,8 @@ namespace PartMaster
 
                         if (row["FIELD"].ToString().Trim().Equals("EXTENDED_STATUS"))
                         {
-                            // Extended status resets to "All".
-                            row["VALUE"] = "All";
+                            // Extended status resets to "<ALL>", the list's item that the search reads as all.
+                            row["VALUE"] = "<ALL>";
 
                         }
 

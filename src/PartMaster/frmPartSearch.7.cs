@@ -865,6 +865,8 @@ namespace PartMaster
 				cboSearches.SelectedIndex = -1;
 
 				this.sGenealogyString  = string.Empty;
+				this.sDocPersonalFolder = string.Empty;
+				this.iPersonalFolderId = -1;
 				// Pending editor input is posted before ClearUI resets the grid, so no edited
 				// value survives the clear.
 				this.grdWrenchProperty.MainView.PostEditor();

@@ -653,6 +653,13 @@ namespace PartMaster.Tests
                 Assert.Equal(new[] { 1, 0 }, new[] { Count("IS_WF_REQD", "1"), Count("IS_DESIGN_DRIVEN", "1") });
                 Assert.Equal(new[] { 1, 0 }, new[] { Count("EXTENDED_STATUS", "Created"), Count("EXTENDED_STATUS", "Extended") });
                 Assert.Equal(0, Count("CREATED_START", sTomorrow));
+                // The personal folder chosen through its button (the part is not in it) narrows the search; Clear drops it, and the extended status above.
+                Click(oForm, "tsbtnClear_Click");
+                oUi.Answer = f => PickRow(f, r => r["FOLDER_NAME"].ToString() == "My parts");
+                PressCriterionButton(oForm, "PERSONAL_FOLDERS", "RITEBtnEditPersonalFolder");
+                Criterion(oForm, "PART_NO", sPartNo);
+                Search(oForm);
+                Assert.Equal(new[] { 0, 1 }, new[] { Found(oForm).Length, Count("PART_STATUS", "Work In Progress") });
                 Assert.Equal(new[] { "No parts found for the given search criteria." }, oUi.Messages.Distinct());
                 oForm.Close();
             }
