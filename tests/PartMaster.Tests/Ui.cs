@@ -21,6 +21,7 @@ namespace PartMaster.Tests
         public DialogResult MessageAnswer = DialogResult.Yes;
         private readonly Timer oTimer = new Timer { Interval = 100 };
         private readonly HashSet<Form> oSeen = new HashSet<Form>();
+        private readonly HashSet<Form> oDialogs = new HashSet<Form>();
 
         public Ui()
         {
@@ -32,7 +33,9 @@ namespace PartMaster.Tests
         {
             foreach (Form oForm in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (!oForm.Modal || oSeen.Contains(oForm)) continue;
+                if (!oForm.Modal) continue;
+                oDialogs.Add(oForm);
+                if (oSeen.Contains(oForm)) continue;
                 if (oForm.GetType().Name == "MessageBoxForm")
                 {
                     oSeen.Add(oForm);
@@ -76,6 +79,10 @@ namespace PartMaster.Tests
         {
             oTimer.Stop();
             oTimer.Dispose();
+            // Mono leaves a closed dialog's form undisposed (a file dialog's too), and its finalizer lays out
+            // the owner screen on the finalizer thread, which crashed the test host in GDI+: dispose them here.
+            foreach (Form oForm in oDialogs)
+                if (!oForm.IsDisposed && !oForm.Visible) oForm.Dispose();
         }
     }
 }
