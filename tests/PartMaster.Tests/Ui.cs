@@ -83,6 +83,10 @@ namespace PartMaster.Tests
             // the owner screen on the finalizer thread, which crashed the test host in GDI+: dispose them here.
             foreach (Form oForm in oDialogs)
                 if (!oForm.IsDisposed && !oForm.Visible) oForm.Dispose();
+            // The test's closed screens leave their fonts to finalizers, which call GDI+ off the screens' thread:
+            // run them now, while this thread waits, rather than during the next test.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
     }
 }
