@@ -515,6 +515,12 @@ namespace PartMaster
                             }
                         }
                     }
+                    else if (oDr1["FIELD"].ToString().Trim().Equals("PERSONAL_FOLDERS"))
+                    {
+                        // The criterion emptied by hand searches without a folder, as Clear does.
+                        sDocPersonalFolder = string.Empty;
+                        iPersonalFolderId = -1;
+                    }
                 }
 
                 //Finding the Personal folder rule and obtaining the corresponding formatted SQL string

@@ -653,13 +653,22 @@ namespace PartMaster.Tests
                 Assert.Equal(new[] { 1, 0 }, new[] { Count("IS_WF_REQD", "1"), Count("IS_DESIGN_DRIVEN", "1") });
                 Assert.Equal(new[] { 1, 0 }, new[] { Count("EXTENDED_STATUS", "Created"), Count("EXTENDED_STATUS", "Extended") });
                 Assert.Equal(0, Count("CREATED_START", sTomorrow));
-                // The personal folder chosen through its button (the part is not in it) narrows the search; Clear drops it, and the extended status above.
-                Click(oForm, "tsbtnClear_Click");
+                // The personal folder chosen through its button (the part is not in it) narrows the search; Clear drops it, and the extended status above,
+                // and so does emptying the criterion by hand.
                 oUi.Answer = f => PickRow(f, r => r["FOLDER_NAME"].ToString() == "My parts");
-                PressCriterionButton(oForm, "PERSONAL_FOLDERS", "RITEBtnEditPersonalFolder");
+                Func<int> InFolder = () =>
+                {
+                    PressCriterionButton(oForm, "PERSONAL_FOLDERS", "RITEBtnEditPersonalFolder");
+                    Search(oForm);
+                    return Found(oForm).Length;
+                };
+                Click(oForm, "tsbtnClear_Click");
                 Criterion(oForm, "PART_NO", sPartNo);
+                int[] aFound = { InFolder(), Count("PART_STATUS", "Work In Progress"), InFolder(), 0 };
+                Criterion(oForm, "PERSONAL_FOLDERS", "");
                 Search(oForm);
-                Assert.Equal(new[] { 0, 1 }, new[] { Found(oForm).Length, Count("PART_STATUS", "Work In Progress") });
+                aFound[3] = Found(oForm).Length;
+                Assert.Equal(new[] { 0, 1, 0, 1 }, aFound);
                 Assert.Equal(new[] { "No parts found for the given search criteria." }, oUi.Messages.Distinct());
                 oForm.Close();
             }
