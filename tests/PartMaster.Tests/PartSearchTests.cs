@@ -664,11 +664,13 @@ namespace PartMaster.Tests
                 };
                 Click(oForm, "tsbtnClear_Click");
                 Criterion(oForm, "PART_NO", sPartNo);
-                int[] aFound = { InFolder(), Count("PART_STATUS", "Work In Progress"), InFolder(), 0 };
-                Criterion(oForm, "PERSONAL_FOLDERS", "");
-                Search(oForm);
-                aFound[3] = Found(oForm).Length;
-                Assert.Equal(new[] { 0, 1, 0, 1 }, aFound);
+                Func<int> Emptied = () =>
+                {
+                    Criterion(oForm, "PERSONAL_FOLDERS", "");
+                    Search(oForm);
+                    return Found(oForm).Length;
+                };
+                Assert.Equal(new[] { 0, 1, 0, 1 }, new[] { InFolder(), Count("PART_STATUS", "Work In Progress"), InFolder(), Emptied() });
                 Assert.Equal(new[] { "No parts found for the given search criteria." }, oUi.Messages.Distinct());
                 oForm.Close();
             }
