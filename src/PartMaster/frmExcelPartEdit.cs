@@ -662,6 +662,11 @@ namespace PartMaster
                     oFormatter = new CDateTimeFormatter();
 
                     ePartMasterReturnValue = oPartMaster.GetDataToValidateBulckImport(ref oDsMastersClone, ref sErr);
+                    if (ePartMasterReturnValue != CEnum.ReturnCodes.OK)
+                    {
+                        MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_1946"), 2100052, true) + "\n\n" + sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        return;
+                    }
 
                     // All buttons are disabled except this one, which now acts as "Stop
                     // Validation". Both grids are unbound while the worker edits the tables
@@ -749,6 +754,7 @@ namespace PartMaster
                             }
                             catch
                             {
+                                ePartMasterReturnValue = CEnum.ReturnCodes.UnknownError;
                                 frmProc.Close();
                             }
 
@@ -1568,6 +1574,7 @@ namespace PartMaster
                 }
                 catch (Exception oEx)
                 {
+                    oDsWrenchVsExcel = null;
                     try { oTools.ErrorLog(oEx.ToString(), oEx.Message, "", this.Name, "PartMaster"); }
                     catch { }
 
@@ -2625,14 +2632,14 @@ namespace PartMaster
                     //Checking for the NULL empty values in the Part number
                     if ((newRow["PART_NO\\W"].ToString().Trim()).Equals(string.Empty) || newRow["PART_NO\\W"] == null || oTools.CompileSQL((newRow["PART_NO\\W"].ToString().Trim())) == "")
                     {
-                        dRows = TempPartTable.Select("[PART_NO\\W] = '" + oTools.CompileSQL(newRow["PART_NO\\W"].ToString().Trim()) + "'");
+                        dRows = TempPartTable.Select("ISNULL([PART_NO\\W], '') = '" + oTools.CompileSQL(newRow["PART_NO\\W"].ToString().Trim()) + "'");
 
                         if (dRows != null)
                             if (dRows.Length > 0)
                             {
-                                if (!dRows[dRows.Length - 1]["IS_ERROR"].ToString().Contains("Part Number Duplicates;"))
+                                if (!newRow["IS_ERROR"].ToString().Contains("Part Number Duplicates;"))
                                 {
-                                    dRows[dRows.Length - 1]["IS_ERROR"] += "Part Number Duplicates;";
+                                    newRow["IS_ERROR"] += "Part Number Duplicates;";
                                 }
                             }
                     }
