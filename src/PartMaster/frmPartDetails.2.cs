@@ -69,13 +69,15 @@ namespace PartMaster
             // used-in code, and column 5 must hold a positive object id.
             if (sFrom == "CR")
             {
-                if (xtlPartUsedList.Selection[0][1].ToString() != String.Empty)
+                if (xtlPartUsedList.Selection.Count > 0 && xtlPartUsedList.Selection[0][1].ToString() != String.Empty)
                     if (xtlPartUsedList.Selection[0][2].ToString() == ((int)Shared.Enumerators.Part_Used_In.ECR).ToString())
                     {
 
                         if (xtlPartUsedList.Selection[0][5].ToString() != string.Empty)
                         {
-                            iObjID = Convert.ToInt32(xtlPartUsedList.Selection[0][5].ToString());
+                            int iParsedID;
+                            if (!Int32.TryParse(xtlPartUsedList.Selection[0][5].ToString(), out iParsedID)) return;
+                            iObjID = iParsedID;
                             if (iObjID < 1) return;
                             iObjtype = 8;
                             // The form is hidden rather than closed. iObjID and iObjtype stay set
