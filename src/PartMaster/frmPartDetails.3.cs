@@ -736,6 +736,14 @@ namespace PartMaster
                     }
                     else
                     {
+                        WSecurity.CSecurity oSecurity = new WSecurity.CSecurity(ref oTools);
+
+                        if (!oSecurity.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.PART, iPartId, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.DELETE, ref sErr))
+                        {
+                            MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            return;
+                        }
+
                         sErr = string.Empty;
                         eRet = oWBizPartMaster.Delete(iPartId, ref sErr);
                     }
