@@ -418,7 +418,7 @@ namespace PartMaster
                     btnOK.Enabled = false;
                     btnOKClose.Enabled = false;
                         //disable tab editing here.
-                    if (((Shared.Enumerators.Part_Status)iPartStatus).ToString().ToUpper() == Enumerators.Part_Status.Released.ToString().ToUpper())
+                    if (((Shared.Enumerators.Part_Status)iPartStatus).ToString().ToUpper() == Enumerators.Part_Status.Released.ToString().ToUpper() && !object.ReferenceEquals(oDsData, oDsWorkFlowData))
                     {
                         // Clearing oDsData for a released part removes the stage data that line
                         // 141 could otherwise reuse.
