@@ -850,6 +850,8 @@ namespace PartMaster
 
                 if (rows.Length > 0)
                 {
+                    objParam[2] = IMMEDIATE_BOM;
+                    trnImmediateBomNode = xtlPartUsedList.AppendNode(objParam, null);
                     foreach (DataRow row_loopVariable in rows)
                     {
                         row = row_loopVariable;
@@ -869,9 +871,8 @@ namespace PartMaster
                         objParam[13] = row["GENEALOGY_STRING"].ToString();
                         objParam[14] = row["PART_TYPE_CODE"].ToString();
 
-                        // The parent node, trnImmediateBomNode, must be set before this line; if
-                        // it stays null, the next line throws and the rethrow passes the error to
-                        // the caller.
+                        // Each parent BOM is added under the immediate-BOM header node made
+                        // above.
                         xtlPartUsedList.AppendNode(objParam, trnImmediateBomNode);
                         trnImmediateBomNode.HasChildren = true;
                         // Immediate-BOM children are marked as leaves, so they cannot be expanded.
