@@ -500,7 +500,7 @@ namespace PartMaster
 
                             }
                         }
-                        else if (oDataRow["LR"].ToString() == Shared.Enumerators.Part_Obj_Relation.REFER.ToString().ToUpper() && oRows[0] > 0 && oDataRow["LR"].ToString() == "REFER" && !gvLink.IsGroupRow(oRows[0]))
+                        else if (oDataRow["LR"].ToString() == Shared.Enumerators.Part_Obj_Relation.REFER.ToString().ToUpper() && oRows[0] >= 0 && oDataRow["LR"].ToString() == "REFER" && !gvLink.IsGroupRow(oRows[0]))
                         {
                             GetSelectedDocuments(ref oDsSelectedFiles);
                             if (oRows.Length == 1)
