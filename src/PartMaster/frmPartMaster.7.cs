@@ -214,6 +214,12 @@ namespace PartMaster
                         return;
                     }
                 }
+                else
+                {
+                    if (sMessage.Length > 0)
+                        MessageBox.Show(sMessage, this.oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+                    return;
+                }
 
                 oDocumentTools = new Document.DocumentTools(ref oTools);
                 iRetVal = oDocumentTools.AssignWorkflowToObjects(iOrderID, this.iPartGenKey, ref iWFTEAMID, ref this.sWFTEAMNAME, ref bGUIEDORUNGUDIED, bCheckSecurity, 0, ref iMAILREQUIRED, ref sAPPROVETYPE, ref this.oDsPreUsers, ref this.oDsMFUsers, ref this.oDsMail, ref bBypassOnStartWorkFlow, ref sMessage);
@@ -298,7 +304,8 @@ namespace PartMaster
             }
             finally
             {
-                oFrmObjectProperties.CallForPersonalize = false;
+                if (oFrmObjectProperties != null)
+                    oFrmObjectProperties.CallForPersonalize = false;
                 oFrmObjectProperties = null;
             }
         }
