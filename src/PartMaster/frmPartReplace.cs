@@ -66,6 +66,7 @@ namespace PartMaster
             string[] sbQry = new string[1];
             string sMessage = string.Empty;
             int iDocNoEqPartWithGeno = 0;
+            string sOldPartNo = sPartNo;
             
             Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
             int iCnt = 0;
@@ -137,6 +138,7 @@ namespace PartMaster
                     {
                         foreach (DataRow oDrow in oDsLevel.Tables[0].Rows)
                         {
+                            oDsDocumentslist = null;
                             sbQry[0] = " *, SELECT IDOC_ID,DOC_NO,SHEET_NO,LEVEL_CODE FROM DOC_INFO DI,GENEALOGY G WHERE DI.GENO_KEY=G.GENO_KEY AND IDOC_ID="
                                            + oDrow["IDOC_ID"].ToString();
                             oRet = WBizLogics.CAccessGateway.GetData(sbQry, ref oDsDocumentslist, ref sMessage);
@@ -236,8 +238,8 @@ namespace PartMaster
 
                 Nucleus_GateWay.cNumberGenerator pNumGenMarkAsDeletedObj =
                     new Nucleus_GateWay.cNumberGenerator(ref oTools);
-                // Marks sPartNo, as it stands after the document rule above, as a deleted number.
-                if (pNumGenMarkAsDeletedObj.MarkDeletedNumbers(sPartNo, (int)Nucleus_Objects.PartMaster,
+                // Marks the part number that was replaced as a deleted number.
+                if (pNumGenMarkAsDeletedObj.MarkDeletedNumbers(sOldPartNo, (int)Nucleus_Objects.PartMaster,
                          ref sMessage) != ReturnCode_Nucleus.Success)
                 {
                     try
