@@ -129,8 +129,8 @@ namespace PartMaster
                                 msSQLViewJoins = " LEFT JOIN PART_MASTER_REV on PART_MASTER.PART_ID = PART_MASTER_REV.PART_ID ";
 
                             // The revision join was added just above, so the string is never empty
-                            // here and only the else branch runs; each pass appends the same
-                            // CUSTOM_OBJECT_CHAR_DETAILS join again.
+                            // here and only the else branch runs; the CUSTOM_OBJECT_CHAR_DETAILS
+                            // join is appended once, on the first pass.
                             for (int i = 1; i <= iTableId; i++)
                             {
 
@@ -138,7 +138,7 @@ namespace PartMaster
                                     msSQLViewJoins = " LEFT JOIN CUSTOM_OBJECT_CHAR_DETAILS ON CUSTOM_OBJECT_CHAR_DETAILS.OBJECT_ID=PART_MASTER.PART_ID "
                                                     + "  AND CUSTOM_OBJECT_CHAR_DETAILS.OBJECT_TYPE=2 ";
 
-                                else
+                                else if (!msSQLViewJoins.Contains("JOIN CUSTOM_OBJECT_CHAR_DETAILS"))
                                     msSQLViewJoins = msSQLViewJoins + "  LEFT JOIN CUSTOM_OBJECT_CHAR_DETAILS  ON CUSTOM_OBJECT_CHAR_DETAILS.OBJECT_ID=PART_MASTER.PART_ID "
                                                     + "  AND CUSTOM_OBJECT_CHAR_DETAILS.OBJECT_TYPE=2 ";
 
@@ -348,16 +348,24 @@ namespace PartMaster
                     lock (this.oSearch)
                     {
                         // Results are shown and the form re-enabled only after a query that does
-                        // not throw. An exception skips this step, and the catch below leaves the
-                        // form disabled.
+                        // not throw. An exception skips this step, and the catch below shows the
+                        // error and re-enables the form.
                         this.oSearch.Invoke(new Event_ManageUI(ManageUI), new object[] { 1 });
                     }
 
                 }
 
-                catch
+                catch (System.Threading.ThreadAbortException)
                 {
-
+                }
+                catch (Exception ex)
+                {
+                    try
+                    {
+                        MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        this.oSearch.Invoke(new MethodInvoker(delegate { oSearch.EnableAll(); oSearch.tsbtnStopSearch.Visible = false; }));
+                    }
+                    catch { }
                 }
                 oTools = null;
             }
