@@ -1140,13 +1140,13 @@ namespace PartMaster
             // tlcVendorName
             //            
             resources.ApplyResources(this.tlcVendorName, "tlcVendorName");
-            this.tlcVendorName.FieldName = "Vendor Name";
+            this.tlcVendorName.FieldName = "VENDOR_NAME";
             this.tlcVendorName.Name = "tlcVendorName";
             //
             // tlcVendorRemarks
             //            
             resources.ApplyResources(this.tlcVendorRemarks, "tlcVendorRemarks");
-            this.tlcVendorRemarks.FieldName = "Vendor Remarks";
+            this.tlcVendorRemarks.FieldName = "VENDOR_REMARKS";
             this.tlcVendorRemarks.Name = "tlcVendorRemarks";
             // 
             // tlcERPStatus
