@@ -744,10 +744,17 @@ namespace PartMaster
 
                         // Clears the existing criteria before applying the saved ones. Doing it
                         // the other way round would wipe the values just loaded. ClearUI also
-                        // empties the custom property rows.
+                        // empties the custom property rows, so they are put back with blank values.
                         if (oDS.Tables[0].Rows.Count > 0 || oDsCustomProperties.Tables[0].Rows.Count>0)
                         {
+                            DataTable oCustRows = oDsCustomProperties.Tables[0].Copy();
                             ClearUI();
+                            foreach (System.Data.DataRow row_c in oCustRows.Rows)
+                            {
+                                row_c["CHAR_VALUE"] = DBNull.Value;
+                                oDsCustomProperties.Tables[0].ImportRow(row_c);
+                            }
+                            oDsCustomProperties.Tables[0].AcceptChanges();
                         }
 
                         foreach (System.Data.DataRow row_a in oDsLocal.Tables[0].Rows)
