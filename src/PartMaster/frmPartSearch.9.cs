@@ -448,7 +448,7 @@ namespace PartMaster
                     CSecurity oSecurity = new CSecurity(ref oTools);
                     // Creating from an existing part needs the create-other-version right on its
                     // genealogy; PastePart then checks the view right as well.
-                    if (!oSecurity.SM_CheckGenealogySecurity(Shared.NucleusEnumerators.Nucleus_Objects.Part, Convert.ToInt32(sGenoOld), oTools.LoginName, CSecurity.SecurityAccess.CANCREATEOTHERVERSION, ref sMessage))
+                    if (sGenoOld != string.Empty && !oSecurity.SM_CheckGenealogySecurity(Shared.NucleusEnumerators.Nucleus_Objects.Part, Convert.ToInt32(sGenoOld), oTools.LoginName, CSecurity.SecurityAccess.CANCREATEOTHERVERSION, ref sMessage))
                     {
                         MessageBox.Show(WMsg.MsgManager.GetMessage("M_4681"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
