@@ -73,8 +73,8 @@ namespace PartMaster
                                 int.TryParse(drFocusedRow["ROUTING_ID"].ToString(), out iRoutingId);
                             // Skips reloading when the focused row's routing matches the routing
                             // already shown. If the table has no ROUTING_ID column, iRoutingId
-                            // stays -1 and is compared as -1.
-                            if (iRoutingID == iRoutingId)
+                            // stays -1 and the preview is always reloaded.
+                            if (iRoutingId > 0 && iRoutingID == iRoutingId)
                                 return;
 
                             sRefNo = drFocusedRow["PART_NO"].ToString();
@@ -150,11 +150,13 @@ namespace PartMaster
                         lblMessage.Visible = true;
                     }
                 }
-                // The shown routing is cached only when a positive id was read, so rows without a
-                // routing never replace the cached value. The early return above skips this line,
+                // The shown routing is cached when a positive id was read; rows without a
+                // routing reset the cached value to 0. The early return above skips this line,
                 // leaving the cache unchanged.
                 if (iRoutingId > 0)
                     iRoutingID = iRoutingId;
+                else
+                    iRoutingID = 0;
             }
             catch (Exception er)
             {
