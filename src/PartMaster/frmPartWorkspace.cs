@@ -523,6 +523,7 @@ namespace PartMaster
                             pWF.Controls.Clear();
                         }
                         Enable_PartBOM_MenuNavBarOptions(false, ref sErrorMsg);
+                        bIsASncCallCompleted = true;
                         return;
                     }
                     Enable_PartBOM_MenuNavBarOptions(true, ref sErrorMsg);
@@ -573,8 +574,16 @@ namespace PartMaster
                 bIsASncCallCompleted = true;
                 SplitGrid.Panel1Collapsed = true;
             }
-            catch
+            catch (Exception ex)
             {
+                bIsASncCallCompleted = true;
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "FillPartWorkSpace", this.Name, " Part");
+                }
+                catch
+                {
+                }
             }
         }
         /// <summary>
