@@ -282,6 +282,7 @@ namespace PartMasterUI
                 // At least two rows are needed at this point: the header row and one data row.
                 if (oDsExcelAttributeClone.Tables["EXCEL_SHEET_COPY"].Rows.Count <= 1)
                 {
+                    oOledbExcelConnection.Close();
                     System.Windows.Forms.MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_2094"), 2100018, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return false;
                 }
