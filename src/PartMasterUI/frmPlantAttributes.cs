@@ -11,6 +11,8 @@ using Utilities;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraEditors.Mask;
+using DevExpress.XtraEditors.Repository;
+using System.Globalization;
 using WMstLogics;
 
 namespace PartMasterUI
@@ -233,7 +235,7 @@ namespace PartMasterUI
                                 {
                                     rpiSpinEdit.Mask.EditMask = sEditMask;
                                 }
-                                GridCol.ColumnEdit = rpiSpinEdit;
+                                GridCol.ColumnEdit = (RepositoryItem)rpiSpinEdit.Clone();
                                 GridCol.OptionsColumn.ReadOnly = false;
                                 GridCol.OptionsColumn.AllowEdit = true;
                             }
@@ -241,8 +243,8 @@ namespace PartMasterUI
                             {
                                 int iCharLength = 0;
                                 int.TryParse(oDsAttributeMaster.Tables[0].Rows[iColInc]["FIELD_SIZE"].ToString(), out iCharLength);
-                                GridCol.ColumnEdit = rpiTextEdit;
                                 rpiTextEdit.MaxLength = iCharLength;
+                                GridCol.ColumnEdit = (RepositoryItem)rpiTextEdit.Clone();
                                 GridCol.OptionsColumn.AllowEdit = true;
                                 GridCol.OptionsColumn.ReadOnly = false;
 
@@ -277,7 +279,7 @@ namespace PartMasterUI
                                 rpiSpinEdit.Mask.EditMask = sEditMask;
                                 rpiSpinEdit.MaxValue = Convert.ToDecimal(sMaxValue);
                                 rpiSpinEdit.MinValue = 0 -Convert.ToDecimal(sMaxValue);
-                                GridCol.ColumnEdit = rpiSpinEdit;
+                                GridCol.ColumnEdit = (RepositoryItem)rpiSpinEdit.Clone();
                                 GridCol.OptionsColumn.ReadOnly = false;
                                 GridCol.OptionsColumn.AllowEdit = true;
                             }
@@ -370,7 +372,7 @@ namespace PartMasterUI
                                 {
                                     sSQL[0] += column.ColumnName.ToString() + "='" +
                                     Convert.ToDateTime(oDsAttributes.Tables[0].Rows[iDataTable][column.ColumnName].
-                                    ToString().Trim()).ToString("yyyy/MM/dd HH:mm") + "',";
+                                    ToString().Trim()).ToString("yyyy/MM/dd HH:mm", CultureInfo.InvariantCulture) + "',";
                                 }
                                 else
                                 {

@@ -145,6 +145,7 @@ namespace DevExpress.XtraEditors.Repository
         // Draws the cell content itself (check box, image, bar); false leaves the text to the grid.
         internal virtual bool PaintCell(Graphics g, Rectangle bounds, object value, DataGridViewCellStyle style, bool selected) { return false; }
         internal virtual int EditorHeight { get { return 0; } }
+        public virtual object Clone() { return MemberwiseClone(); }
     }
 
     public class RepositoryItemCollection
@@ -155,9 +156,15 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemTextEdit : RepositoryItem
     {
-        readonly MaskProperties mask = new MaskProperties();
+        MaskProperties mask = new MaskProperties();
         public MaskProperties Mask { get { return mask; } }
         public int MaxLength { get; set; }
+        public override object Clone()
+        {
+            RepositoryItemTextEdit oCopy = (RepositoryItemTextEdit)base.Clone();
+            oCopy.mask = new MaskProperties { EditMask = mask.EditMask, MaskType = mask.MaskType };
+            return oCopy;
+        }
         internal override BaseEdit CreateEditor() { return new TextEdit(this); }
     }
 
