@@ -352,10 +352,10 @@ namespace PartMasterUI
 				// Saving under a name that already exists replaces that layout. Its detail rows
 				// are deleted before its header, and the layout is then inserted again under the
 				// new id. Re-saving therefore never keeps the old SELECTION_ID.
-				saSQLCommand[0] = " IF EXISTS(SELECT * FROM CHOOSE_COLUMN_HDR WHERE SELECTION_NAME = '" + EscapeSql(txtSelection.Text.Trim()) + "')";
+				saSQLCommand[0] = " IF EXISTS(SELECT * FROM CHOOSE_COLUMN_HDR WHERE SELECTION_NAME = '" + EscapeSql(txtSelection.Text.Trim()) + "' AND OPERATION_TYPE = " + iCalledFrom + ")";
                 saSQLCommand[0] += " BEGIN";
-                saSQLCommand[0] += " DELETE FROM CHOOSE_COLUMN_DTL WHERE SELECTION_ID = (SELECT SELECTION_ID FROM CHOOSE_COLUMN_HDR WHERE SELECTION_NAME = '" + EscapeSql(txtSelection.Text.Trim()) + "')";
-                saSQLCommand[0] += " DELETE FROM CHOOSE_COLUMN_HDR WHERE SELECTION_NAME = '" + EscapeSql(txtSelection.Text.Trim()) + "'";
+                saSQLCommand[0] += " DELETE FROM CHOOSE_COLUMN_DTL WHERE SELECTION_ID = (SELECT SELECTION_ID FROM CHOOSE_COLUMN_HDR WHERE SELECTION_NAME = '" + EscapeSql(txtSelection.Text.Trim()) + "' AND OPERATION_TYPE = " + iCalledFrom + ")";
+                saSQLCommand[0] += " DELETE FROM CHOOSE_COLUMN_HDR WHERE SELECTION_NAME = '" + EscapeSql(txtSelection.Text.Trim()) + "' AND OPERATION_TYPE = " + iCalledFrom;
                 saSQLCommand[0] += " END";
 				
 				int iCounter = 1;
