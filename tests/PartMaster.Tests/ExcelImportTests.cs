@@ -438,7 +438,9 @@ namespace PartMaster.Tests
                 new[] { "2", "PARTS/MECH", sPrefix + "-2", "Bad units", "P1", "Z-Z", "Parsecs", "XXX" },
                 new[] { "3", "PARTS/MECH", sPrefix + "-OLD", "Existing number", "P1", "A-F", "Numbers", "STD" },
                 new[] { "4", "PARTS/MECH", sPrefix + "-4", "Twice", "P1", "A-F", "Numbers", "STD" },
-                new[] { "5", "PARTS/MECH", sPrefix + "-4", "Twice", "PX", "A-F", "Numbers", "STD" });
+                new[] { "5", "PARTS/MECH", sPrefix + "-4", "Twice", "PX", "A-F", "Numbers", "STD" },
+                new[] { "6", "PARTS/MECH", "", "No number", "P1", "A-F", "Numbers", "STD" },
+                new[] { "7", "PARTS/MECH", "", "No number", "P1", "A-F", "Numbers", "STD" });
             DataTable oRows = null;
             using (var oUi = new Ui())
             {
@@ -449,7 +451,7 @@ namespace PartMaster.Tests
             Assert.Equal(new[]
             {
                 "Invalid part Genealogy;", "Invalid Part Type;Invalid Revision Series;Invalid UOM;", "Part Number Duplicates;", "",
-                "Part Number Duplicates;Invalid plant or user not a member of the plant;"
+                "Part Number Duplicates;Invalid plant or user not a member of the plant;", "Part Number Duplicates;", "Part Number Duplicates;"
             }, oRows.Rows.Cast<DataRow>().Select(r => r["IS_ERROR"].ToString()).ToArray());
         }
 

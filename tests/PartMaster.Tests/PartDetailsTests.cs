@@ -216,11 +216,15 @@ namespace PartMaster.Tests
                     return null;
                 };
                 var oForm = Open(oTools, iPartId);
-                Click(oForm, "nbiReplace_LinkClicked");
+                // With documents numbered as their part, the number given up is marked deleted, not the new one.
+                Session.Execute(oTools, "UPDATE config_part SET doc_no_eqlto_part_no = 1");
+                try { Click(oForm, "nbiReplace_LinkClicked"); }
+                finally { Session.Execute(oTools, "UPDATE config_part SET doc_no_eqlto_part_no = 0"); }
                 Assert.Equal(sNew, Properties(oForm).Select("FIELD_NAME = 'PART_NO'")[0]["VALUE"]);
                 oForm.Close();
             }
             Assert.Equal(sNew + "/" + sOld, Value(oTools, "SELECT PART_NO || '/' || OLD_PART_NO FROM PART_MASTER WHERE PART_ID = " + iPartId));
+            Assert.Equal("1/2", Value(oTools, "SELECT string_agg(status::text, '/' ORDER BY number_value = '" + sOld + "') FROM generated_numbers WHERE number_value IN ('" + sNew + "', '" + sOld + "')"));
         }
 
         /// <summary>Answers a dialog of type T once: the action runs after the dialog is up (it may open further dialogs).</summary>

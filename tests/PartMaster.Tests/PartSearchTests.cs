@@ -292,8 +292,10 @@ namespace PartMaster.Tests
             {
                 frmPartSearch oForm = OpenSearch(oTools);
                 Criterion(oForm, "PART_NO", sPartNo);
-                Click(oForm, "tsAdvancedSearch_Click");
-                Search(oForm);
+                // A characteristic of a second table still joins its values once.
+                Session.Execute(oTools, "UPDATE custom_char_mstr SET table_id = 2 WHERE field_name = 'CHAR_MATERIAL'");
+                try { Click(oForm, "tsAdvancedSearch_Click"); Search(oForm); }
+                finally { Session.Execute(oTools, "UPDATE custom_char_mstr SET table_id = 1 WHERE field_name = 'CHAR_MATERIAL'"); }
                 var oGrid = Ui.Field<GridView>(oForm, "gridViewSR");
                 Assert.Equal("MATERIAL", oGrid.Columns["CHAR_MATERIAL"].Caption);
                 Assert.Equal(sMaterial, oGrid.GetDataRow(0)["CHAR_MATERIAL"]);

@@ -257,7 +257,7 @@ namespace PartMaster.Tests
         {
             Tools oTools = Session.SignIn();
             string sFirst = Unique("SEL"), sSecond = Unique("SEL");
-            string sHeader = "SELECT selection_id || ':' || is_default FROM choose_column_hdr WHERE selection_name = ";
+            string sHeader = "SELECT selection_id || ':' || is_default FROM choose_column_hdr WHERE operation_type = 3 AND selection_name = ";
             try
             {
                 using (var oUi = new Ui())
@@ -272,8 +272,11 @@ namespace PartMaster.Tests
                     SaveSelection(oForm, sSecond, true);
                     Assert.Equal(sFirstId + ":0", Value(oTools, sHeader + "'" + sFirst + "'"));
 
-                    // Saving under a taken name replaces that set: a new id, the old rows gone.
+                    // Saving under a taken name replaces that set: a new id, the old rows gone; the other view's set of that name stays.
+                    Session.Execute(oTools, "INSERT INTO choose_column_hdr (selection_id, selection_name, login_name, scope, is_default, operation_type)"
+                        + " SELECT MAX(selection_id) + 1, '" + sFirst + "', '" + oTools.LoginName + "', 1, 0, 0 FROM choose_column_hdr");
                     SaveSelection(oForm, sFirst, false);
+                    Assert.Equal("1", Value(oTools, "SELECT count(*) FROM choose_column_hdr WHERE operation_type = 0 AND selection_name = '" + sFirst + "'"));
                     string sNewId = Value(oTools, sHeader + "'" + sFirst + "'").Split(':')[0];
                     Assert.NotEqual(sFirstId, sNewId);
                     Assert.Equal("0", Value(oTools, "SELECT count(*) FROM choose_column_dtl WHERE selection_id = " + sFirstId));
