@@ -649,7 +649,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridView : ColumnView
     {
-        readonly GridViewInfo fViewInfo;   // frmPartSearch.9.cs reads this private field by reflection
+        readonly GridViewInfo fViewInfo;   // frmPartSearch.PartCommands.cs reads this private field by reflection
         readonly GridOptionsBehavior optionsBehavior = new GridOptionsBehavior();
         readonly GridOptionsCustomization optionsCustomization = new GridOptionsCustomization();
         readonly GridOptionsDetail optionsDetail = new GridOptionsDetail();
