@@ -291,14 +291,12 @@ namespace PartMaster
                     if (oHitInfo.HitInfoType != DevExpress.XtraTreeList.HitInfoType.Cell) return;
                     if (xtlSR.Selection.Count != 1) return;
 
-                    // Field names with a trailing space never equal a column field name that has
-                    // none, so those columns open the details only when the names match exactly.
                     if (oMEA.Clicks == 2 && oMEA.Button == MouseButtons.Left)
                     {
                         if (bShift == true)
                         {
-                            if (oHitInfo.Column.FieldName == "CREATED_BY" || oHitInfo.Column.FieldName == "RELEASED_BY " || oHitInfo.Column.FieldName == "APPROVED_BY" || oHitInfo.Column.FieldName == "LAST_EDITED_BY" ||
-                                oHitInfo.Column.FieldName == "REJECTED_BY " || oHitInfo.Column.FieldName == "REVISED_BY " || oHitInfo.Column.FieldName == "OBSOLETED_BY ")
+                            if (oHitInfo.Column.FieldName == "CREATED_BY" || oHitInfo.Column.FieldName == "RELEASED_BY" || oHitInfo.Column.FieldName == "APPROVED_BY" || oHitInfo.Column.FieldName == "LAST_EDITED_BY" ||
+                                oHitInfo.Column.FieldName == "REJECTED_BY" || oHitInfo.Column.FieldName == "REVISED_BY" || oHitInfo.Column.FieldName == "OBSOLETED_BY")
                             {
                                 string sLogin = string.Empty;
                                 sLogin = xtlSR.Selection[0][oHitInfo.Column.FieldName].ToString();

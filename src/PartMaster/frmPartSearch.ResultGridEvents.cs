@@ -756,11 +756,7 @@ namespace PartMaster
                             }
                             else if (hitInfo.Column == gcReleasedBy)
                             {
-                                // The lookup key "RELEASED_BY " ends in a space, so the row must
-                                // have a column with exactly that name or the lookup throws and
-                                // the catch swallows it. "REJECTED_BY ", "REVISED_BY " and
-                                // "OBSOLETED_BY " below work the same way.
-                                if (dr != null && dr["RELEASED_BY "].ToString() != string.Empty)
+                                if (dr != null && dr["RELEASED_BY"].ToString() != string.Empty)
                                 { }
                                 else
                                     return;
@@ -781,21 +777,21 @@ namespace PartMaster
                             }
                             else if (hitInfo.Column == gcRejectedBy)
                             {
-                                if (dr != null && dr["REJECTED_BY "].ToString() != string.Empty)
+                                if (dr != null && dr["REJECTED_BY"].ToString() != string.Empty)
                                 { }
                                 else
                                     return;
                             }
                             else if (hitInfo.Column == gcRevisedBy)
                             {
-                                if (dr != null && dr["REVISED_BY "].ToString() != string.Empty)
+                                if (dr != null && dr["REVISED_BY"].ToString() != string.Empty)
                                 { }
                                 else
                                     return;
                             }
                             else if (hitInfo.Column == gcObsolatedBy)
                             {
-                                if (dr != null && dr["OBSOLETED_BY "].ToString() != string.Empty)
+                                if (dr != null && dr["OBSOLETED_BY"].ToString() != string.Empty)
                                 { }
                                 else
                                     return;
@@ -953,9 +949,9 @@ namespace PartMaster
                 {
                     if (bShift && hi.Column != null)
                     {
-                        // These field names must match the column FieldName values, including the
-                        // trailing spaces, or the click is ignored.
-                        if (hi.Column.FieldName == "CREATED_BY" || hi.Column.FieldName == "RELEASED_BY " || hi.Column.FieldName == "APPROVED_BY" || hi.Column.FieldName == "LAST_EDITED_BY" || hi.Column.FieldName == "REJECTED_BY " || hi.Column.FieldName == "REVISED_BY " || hi.Column.FieldName == "OBSOLETED_BY ")
+                        // These field names must match the column FieldName values, or the click
+                        // is ignored.
+                        if (hi.Column.FieldName == "CREATED_BY" || hi.Column.FieldName == "RELEASED_BY" || hi.Column.FieldName == "APPROVED_BY" || hi.Column.FieldName == "LAST_EDITED_BY" || hi.Column.FieldName == "REJECTED_BY" || hi.Column.FieldName == "REVISED_BY" || hi.Column.FieldName == "OBSOLETED_BY")
                         {
                             // Checking is there any value
                             if (hi.Column == gcCreatedBy)
@@ -967,10 +963,7 @@ namespace PartMaster
                             }
                             else if (hi.Column == gcReleasedBy)
                             {
-                                // The check uses "RELEASED_BY " but the value is read from
-                                // "RELEASED_BY", so both column names must exist in the row. The
-                                // same applies to rejected, revised and obsoleted below.
-                                if (drRow != null && drRow["RELEASED_BY "].ToString() != string.Empty)
+                                if (drRow != null && drRow["RELEASED_BY"].ToString() != string.Empty)
                                     sUser = drRow["RELEASED_BY"].ToString();
                                 else
                                     return;
@@ -991,21 +984,21 @@ namespace PartMaster
                             }
                             else if (hi.Column == gcRejectedBy)
                             {
-                                if (drRow != null && drRow["REJECTED_BY "].ToString() != string.Empty)
+                                if (drRow != null && drRow["REJECTED_BY"].ToString() != string.Empty)
                                     sUser = drRow["REJECTED_BY"].ToString();
                                 else
                                     return;
                             }
                             else if (hi.Column == gcRevisedBy)
                             {
-                                if (drRow != null && drRow["REVISED_BY "].ToString() != string.Empty)
+                                if (drRow != null && drRow["REVISED_BY"].ToString() != string.Empty)
                                     sUser = drRow["REVISED_BY"].ToString();
                                 else
                                     return;
                             }
                             else if (hi.Column == gcObsolatedBy)
                             {
-                                if (drRow != null && drRow["OBSOLETED_BY "].ToString() != string.Empty)
+                                if (drRow != null && drRow["OBSOLETED_BY"].ToString() != string.Empty)
                                     sUser = drRow["OBSOLETED_BY"].ToString();
                                 else
                                     return;
