@@ -52,14 +52,13 @@ namespace PartMaster
                         // values.
                         FillShapeDetail(ref oDsShapeDetails);
                         oMaster.GetConversionTypes(iShapeID, ref oDsConvTypeDetails, ref sErr);
+                        // The old conversion table is dropped first, also when the new shape has
+                        // none. Merge would otherwise combine the new rows with the ones kept from
+                        // a previously chosen shape under the same table name.
+                        if (oDsPartDetails.Tables.Contains("Conv_Type_Details"))
+                            oDsPartDetails.Tables.Remove(oDsPartDetails.Tables["Conv_Type_Details"]);
                         if (oDsConvTypeDetails != null && oDsConvTypeDetails.Tables.Count > 0 && oDsConvTypeDetails.Tables[0].Rows.Count > 0)
                         {
-                            // The old conversion table is dropped first. Merge would otherwise
-                            // combine the new rows with the ones kept from a previously chosen
-                            // shape under the same table name.
-                            if (oDsPartDetails.Tables.Contains("Conv_Type_Details"))
-                                oDsPartDetails.Tables.Remove(oDsPartDetails.Tables["Conv_Type_Details"]);
-
                             // The table is renamed before merging so that it lands in
                             // oDsPartDetails under the name the removal above looks for next time.
                             oDsConvTypeDetails.Tables[0].TableName = "Conv_Type_Details";

@@ -94,7 +94,7 @@ namespace PartMasterUI
         /// </param>
         public frmShapeDetails(ref Tools orTools, ref DataSet oDspart, int iId, string sShape)
         {
-            // Only the reference is stored, so Browse merges conversion rows straight into the
+            // Only the reference is stored, so OK merges conversion rows straight into the
             // caller's part data set. Tools is also kept for message titles and error logging, and
             // the default constructor leaves it null.
             this.oTools = orTools;
@@ -190,19 +190,6 @@ namespace PartMasterUI
                             // This binds the DataTable, while Load binds its DefaultView. Either
                             // way it is the same table, so clearing it later empties the grid.
                             this.grdConvFactor.DataSource = this.oDsConvTypeDetails.Tables[0];
-                            // Merge would fold rows into an existing table with this name, so the
-                            // old table is removed first. That way a second Browse replaces the
-                            // part's conversion rows instead of piling them up.
-                            if (oDsPartDetails.Tables.Contains("Conv_Type_Details"))
-                                oDsPartDetails.Tables.Remove(oDsPartDetails.Tables["Conv_Type_Details"]);
-                            // The table is renamed before the merge because Merge matches tables
-                            // by name. The part data set relies on the "Conv_Type_Details" name to
-                            // find and remove the table on the next Browse.
-                            this.oDsConvTypeDetails.Tables[0].TableName = "Conv_Type_Details";
-                            // Merging happens here, on Browse, not on OK. Cancel therefore does
-                            // not undo it, and neither does Clear, which empties only this form's
-                            // copy.
-                            this.oDsPartDetails.Merge(oDsConvTypeDetails.Tables[0]);
                         }
                     }
                 }
@@ -704,6 +691,18 @@ namespace PartMasterUI
         {
             try
             {
+                // The part's conversion rows are replaced only here, on OK, so Cancel leaves the
+                // caller's part data set as it was. Merge would fold rows into an existing table
+                // with this name, so the old table is removed first, also when the shape now has
+                // no conversion types.
+                if (oDsPartDetails.Tables.Contains("Conv_Type_Details"))
+                    oDsPartDetails.Tables.Remove(oDsPartDetails.Tables["Conv_Type_Details"]);
+                if (this.oDsConvTypeDetails != null && this.oDsConvTypeDetails.Tables.Count > 0 && this.oDsConvTypeDetails.Tables[0].Rows.Count > 0)
+                {
+                    // The table is renamed before the merge because Merge matches tables by name.
+                    this.oDsConvTypeDetails.Tables[0].TableName = "Conv_Type_Details";
+                    this.oDsPartDetails.Merge(oDsConvTypeDetails.Tables[0]);
+                }
                 // The caller reads iSaved = 1 to tell OK from Cancel or a closed window, because
                 // DialogResult is never set.
                 this.iSaved = 1;
