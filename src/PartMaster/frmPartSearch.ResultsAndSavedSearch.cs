@@ -162,20 +162,25 @@ namespace PartMaster
 
 				xtlSR.RootValue = null;
 				// iSearchFlag is a reentrancy guard. It is set while the new data is bound and
-				// reset afterwards, and a second result arriving during binding is refused with
-				// message M_3162.
+				// reset afterwards, also when the binding fails, and a second result arriving
+				// during binding is refused with message M_3162.
 				if (this.iSearchFlag == 0)
 				{
 					this.iSearchFlag = 1;
+					try
+					{
+						// Plant attribute columns must exist before binding so that their field
+						// names match the columns of the result.
+						this.AddPlantAttribute(voDs);
 
-					// Plant attribute columns must exist before binding so that their field names
-					// match the columns of the result.
-					this.AddPlantAttribute(voDs);
-
-					xtlSR.DataSource = voDs.Tables[0].DefaultView;
-					grdSR.DataSource = voDs.Tables[0].DefaultView;
-					oDsResult = voDs;
-					this.iSearchFlag = 0;
+						xtlSR.DataSource = voDs.Tables[0].DefaultView;
+						grdSR.DataSource = voDs.Tables[0].DefaultView;
+						oDsResult = voDs;
+					}
+					finally
+					{
+						this.iSearchFlag = 0;
+					}
 
 					// oDs keeps an independent copy, so later edits to the bound result do not
 					// change it.
