@@ -81,8 +81,9 @@ namespace PartMaster
             oTools = roTools;
             iSearchAndSelectData = riSearchAndSelectData;
             sCriteria = rsCriteria;
-            // Search is the default mode. This assignment raises cboMode_TextChanged, which sets
-            // the results to null before any choice is made.
+            // Search is the default mode. This assignment raises SelectedIndexChanged (the text of
+            // a drop-down list follows its selection), whose handler cboMode_TextChanged sets the
+            // results to null before any choice is made.
             this.cboMode.SelectedIndex = 1;
             
         }
@@ -346,6 +347,7 @@ namespace PartMaster
             resources.GetString("cboMode.Items1")});
             resources.ApplyResources(this.cboMode, "cboMode");
             this.cboMode.Name = "cboMode";
+            this.cboMode.SelectedIndexChanged += new System.EventHandler(this.cboMode_TextChanged);
             // 
             // label3
             // 
