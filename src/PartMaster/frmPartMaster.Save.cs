@@ -215,7 +215,11 @@ namespace PartMaster
                         if (iPartID > 0)
                         {
                             if (oDsCustom != null && oDsCustom.Tables.Count > 0 && oDsCustom.Tables[0].Rows.Count > 0)
+                            {
                                 iRet = oCustom.SaveCustomChar(iPartID, 2, 0, ref oDsCustom, ref sErr);
+                                if (iRet != 1)
+                                    throw new Exception(sErr);
+                            }
                         }
                         if (sProjectID.Length > 0)
                             Int32.TryParse(sProjectID, out iRes);
