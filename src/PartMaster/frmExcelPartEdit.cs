@@ -2739,7 +2739,7 @@ namespace PartMaster
                     else
                     {
 
-                        newRow["PART_DESC\\W"] = oTools.CompileSQL(newRow["PART_DESC\\W"].ToString());	// To support apostrophe
+                        newRow["PART_DESC\\W"] = oTools.CompileSQL(newRow["PART_DESC\\W"].ToString().Replace("''", "'"));	// To support apostrophe, escaped once however often the rows are validated
                     }
 
                     //Code for validating Part Type.
