@@ -269,7 +269,24 @@ namespace PartMaster.Tests
                 var oDetails = new frmPartDetails(iPartId, ref oTools);
                 oDetails.Show();
                 Ui.Pump();
-                oUi.Answer = ImportSheet(sFile);
+                // The first check is not imported (No): the user checks again, then imports.
+                Func<Form, DialogResult?> oImport = ImportSheet(sFile);
+                int iChecks = 0;
+                oUi.Answer = f =>
+                {
+                    if (f is frmExcelPartEdit && iChecks == 0)
+                    {
+                        iChecks = 1;
+                        oUi.MessageAnswer = DialogResult.No;
+                    }
+                    else if (f is frmExcelPartEdit && iChecks == 1 && Ui.Field<Label>(f, "lblErrors").Text == "Validation Success, 0 Errors")
+                    {
+                        iChecks = 2;
+                        oUi.MessageAnswer = DialogResult.Yes;
+                        f.BeginInvoke((Action)(() => Click(f, "btnImportToWbs_Click")));
+                    }
+                    return oImport(f);
+                };
                 Call(oDetails, "nbiBulkImport_LinkClicked", null, null);
                 Assert.Contains("3 part(s) and 1 document(s) are imported.", oUi.Messages);
                 oDetails.Close();

@@ -284,24 +284,52 @@ namespace PartMaster.Tests
             string sNo = UniqueNo("NPS"), sCopy = UniqueNo("NPS");
             string sMailFolder = MailServer.MailDrop.Folder();
             DateTime dStart = DateTime.Now.AddSeconds(-1);
+            // A shape with a dimension and no conversion types.
+            string sPlain = UniqueNo("SQ");
+            Session.Execute(oTools, "INSERT INTO SHAPE_MASTER (SHAPE_CODE, SHAPE_DESC, DIMENSION1, UOM_CODE) VALUES ('" + sPlain + "', 'Square', 'Side', 'MM')");
+            var oPicks = new Queue<string>(new[] { "ROD", sPlain, "ROD", "ROD", sPlain, "ROD" });
+            int iShapeDialog = 0;
             using (var oUi = new Ui())
             {
                 oUi.Answer = Answers(On<PartMasterUI.frmShapeDetails>(f => Later(f, () =>
                     {
                         Ui.Field<Button>(f, "btnBrowse").PerformClick();
+                        if (++iShapeDialog == 1)
+                        {
+                            Ui.Field<Button>(f, "btnBrowse").PerformClick();
+                            Ui.Field<Button>(f, "btnOK").PerformClick();
+                            return;
+                        }
+                        if (iShapeDialog == 2)
+                        {
+                            Ui.Field<Button>(f, "btnCancel").PerformClick();
+                            return;
+                        }
                         GridView oDimensions = Ui.Field<GridView>(f, "grvVariableItems");
                         var oValue = Ui.Field<DevExpress.XtraGrid.Columns.GridColumn>(f, "gcValue");
                         TypeNumber(Edit(oDimensions, oValue, "VAR_SIZE1"), "12.5");
                         TypeNumber(Edit(oDimensions, oValue, "VAR_SIZE2"), "500");
                         Ui.Field<Button>(f, "btnOK").PerformClick();
                     })),
-                    On<Search.frmSerach>(f => Later(f, () => Pick(f, "ROD"))),
+                    On<Search.frmSerach>(f => Later(f, () => Pick(f, oPicks.Dequeue()))),
                     On<Utilities.frmSelectUsers>(f => DialogResult.Cancel),
                     On<frmAdditionalOperations>(f => { Ui.Field<Button>(f, "btnNo").PerformClick(); return DialogResult.No; }));
                 frmPartMaster oForm = Open(oTools);
                 Choose(oForm, 9);
                 Type(oForm, "PART_NO", sNo);
                 Type(oForm, "PART_DESC", "Shaped part");
+                // ROD, then the plain shape, then OK: the part keeps no conversion of ROD; ROD, then Cancel: nothing changes.
+                Run(oForm, "nbiShape_LinkClicked");
+                Assert.Equal(sPlain, Shown(oForm, "SHAPE_CODE"));
+                Assert.False(Ui.Field<DataSet>(oForm, "oDsPartDetails").Tables.Contains("Conv_Type_Details"));
+                Run(oForm, "nbiShape_LinkClicked");
+                Assert.Equal(sPlain, Shown(oForm, "SHAPE_CODE"));
+                Assert.False(Ui.Field<DataSet>(oForm, "oDsPartDetails").Tables.Contains("Conv_Type_Details"));
+                // ROD, then the plain shape, through the shape cell's button.
+                Lookup(oForm, "SHAPE_CODE");
+                Lookup(oForm, "SHAPE_CODE");
+                Assert.Equal(sPlain, Shown(oForm, "SHAPE_CODE"));
+                Assert.False(Ui.Field<DataSet>(oForm, "oDsPartDetails").Tables.Contains("Conv_Type_Details"));
                 Run(oForm, "nbiShape_LinkClicked");
                 Assert.Equal("ROD", Shown(oForm, "SHAPE_CODE"));
                 Run(oForm, "btnSave_Click");
@@ -471,9 +499,17 @@ namespace PartMaster.Tests
                 Type(oForm, "PART_NO", sNo);
                 Run(oForm, "btnSave_Click");
                 Assert.Equal(WMsg.MsgManager.GetMessage("M_2424"), string.Join(" | ", oUi.Messages));
+                Assert.Equal("0", Value(oTools, "SELECT COUNT(*) FROM PART_MASTER WHERE PART_NO = '" + sNo + "'"));
+                // A material longer than its characteristic holds: the save says so and does not report the part as saved.
+                oUi.Messages.Clear();
+                oUi.Answer = MailAndNoDetails();
+                Type(oForm, "PART_DESC", "Long material");
+                Edit(oForm, "CHAR_MATERIAL").ActiveEditor.EditValue = new string('M', 51);
+                Run(oForm, "btnSave_Click");
+                Assert.Equal("The value of 'MATERIAL' may have at most 50 characters.", string.Join(" | ", oUi.Messages));
                 oForm.Close();
             }
-            Assert.Equal("0", Value(oTools, "SELECT COUNT(*) FROM PART_MASTER WHERE PART_NO = '" + sNo + "'"));
+            Assert.Equal("0", Value(oTools, "SELECT COUNT(*) FROM CUSTOM_OBJECT_CHAR_DETAILS C JOIN PART_MASTER P ON P.PART_ID = C.OBJECT_ID AND C.OBJECT_TYPE = 2 WHERE P.PART_NO = '" + sNo + "'"));
         }
 
         [Fact]

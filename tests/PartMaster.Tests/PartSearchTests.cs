@@ -590,23 +590,44 @@ namespace PartMaster.Tests
         {
             Tools oTools = Session.SignIn();
             string sPartNo = Unique("PSU");
-            NewPart(oTools, sPartNo);
+            int iPartId = NewPart(oTools, sPartNo);
+            Session.Execute(oTools, "UPDATE PART_MASTER SET PART_STATUS = 2, RELEASED_BY = 'clerk' WHERE PART_ID = " + iPartId);
             using (var oUi = new Ui())
             {
                 Form oDetails = null;
                 oUi.Answer = f => { oDetails = f; return DialogResult.OK; };
                 frmPartSearch oForm = SearchOne(oTools, sPartNo);
                 var oGrid = Ui.Field<GridView>(oForm, "gridViewSR");
-                var oCreatedBy = Ui.Field<DevExpress.XtraGrid.Columns.GridColumn>(oForm, "gcCreatedBy");
-                oCreatedBy.VisibleIndex = 0;
+                // The creator's cell, then the releaser's.
+                foreach (var oUser in new[] { Tuple.Create("gcCreatedBy", "Administrator"), Tuple.Create("gcReleasedBy", "Clerk") })
+                {
+                    oDetails = null;
+                    var oColumn = Ui.Field<DevExpress.XtraGrid.Columns.GridColumn>(oForm, oUser.Item1);
+                    oColumn.VisibleIndex = 0;
+                    Ui.Pump();
+                    var oCell = new DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo(oGrid).GetGridCellInfo(0, oColumn.AbsoluteIndex).Bounds;
+                    Call(oForm, "gridViewSR_MouseDown", oGrid, new MouseEventArgs(MouseButtons.Left, 1, oCell.X + 2, oCell.Y + 2, 0));
+                    Call(oForm, "gridViewSR_KeyDown", oGrid, new KeyEventArgs(Keys.Shift | Keys.ShiftKey));
+                    Call(Ui.Field<Control>(oForm, "grdSR").Controls.OfType<DataGridView>().Single(), "OnDoubleClick", EventArgs.Empty);
+                    Assert.IsType<Utilities.frmBasicDetails>(oDetails);
+                    Assert.Contains(All(oDetails).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>(), r => r.Cells[1].Value.ToString() == oUser.Item2);
+                }
+                // The releaser's cell of the tree view.
+                oDetails = null;
+                Ui.Field<CheckBox>(oForm, "chkShowCustomView").Checked = false;
+                var oTree = Ui.Field<DevExpress.XtraTreeList.TreeList>(oForm, "xtlSR");
+                Ui.Field<DevExpress.XtraTreeList.Columns.TreeListColumn>(oForm, "tlcReleasedBy").VisibleIndex = 1;
+                oTree.FocusedNode = oTree.Nodes[0];
                 Ui.Pump();
-                var oCell = new DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo(oGrid).GetGridCellInfo(0, oCreatedBy.AbsoluteIndex).Bounds;
-                Call(oForm, "gridViewSR_MouseDown", oGrid, new MouseEventArgs(MouseButtons.Left, 1, oCell.X + 2, oCell.Y + 2, 0));
-                Call(oForm, "gridViewSR_KeyDown", oGrid, new KeyEventArgs(Keys.Shift | Keys.ShiftKey));
-                Call(Ui.Field<Control>(oForm, "grdSR").Controls.OfType<DataGridView>().Single(), "OnDoubleClick", EventArgs.Empty);
-                Assert.IsType<Utilities.frmBasicDetails>(oDetails);
+                DataGridView oRows = oTree.Controls.OfType<DataGridView>().Single();
+                var oTreeCell = oRows.GetCellDisplayRectangle(1, 0, false);
+                var oDoubleClick = new MouseEventArgs(MouseButtons.Left, 2, oRows.Left + oTreeCell.X + 2, oRows.Top + oTreeCell.Y + 2, 0);
+                Call(oForm, "xtlSR_MouseDown", oTree, oDoubleClick);
+                Call(oForm, "xtlSR_KeyDown", oTree, new KeyEventArgs(Keys.Shift | Keys.ShiftKey));
+                Call(oForm, "xtlSR_MouseDoubleClick", oTree, oDoubleClick);
+                Assert.Contains(All(oDetails).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>(), r => r.Cells[1].Value.ToString() == "Clerk");
                 Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Text == "Part-" + sPartNo);
-                Assert.Contains(All(oDetails).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>(), r => r.Cells[1].Value.ToString() == "Administrator");
+                Assert.True(oUi.Messages.Count == 0, string.Join(" | ", oUi.Messages));
                 oForm.Close();
             }
         }

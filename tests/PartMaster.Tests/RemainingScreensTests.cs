@@ -304,6 +304,13 @@ namespace PartMaster.Tests
             string sToolNo = Unique("RPT");
             int iPart = NewPart(oTools, Unique("RP")), iTool = NewPart(oTools, sToolNo);
             var oDone = new HashSet<Form>();
+            // Closed with OK before a part is chosen, the dialog gives no result.
+            using (var oNone = new frmRelatedParts(ref oTools, 1, string.Empty))
+            {
+                oNone.Show();
+                Click(oNone, "cmdOK_Click");
+                Assert.Null(oNone.PropDsSearchResults);
+            }
             using (var oUi = new Ui())
             {
                 oUi.Answer = f =>
