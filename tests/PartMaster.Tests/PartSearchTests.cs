@@ -625,6 +625,7 @@ namespace PartMaster.Tests
                 Call(oForm, "xtlSR_MouseDown", oTree, oDoubleClick);
                 Call(oForm, "xtlSR_KeyDown", oTree, new KeyEventArgs(Keys.Shift | Keys.ShiftKey));
                 Call(oForm, "xtlSR_MouseDoubleClick", oTree, oDoubleClick);
+                Assert.IsType<Utilities.frmBasicDetails>(oDetails);
                 Assert.Contains(All(oDetails).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>(), r => r.Cells[1].Value.ToString() == "Clerk");
                 Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Text == "Part-" + sPartNo);
                 Assert.True(oUi.Messages.Count == 0, string.Join(" | ", oUi.Messages));
